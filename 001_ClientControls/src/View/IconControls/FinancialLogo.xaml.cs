@@ -1,0 +1,36 @@
+using System.Windows;
+using System.Windows.Controls;
+using Client.Service;
+
+namespace Client.Controls.View.IconControls
+{
+    /// <summary>
+    /// FinancialLogo.xaml 的交互逻辑
+    /// </summary>
+    public partial class FinancialLogo : Grid
+    {
+        public FinancialLogo()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Runs once per load, so a later change of view process or debug flag does not update the
+        /// label.
+        /// </summary>
+        private void TextBlock_Loaded(object sender, RoutedEventArgs e)
+        {
+            var f = sender as FrameworkElement;
+            // The label is shown only when the view process is direct and debugging is on; every
+            // other view process collapses it.
+            if (StaticService.CacheService.Current.ViewProcess != StaticService.CurrentViewProcess.direct)
+            {
+                f.Visibility = Visibility.Collapsed;
+            }
+            else
+            {
+                f.Visibility = StaticService.CacheService.Current.IsDebug ? Visibility.Visible : Visibility.Collapsed;
+            }
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using System.Windows;
+using System.Windows.Controls;
+using Client.Service;
+
+namespace Client.Controls.View.IconControls
+{
+    /// <summary>
+    /// InternationalProjectLogo.xaml 的交互逻辑
+    /// </summary>
+    public partial class InternationalProjectLogo : Grid
+    {
+        public InternationalProjectLogo()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Checked once when the TextBlock loads; toggling debug afterwards does not show or hide
+        /// the label.
+        /// </summary>
+        private void TextBlock_Loaded(object sender, RoutedEventArgs e)
+        {
+            var f = sender as FrameworkElement;
+            // Collapsed unless the view process is direct; in direct mode the IsDebug flag
+            // decides.
+            if (StaticService.CacheService.Current.ViewProcess != StaticService.CurrentViewProcess.direct)
+            {
+                f.Visibility = Visibility.Collapsed;
+            }
+            else
+            {
+                f.Visibility = StaticService.CacheService.Current.IsDebug ? Visibility.Visible : Visibility.Collapsed;
+            }
+        }
+    }
+}

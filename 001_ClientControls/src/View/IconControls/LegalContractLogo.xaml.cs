@@ -1,0 +1,35 @@
+using System.Windows;
+using System.Windows.Controls;
+using Client.Service;
+
+namespace Client.Controls.View.IconControls
+{
+    /// <summary>
+    /// LegalContractLogo.xaml 的交互逻辑
+    /// </summary>
+    public partial class LegalContractLogo : Grid
+    {
+        public LegalContractLogo()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// The label's visibility is fixed at load time from the cached view process and the debug
+        /// flag.
+        /// </summary>
+        private void TextBlock_Loaded(object sender, RoutedEventArgs e)
+        {
+            var f = sender as FrameworkElement;
+            // Outside the direct view process the debug label is always collapsed.
+            if (StaticService.CacheService.Current.ViewProcess != StaticService.CurrentViewProcess.direct)
+            {
+                f.Visibility = Visibility.Collapsed;
+            }
+            else
+            {
+                f.Visibility = StaticService.CacheService.Current.IsDebug ? Visibility.Visible : Visibility.Collapsed;
+            }
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using System.Windows.Controls;
+
+namespace Client.Modules.Components.Views.ConverterViews
+{
+    /// <summary>
+    /// WordCombinedSplitView.xaml 的交互逻辑
+    /// </summary>
+    public partial class WordCombinedSplitView : UserControl
+    {
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        public WordCombinedSplitView()
+        {
+            // The XAML has no content, so this control shows nothing.
+            InitializeComponent();
+        }
+    }
+}

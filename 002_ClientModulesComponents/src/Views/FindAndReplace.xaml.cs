@@ -1,0 +1,72 @@
+using System;
+using System.Reactive.Linq;
+using System.Threading;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Client.Modules.Components.Views
+{
+    /// <summary>
+    /// FindAndReplace.xaml 的交互逻辑
+    /// </summary>
+    public partial class FindAndReplace : UserControl
+    {
+        /// <summary>
+        /// Handle to the Find Next click subscription; it is the only subscription disposed when
+        /// the control unloads.
+        /// </summary>
+        private IDisposable nextClickChanged;
+
+        public FindAndReplace()
+        {
+            InitializeComponent();
+            Loaded += FindReplace_Loaded;
+            Unloaded += FindReplace_UnLoaded;
+        }
+
+        /// <summary>
+        /// Find Next writes the search text into the shared cache before it notifies
+        /// "NextFindVirtual", so the listener always reads the current box text.
+        /// </summary>
+        private void FindReplace_Loaded(object sender, RoutedEventArgs e)
+        {
+            //每次按钮点击前，将缓存清空，确保每次触发都会进入FindText的setter赋值
+            nextClickChanged = Observable.FromEventPattern<RoutedEventArgs>(nextBtn, "Click")
+                    .Select(pattern => (this.nextBtn.IsPressed))
+                    .Throttle(TimeSpan.FromMilliseconds(0))
+                    .ObserveOn(SynchronizationContext.Current)
+                    .Subscribe(T =>
+                    {
+                        // This is set on every click, even when the text is unchanged, so each
+                        // click re-enters the FindText setter.
+                        Client.Service.StaticService.CacheService.Current.FindText = this.searchTB.Text;
+                        Client.Common.Base.MessageBase.Notify("NextFindVirtual", "");
+                    });
+
+            //替换文本改变后，采样至全局变量
+            Observable.FromEventPattern<TextChangedEventArgs>(ReplaceText, "TextChanged")
+                    .Select(pattern => ReplaceText.Text)
+                    .Throttle(TimeSpan.FromMilliseconds(0))
+                    .DistinctUntilChanged()
+                    .ObserveOn(SynchronizationContext.Current)
+                    .Subscribe(T =>
+                    {
+                        // DistinctUntilChanged skips a write when the text is the same as the last
+                        // value.
+                        Client.Service.StaticService.CacheService.Current.ReplaceText = ReplaceText.Text;
+                    });
+
+        }
+
+        /// <summary>
+        /// 窗体卸载，关闭监听
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void FindReplace_UnLoaded(object sender, RoutedEventArgs e)
+        {
+            // The replace-text subscription is not kept here, so it is not disposed on unload.
+            nextClickChanged?.Dispose();
+        }
+    }
+}

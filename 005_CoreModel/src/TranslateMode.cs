@@ -1,0 +1,21 @@
+namespace Core.Model
+{
+    /// <summary>
+    /// 翻译模式
+    /// </summary>
+    public enum TranslateMode
+    {
+        /// <summary>
+        /// 优化速度
+        /// </summary>
+        OptimizeSpeed = 0,
+        /// <summary>
+        /// 优化质量
+        /// </summary>
+        OptimizeQuality = 1,
+        /// <summary>
+        /// ocr识别
+        /// </summary>
+        Ocr = 2,
+    }
+}
