@@ -1,0 +1,11 @@
+namespace Core.ClientService.Client
+{
+    /// <summary>
+    /// The program that signs in.
+    /// </summary>
+    public enum LoginApp
+    {
+        client,
+        converter
+    }
+}
