@@ -1,13 +1,8 @@
-using Client.Basic.ViewModel;
 using Client.Common;
-using Client.EntityModels.Basic;
 using Client.EntityModels.Login;
 using Client.EntityModels.Menu;
 using Client.MapModels;
 using Client.Service.StaticService;
-using Client.Service.ViewModel;
-using Client.VModels.Basic;
-using Client.VModels.Login;
 using Core.ClientService.Client;
 using Lib.Log;
 using System;
@@ -84,9 +79,7 @@ namespace Client.Service.WcfService
                         {
                             rets.FirstOrDefault(t => t.LangCode == t1).IsTargetLang = true;
                         }
-                        // This writes the rebuilt list under "AllFlags", not under the user name,
-                        // so the per-user record keeps its old contents.
-                        var issave2 = Client.Common.Base.STSHelper.SetRow<string, List<FlagInfo>>("FlagInfos", "AllFlags", rets);
+                        var issave2 = Client.Common.Base.STSHelper.SetRow<string, List<FlagInfo>>("FlagInfos", CacheService.Current.User.UserName.ToLower(), rets);
                     }
                     else if (rets != null)
                     {

@@ -81,6 +81,11 @@ namespace Core.Model
         /// 纺织轻工
         /// </summary>
         [Description("轻工纺织版")]
-        LightIndustryTextileManufacture= 180
+        LightIndustryTextileManufacture= 180,
+        /// <summary>
+        /// 离线版（客户端的版本，不是服务端的领域）
+        /// </summary>
+        [Description("离线版")]
+        OffVersion = 1000
     }
 }

@@ -14,6 +14,7 @@ namespace Client.Tests
     /// <summary>
     /// Document translation through ClientManager against the server stand-in on a loopback port.
     /// </summary>
+    [Collection("ClientManager")]
     public class ClientServiceTests : IDisposable
     {
         private readonly StandInServer _server = new StandInServer(ServerSettings.Load());

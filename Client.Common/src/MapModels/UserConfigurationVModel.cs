@@ -1,0 +1,17 @@
+using Client.Base.ModelBase;
+
+namespace Client.MapModels
+{
+    public class UserConfigurationVModel : ModelBase
+    {
+        private string _soureLangCode;
+        private string _targetLangCode;
+        private string _domainType;
+        private double _imageOpacity;
+
+        public string SoureLangCode { get => _soureLangCode; set => SetProperty(ref _soureLangCode, value); }
+        public string TargetLangCode { get => _targetLangCode; set => SetProperty(ref _targetLangCode, value); }
+        public string DomainType { get => _domainType; set => SetProperty(ref _domainType, value); }
+        public double ImageOpacity { get => _imageOpacity; set => SetProperty(ref _imageOpacity, value); }
+    }
+}
