@@ -1,4 +1,3 @@
-using Client.Base;
 using Client.Common.Base;
 using Client.Service.StaticService;
 using Lib.Log;
@@ -180,6 +179,7 @@ namespace Client.Controls.Base
             // Notify "TELBEZOLocked" first so listeners react before the modal confirm blocks. The OK
             // choice restarts the app; the cancel choice exits it.
             MessageBase.Notify("TELBEZOLocked");
+            LockHelper.LockInfo.IsLocked = true;
             RequestViewHelper.Confirm(LangHelper.Language.StringView_LocakedApplicationTips, () =>
             {
                 Log.Info("User Ensure Lock To Restart TELBEZO.");
@@ -189,6 +189,7 @@ namespace Client.Controls.Base
                 Log.Info("User Cancel Lock To Exit TELBEZO.");
                 MessageBase.Notify("DisposeNotify");
             }, ConfirmType.Lock);
+            LockHelper.LockInfo.IsLocked = false;
         }
 
 
@@ -199,10 +200,12 @@ namespace Client.Controls.Base
 
         /// <summary>
         /// Starts or stops the start timer on each distinct IsLockApp change, throttled by 0.5 s. A
-        /// true value always restarts it from zero.
+        /// true value always restarts it from zero. Dialogs clear IsLockApp while they are open and
+        /// send UpdateLockStatus once closed, which sets it again.
         /// </summary>
         public static void MonitorIsLockApp()
         {
+            MessageReceiver.MessageReceive(null, "UpdateLockStatus", arg => LockHelper.LockInfo.IsLockApp = true);
             Observable.FromEventPattern<PropertyChangedEventArgs>(LockHelper.LockInfo, "PropertyChanged")
      .Where(b => b.EventArgs.PropertyName == "IsLockApp")
      .Select(_ => LockHelper.LockInfo.IsLockApp)

@@ -1,9 +1,7 @@
-using Client.EntityModels.MagicTrans.ViewModel;
 using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using Client.Base;
 using Client.Common.Base;
 using Client.Controls.Controls.RequestWindow;
 using Client.Controls.View;
@@ -11,8 +9,6 @@ using Client.Controls.ViewModel;
 using Client.Service.StaticService;
 using Microsoft.Win32;
 using MessageBox = System.Windows.MessageBox;
-using static Client.EntityModels.MapModels.ViewModel.EditorParticipleViewModel;
-using Client.Common;
 using LockHelper = Client.Base.ModelBase.LockHelper;
 
 namespace Client.Controls.Base
@@ -274,12 +270,11 @@ namespace Client.Controls.Base
 
             window.Loaded += loadedHandler;
             window.Unloaded += Window_Unloaded;
-            // Each resize re-centres the window on the main window's size. The offsets are
-            // relative to the screen origin, not the main window's position.
+            // Each resize re-centres the window on the main window.
             window.SizeChanged += (sender2, e4) =>
             {
-                window.Left = (Application.Current.MainWindow.ActualWidth - window.ActualWidth) / 2;
-                window.Top = (Application.Current.MainWindow.ActualHeight - window.ActualHeight) / 2;
+                window.Left = Application.Current.MainWindow.Left + (Application.Current.MainWindow.ActualWidth - window.ActualWidth) / 2;
+                window.Top = Application.Current.MainWindow.Top + (Application.Current.MainWindow.ActualHeight - window.ActualHeight) / 2;
             };
             window.ShowDialog();
 

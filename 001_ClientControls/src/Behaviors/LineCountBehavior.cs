@@ -30,10 +30,6 @@ namespace Client.Controls.Behaviors
 
             this.AssociatedObject.Loaded += AssociatedObject_Loaded;
 
-            // The model is read once here. If the DataContext is set or changed later, the
-            // text-change path keeps updating this first value, or does nothing when it was null.
-            MFModel model = AssociatedObject.DataContext as MFModel;
-
             // The 200 ms throttle waits for typing to pause before measuring. Until layout runs,
             // LineCount can lag behind the text, and the pause gives it time to settle.
             txtChanged = Observable.FromEventPattern<System.Windows.Controls.TextChangedEventArgs>(AssociatedObject, "TextChanged")
@@ -46,7 +42,7 @@ namespace Client.Controls.Behaviors
                 .ObserveOn(SynchronizationContext.Current)
                 .Subscribe(token =>
                 {
-                    SetCenter(model);
+                    SetCenter(AssociatedObject.DataContext as MFModel);
 
                 }); ;
             // Resizing can rewrap text without changing it, so line count is rechecked here too.

@@ -1,5 +1,3 @@
-using Client.Base;
-using Client.Common;
 using Client.Common.Base;
 using Client.Common.Prism;
 using Client.MapModels;

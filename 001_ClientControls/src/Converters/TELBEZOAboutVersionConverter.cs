@@ -56,11 +56,11 @@ namespace Client.Controls.Converters
                         }
                     default:
                         {
-                            // The bare product name is returned as is, so the custom-name and Pro
-                            // suffix steps below do not run for it.
+                            // The bare product name (the custom name in custom builds) is returned
+                            // as is, so the Pro suffix step below does not run for it.
                             if (str == "云译通")
                             {
-                                return str;
+                                return Client.Service.StaticService.CacheService.Current.IsCustom ? Client.Service.StaticService.CacheService.Current.CustomName : str;
                             }
                             str = str.Replace("云译通", "云译通-");
                             if (Client.Service.StaticService.CacheService.Current.IsForeignVersion) { str = "TELBEZO International"; }

@@ -29,9 +29,10 @@ namespace Client.Controls.Themes
                 if (defaultItem.Pallette != null)
                 {
                     // The setter ignores its value; the new palette has already been stored in the
-                    // static field above. This assignment only has an effect where the setter is
-                    // reached.
+                    // static field above, and takes the old one's place in GenericV2.xaml, so the
+                    // brushes change everywhere.
                     defaultItem.Pallette = _Pallette;
+                    mergeddictionaries.MergedDictionaries[0] = _Pallette;
                 }
             }));
 

@@ -26,18 +26,15 @@ namespace Client.Controls.Triggers
 
             if (Para != null)
             {
-                // Parameters are compared through ParameterInfo.GetType(), not the parameter type,
-                // so this test does not compare the parameter with Para's type. Methods with no
-                // parameters pass All trivially and are invoked with no arguments.
-                method = typeInfo.GetMethods().FirstOrDefault(t => t.Name == this.MethodName && t.GetParameters().All(T => T.GetType().FullName == Para.GetType().FullName));
+                // The overload taking one parameter of Para's type is called with Para; what it
+                // returns is stored in Result.
+                method = typeInfo.GetMethods().FirstOrDefault(t => t.Name == this.MethodName && t.GetParameters().Length == 1 && t.GetParameters()[0].ParameterType.FullName == Para.GetType().FullName);
                 if (method != null)
                 {
-                    // ReturnType.Name for a void method is "Void", so this test never equals
-                    // "void" and the Invoke result is always stored in Result.
-                    if (method.ReturnType.Name != "void")
-                        Result = method.Invoke(this.TargetObject, null);
+                    if (method.ReturnType != typeof(void))
+                        Result = method.Invoke(this.TargetObject, new[] { Para });
                     else
-                        method.Invoke(this.TargetObject, null);
+                        method.Invoke(this.TargetObject, new[] { Para });
                 }
                 else
                 {

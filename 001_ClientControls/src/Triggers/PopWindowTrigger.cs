@@ -73,12 +73,12 @@ namespace Client.Controls.Triggers
                     Objs.Add(this.WindowContent.DataContext);
                 }
                 var style = this.WindowStyle;
-                var window = new Window() { Name = WindowTitle };
+                var window = new Window() { Title = WindowTitle };
                     // Owned by the main window so the popup stays above it and closes with it.
                     window.Owner = Application.Current.MainWindow;
                     window.DataContext = this.WindowContent.DataContext;
                     window.Content = this.WindowContent;
-                    window.WindowStyle = WindowStyle.None;
+                    window.WindowStyle = System.Windows.WindowStyle.None;
                     window.Style = style;
                     window.WindowStartupLocation = WindowStartupLocation.CenterScreen;
                     window.Topmost = true;
@@ -106,8 +106,8 @@ namespace Client.Controls.Triggers
                 if (contentWindow != null)
                 {
                     var style= contentWindow.Style;
-                    var window = new Window() { Name = WindowTitle };
-                    window.WindowStyle = WindowStyle.None;
+                    var window = new Window() { Title = WindowTitle };
+                    window.WindowStyle = System.Windows.WindowStyle.None;
                     // Assumes the content window's root is a Grid whose first child is a Grid. The
                     // child is taken out of the template window because one element can have only
                     // one visual parent.
@@ -115,9 +115,7 @@ namespace Client.Controls.Triggers
                     (contentWindow.Content as System.Windows.Controls.Grid).Children.Remove((contentWindow.Content as System.Windows.Controls.Grid).Children[0]);
                     window.Content = co;
                     window.Style = style;
-                   // This sets the startup location on the template window, not on the new window
-                   // that is shown.
-                   contentWindow.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                   window.WindowStartupLocation = WindowStartupLocation.CenterScreen;
                     window.InvalidateVisual();
 
                     window.Loaded += Window_Loaded;

@@ -26,6 +26,7 @@ namespace Client.Controls.Triggers
                 var style = (this.WindowContent as Window).Style;
                 (this.WindowContent as Window).ShowInTaskbar = false;
                 (this.WindowContent as Window).Closing += Window_Closing;
+                (this.WindowContent as Window).Loaded += Window_Loaded;
                 // A window hidden by Window_Closing comes back by making it visible again, because
                 // Show cannot be called on a closed window.
                 if((this.WindowContent as Window).Visibility==Visibility.Collapsed)
@@ -42,6 +43,7 @@ namespace Client.Controls.Triggers
                 Window window = new Window();
                 window.Content = this.WindowContent;
                 window.Style = this.WindowStyle;
+                window.Loaded += Window_Loaded;
                 window.Show();
                 // Subscribed after Show; this only matters if Show could close the window
                 // synchronously.

@@ -1,9 +1,7 @@
 using Client.Common.Base;
 using Client.Common.ViewModel;
 using Client.Service.StaticService;
-using Prism.Events;
 using System;
-using Client.Common.BLL;
 using Prism.Interactivity.InteractionRequest;
 
 namespace Client.Controls.ViewModel

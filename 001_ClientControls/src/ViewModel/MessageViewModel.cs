@@ -1,4 +1,3 @@
-using Client.Common.BLL;
 using Client.Common.ViewModel;
 using Client.Controls.Base;
 using Client.Service.StaticService;

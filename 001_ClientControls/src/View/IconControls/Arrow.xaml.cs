@@ -13,7 +13,7 @@ namespace Client.Controls.View.IconControls
         /// <summary>
         /// 背景色
         /// </summary>
-        public static readonly DependencyProperty ColorProperty = DependencyProperty.Register("Color", typeof(Brush), typeof(Brush), new PropertyMetadata(Brushes.White));
+        public static readonly DependencyProperty ColorProperty = DependencyProperty.Register("Color", typeof(Brush), typeof(Arrow), new PropertyMetadata(Brushes.White));
 
         /// <summary>
         /// 背景色

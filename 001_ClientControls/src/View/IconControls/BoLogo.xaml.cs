@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using Client.Service.StaticService;
+using StaticService = Client.Service.StaticService;
 
 namespace Client.Controls.View.IconControls
 {

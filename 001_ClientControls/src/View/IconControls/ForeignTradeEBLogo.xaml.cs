@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using Client.Service;
+using StaticService = Client.Service.StaticService;
 
 namespace Client.Controls.View.IconControls
 {

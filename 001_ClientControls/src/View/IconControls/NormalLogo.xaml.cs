@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Effects;
 using Client.Common.ViewModel;
-using Client.Service.Interactivity;
 using Client.Service.StaticService;
 
 namespace Client.Controls.View.IconControls

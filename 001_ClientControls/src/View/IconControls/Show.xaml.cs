@@ -1,4 +1,3 @@
-using Client.Model.Common;
 using System.Windows;
 using System.Windows.Controls;
 

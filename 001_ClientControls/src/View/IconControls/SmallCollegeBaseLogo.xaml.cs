@@ -1,4 +1,3 @@
-using Client.Model.Common;
 using Client.Service.StaticService;
 using System.Windows;
 using System.Windows.Controls;

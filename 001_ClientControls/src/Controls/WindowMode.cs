@@ -1,0 +1,10 @@
+namespace Client.Controls.Controls
+{
+    /// <summary>
+    /// Which windows PopWindowTrigger opens.
+    /// </summary>
+    public enum WindowMode
+    {
+        All
+    }
+}
