@@ -10,5 +10,6 @@ namespace Client.Modules.Components.Enums
         Pptx,
         Xlsx,
         Image,
+        BothLangDoc,
     }
 }

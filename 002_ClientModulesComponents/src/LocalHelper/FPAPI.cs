@@ -5,7 +5,7 @@ namespace Client.Modules.Components.LocalHelper
     /// </summary>
     public class FPAPI
     {
-        public const int EVENT_ALREADY_EXIST = 2000;
+        public const int EVENT_ALREADY_EXIST = -2000;
         public const int THREAD_CREATE_FAILURE = -2001;
         public const int DEVICE_CHECK_NOEXIST = -2003;
         public const int DEVICE_OPEN_FAILURE = -2004;
@@ -92,7 +92,7 @@ namespace Client.Modules.Components.LocalHelper
                 case -2001:
                     return "线程创建失败";
 
-                case -2002:
+                case -2003:
                     return "设备不存在";
 
                 case -2004:

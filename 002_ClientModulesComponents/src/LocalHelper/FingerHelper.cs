@@ -7,14 +7,11 @@ using System.Windows;
 using System.Windows.Interop;
 using System.Windows.Threading;
 using Client.Common.ViewModel;
-using Lib.Base;
 using Client.Common.Base;
 using Core.ClientService.DataContract;
 using Core.ClientService.Client;
 using NetRpc.Contract;
-using WpfUsbMonitor;
 using System.Reactive.Linq;
-using System.Reactive.Windows.Threading;
 using System.Security.Cryptography;
 
 namespace Client.Modules.Components.LocalHelper
@@ -248,8 +245,9 @@ namespace Client.Modules.Components.LocalHelper
             }
             else
             {
-                // The server steps below still run and may replace this status.
-                this.FingerStatus = FingerStatus.InitError;
+                // Without a working reader the server steps are left for the next Init.
+                ChangeStatus(FingerStatus.InitError);
+                return false;
             }
 
             // Shared instance: the settings are fetched once per process and reused by later Init

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using System.Threading.Tasks;
-using Lib.Base.MyWindow;
 using Client.Common;
 using Lib.Log;
 using System.Runtime.InteropServices;
@@ -11,12 +10,9 @@ using NetRpc.Contract;
 using Core.ClientService.Client;
 using Core.ClientService.DataContract;
 using System.Windows.Forms;
-using Client.Common.Window;
 using System.Windows;
-using Lib.Base;
 using Core.Model;
 using Core.ClientService.Model;
-using Core.Model.Core;
 
 namespace Client.Modules.Components.LocalHelper
 {

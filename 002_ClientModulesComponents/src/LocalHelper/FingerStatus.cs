@@ -1,134 +1,93 @@
 namespace Client.Modules.Components.LocalHelper
 {
     /// <summary>
-    /// Values are grouped by hundreds: 100s device setup, 200s login, 300s verification, 400s
-    /// connection errors, 500s failures, 600s server and pop-up step failures. Members without a
-    /// value follow the previous one, e.g. AuthServerFailed is 401, so inserting a member shifts
-    /// its successors.
+    /// Status codes for fingerprint login. Values are fixed explicitly, so reordering keeps them.
+    /// NotSet is 0, the default of an uninitialised field. Groups follow the device, network,
+    /// login, auth server, data retrieval and verification steps.
     /// </summary>
     public enum FingerStatus
     {
-        NotSet,
+        NotSet = 0,
+        None = 1,
         /// <summary>
         /// 开始初始化配置信息
         /// </summary>
-        StartInit = 100,
-        /// <summary>
-        /// 已经获取指纹设备
-        /// </summary>
-        InitSuscessed,
+        StartInit = 2,
         /// <summary>
         /// 获取指纹设备驱动出错
         /// </summary>
-        DriverError,
-        /// <summary>
-        /// 开始打开指纹设备
-        /// </summary>
-        Statring,
-        /// <summary>
-        /// 打开指纹设备成功
-        /// </summary>
-        Staringed,
-        /// <summary>
-        /// 打开指纹设备出错
-        /// </summary>
-        StartError,
-        /// <summary>
-        /// 开始关闭指纹设备
-        /// </summary>
-        Stoping,
-        /// <summary>
-        /// 关闭指纹设备成功
-        /// </summary>
-        Stop,
-        /// <summary>
-        /// 关闭指纹设备出错
-        /// </summary>
-        StopError,
+        DriverError = 3,
         /// <summary>
         /// 获取指纹设备出错
         /// </summary>
-        InitError,
+        InitError = 4,
         /// <summary>
-        /// 指纹登录中
+        /// 已经获取指纹设备
         /// </summary>
-        Downnning=200,
-        /// <summary>
-        /// 登录指纹成功
-        /// </summary>
-        LoginSuccessed=204,
-        /// <summary>
-        /// 指纹登录出错
-        /// </summary>
-        Downnerror = 400,
-        /// <summary>
-        /// 认证服务器连接出错
-        /// </summary>
-        AuthServerFailed,
-        /// <summary>
-        /// 认证服务器连接成功
-        /// </summary>
-        AuthServerSuccessed,
-        /// <summary>
-        /// 开始指纹验证
-        /// </summary>
-        ValidateFingerStart=300,
-        /// <summary>
-        /// 指纹验证完成
-        /// </summary>
-        ValidateFingerEnd,
-        /// <summary>
-        /// 获取数据成功
-        /// </summary>
-        GetRetDataSuccessed,
-        /// <summary>
-        /// 指纹失败
-        /// </summary>
-        ValidateFingerFailed= 500,
+        InitSuscessed = 5,
+        DisposedDeviceError = 6,
+
+        NetOff = 7,
+        NetIn = 8,
+
         /// <summary>
         /// 登录失败
         /// </summary>
-        LoginFailed,
+        LoginFailed = 9,
         /// <summary>
-        /// 使用USB KEY登录
+        /// 登录指纹成功
         /// </summary>
-        UseUSBKeyLogin,
+        LoginSuccessed = 10,
+
         /// <summary>
-        /// 指纹初始化检查指纹驱动失败
+        /// 认证服务器连接出错
         /// </summary>
-        FPGetAgentInfoFailed = 600,
+        AuthServerFailed = 11,
+        AuthServerConnecting = 12,
         /// <summary>
-        /// 获取第三方authServer错误
+        /// 认证服务器连接成功
         /// </summary>
-        GetThirdAuthServerFailed,
-        /// <summary>
-        /// 获取第三方USERINFO错误
-        /// </summary>
-        GetThirdUserInfoFailed,
+        AuthServerSuccessed = 13,
+
+        GetAgentInfoSuccessed = 14,
         /// <summary>
         /// 连接第三方authServer
         /// </summary>
-        GetAgentInfoFailed,
+        GetAgentInfoFailed = 15,
+
+        /// <summary>
+        /// 获取数据成功
+        /// </summary>
+        GetRetDataSuccessed = 16,
         /// <summary>
         /// 返回Agent信息错误
         /// </summary>
-        GetRetDataFailed,
+        GetRetDataFailed = 17,
+
+        GetDataFromVerifySuccessed = 18,
         /// <summary>
         /// 比对指纹错误
         /// </summary>
-        GetDataFromVerifyFailed,
+        GetDataFromVerifyFailed = 19,
+
         /// <summary>
         /// 错误的设备单击，没有反应
         /// </summary>
-        SetCtrlTypeExFailed,
+        SetCtrlTypeExFailed = 20,
         /// <summary>
         /// SetCtrlTypeExFailed, SetAgentInfoExFailed, ShowPopupWindowExFailed and
         /// GetVerDataExFailed match steps 3.1, 3.2, 3.3 and 3.5 of GetDataFromVerify.
         /// </summary>
-        SetAgentInfoExFailed,
-        ShowPopupWindowExFailed,
-        GetVerDataExFailed,
-        FPAuthControlFailed=700,
-        FPVerifyFailed = 800,
+        SetAgentInfoExFailed = 21,
+        ShowPopupWindowExFailed = 22,
+        GetVerDataExFailed = 23,
+
+        FPVerifySuccessed = 24,
+        FPVerifyFailed = 25,
+        ValidateFailed = 26,
+        /// <summary>
+        /// 开始指纹验证
+        /// </summary>
+        ValidateFingerStart = 27,
     }
 }

@@ -5,16 +5,13 @@ using System.IO.Compression;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using Aspose.Pdf.Text;
 using Client.Modules.Components.Enums;
 using Client.Modules.Components.Models;
 using Client.Modules.Components.ViewModels;
 using Client.Modules.Components.Views;
 using Client.Service.StaticService;
-using Client.Service.ExtensionHelper;
 using iTextSharp.text.pdf;
 using Encoding = System.Text.Encoding;
-using MessageBox = Client.Common.Base.MessageBoxBase;
 using Point = System.Windows.Point;
 using RequestViewHelper = Client.Controls.Base.RequestViewHelper;
 using System.Windows;
@@ -170,7 +167,7 @@ namespace Client.Modules.Components.LocalHelper
             if (!AsyncExtessions.ValidateConvertrFile(filePath))
             {
                 // -1 means the reader could not open the file. It becomes the page count and also
-                // switches Status to UnsupportedFile below.
+                // switches Status to UnUsed below.
                 int pages = -1;
                 try
                 {
@@ -193,7 +190,7 @@ namespace Client.Modules.Components.LocalHelper
                     FilePath = fileInfo.FullName,
                     Size = GetDisplayFileSize(fileInfo.Length),
                     Pages = pages,
-                    Status = pages == -1 ? ConvertStatus.UnsupportedFile : ConvertStatus.Waiting,
+                    Status = pages == -1 ? ConvertStatus.UnUsed : ConvertStatus.Waiting,
                     TgtType = String.Empty,
                     TgtPath = String.Empty
                 };
@@ -350,7 +347,7 @@ namespace Client.Modules.Components.LocalHelper
                 }).ToList();
                 var prepare =section
                     .Select(t => t.FullName)
-                    .Concat(section.Where(file => file.Attributes == FileAttributes.Directory).SelectMany(
+                    .Concat(section.Where(file => file.Attributes.HasFlag(FileAttributes.Directory)).SelectMany(
                         file => Filters.SelectMany(filte =>
                             Directory.GetFiles(file.FullName, "*" + filte, SearchOption.AllDirectories)))).Where(X => X != null)
                     .Distinct()
@@ -418,7 +415,7 @@ namespace Client.Modules.Components.LocalHelper
                 // because every entry in Filters is lowercase.
                 ret = section.Where(file => Filters.ToList().Any(f => f.ToLower() == file.Extension.ToLower()))
                                  .Select(t => t.FullName)
-                                 .Concat(section.Where(file => file.Attributes == FileAttributes.Directory).SelectMany(file =>
+                                 .Concat(section.Where(file => file.Attributes.HasFlag(FileAttributes.Directory)).SelectMany(file =>
                                  {
                                      try
                                      {
@@ -454,7 +451,7 @@ namespace Client.Modules.Components.LocalHelper
             var ret = string.Empty;
             switch (_ViewEnum)
             {
-                case ViewEnum.DocumentConverterView:
+                case ViewEnum.PdfConvertView:
                 case ViewEnum.CompareView:
                     {
                         ret = ConverterOpenFileDirectory;
@@ -488,7 +485,7 @@ namespace Client.Modules.Components.LocalHelper
         {
             switch (_ViewEnum)
             {
-                case ViewEnum.DocumentConverterView:
+                case ViewEnum.PdfConvertView:
                 case ViewEnum.CompareView:
                     {
                         // The trailing ';' leaves an empty item, which is removed. Trimming '*'
@@ -631,9 +628,10 @@ namespace Client.Modules.Components.LocalHelper
 
 
 
+#if !WINDOWS_LEFT_OUT
         public static void ShowConverterView()
         {
-            Client.Service.ExtensionHelper.Extessions.RunWithUIDispatcher(string.Empty, () =>
+            Extessions.RunWithUIDispatcher(string.Empty, () =>
             {
                 // Keeps a single converter window: an open one is brought to the front instead of
                 // creating another.
@@ -888,6 +886,7 @@ namespace Client.Modules.Components.LocalHelper
         {
             MessageBase.Notify("UpdateLockStatus", "");
         }
+#endif
 
         /// <summary>
         /// Comparison is case-insensitive. A name without an extension yields an empty extension
@@ -933,14 +932,14 @@ namespace Client.Modules.Components.LocalHelper
                     break;
                 case ".ppt":
                 case ".pptx":
-                    doctype = EntityModels.Enums.TransFileType.Ppt;
+                    doctype = EntityModels.Enums.TransFileType.PowerPoint;
                     break;
                 case ".xls":
                 case ".xlsx":
                     doctype = EntityModels.Enums.TransFileType.Excel;
                     break;
                 case ".txt":
-                    doctype = EntityModels.Enums.TransFileType.Txt;
+                    doctype = EntityModels.Enums.TransFileType.Text;
                     break;
                 case ".bmp":
                 case ".jpeg":
@@ -957,7 +956,7 @@ namespace Client.Modules.Components.LocalHelper
                     doctype = EntityModels.Enums.TransFileType.Pdf;
                     break;
                 case ".odt":
-                    doctype = EntityModels.Enums.TransFileType.Odt;
+                    doctype = EntityModels.Enums.TransFileType.OpenDocument;
                     break;
                 default:
                     if (fileType.ToLower().Contains("htm"))
@@ -1012,15 +1011,16 @@ namespace Client.Modules.Components.LocalHelper
 
         private static bool AddToList(FileInfo file, ref Dictionary<string, List<string>> dics, int maxFileCount = 50)
         {
-            // The cap counts only files already stored in the dictionary.
+            // The cap counts the files stored in the dictionary; the caller lowers maxFileCount by
+            // the files it has already taken from the current folder.
             if (dics.Values.Sum(X => X.Count) >= maxFileCount)
             {
                 return false;
             }
-            if (file.Attributes == FileAttributes.Directory)
+            if (file.Attributes.HasFlag(FileAttributes.Directory))
             {
                 // Entries from DirectoryInfo.GetFiles are files, so this branch recurses only for
-                // an entry whose attributes are exactly Directory.
+                // an entry that is a directory.
                 GetDirectoriesAndFiles(file.FullName, ref dics, 100);
             }
             return true;
@@ -1044,7 +1044,7 @@ namespace Client.Modules.Components.LocalHelper
             int i = 0;
             for (int m = 0; m < files.Count(); m++)
             {
-                if (!AddToList(files[m], ref dics, maxFileCount))
+                if (!AddToList(files[m], ref dics, maxFileCount - m))
                 {
                     break;
                 }
@@ -1058,9 +1058,8 @@ namespace Client.Modules.Components.LocalHelper
             var directorys = directoryInfo.GetDirectories().ToList();
             for (int n = 0; n < directorys.Count; n++)
             {
-                // Subfolders are always walked with a cap of 100, whatever maxFileCount the caller
-                // passed.
-                GetDirectoriesAndFiles(directorys[n].FullName, ref dics, 100);
+                // Subfolders are walked with the caller's cap.
+                GetDirectoriesAndFiles(directorys[n].FullName, ref dics, maxFileCount);
             }
         }
 
@@ -1090,7 +1089,7 @@ namespace Client.Modules.Components.LocalHelper
                 var section = sources.Select(str => new FileInfo(str)).ToList();
                 var prepare = section.Where(file => Filters.ToList().Any(f => f.ToLower() == file.Extension.ToLower()))
                                      .Select(t => t.FullName)
-                                     .Concat(section.Where(file => file.Attributes == FileAttributes.Directory).SelectMany(file => Filters.SelectMany(filte => Directory.GetFiles(file.FullName, "*" + filte, SearchOption.AllDirectories))))
+                                     .Concat(section.Where(file => file.Attributes.HasFlag(FileAttributes.Directory)).SelectMany(file => Filters.SelectMany(filte => Directory.GetFiles(file.FullName, "*" + filte, SearchOption.AllDirectories))))
                                      .Distinct()
                                      .ToList();
 
@@ -1130,7 +1129,7 @@ namespace Client.Modules.Components.LocalHelper
                 var section = sources.Select(str => new FileInfo(str)).ToList();
                 var prepare = section.Where(file => Filters.ToList().Any(f => f.ToLower() == file.Extension.ToLower()))
                                      .Select(t => t.FullName)
-                                     .Concat(section.Where(file => file.Attributes == FileAttributes.Directory).SelectMany(file => Filters.SelectMany(filte => Directory.GetFiles(file.FullName, "*" + filte, SearchOption.AllDirectories))))
+                                     .Concat(section.Where(file => file.Attributes.HasFlag(FileAttributes.Directory)).SelectMany(file => Filters.SelectMany(filte => Directory.GetFiles(file.FullName, "*" + filte, SearchOption.AllDirectories))))
                                      .Distinct()
                                      .ToList();
 
@@ -1245,6 +1244,8 @@ namespace Client.Modules.Components.LocalHelper
             Basic,
             //高级
             Advanced,
+            // No source document needed
+            NoNeedSource,
 
         }
     }

@@ -54,11 +54,7 @@ namespace Client.Modules.Components.LocalHelper
         /// </summary>
         public static List<byte[]> GetPdfAllPageThumbnail(string pdfPath, string password = "")
         {
-            // The page count is read without the password, so this open does not use the password
-            // argument.
-            PdfReader reader = new PdfReader(pdfPath);
-            int pagecount = reader.NumberOfPages;
-            reader.Close();
+            int pagecount = new Document(pdfPath, password).Pages.Count;
             var numlist = new List<int>();
             for (int i = 1; i <= pagecount; i++)
             {
@@ -82,9 +78,7 @@ namespace Client.Modules.Components.LocalHelper
         /// </summary>
         public static List<string> GetPdfAllPageThumbnailPathList(string pdfPath, string password = "")
         {
-            PdfReader reader = new PdfReader(pdfPath);
-            int pagecount = reader.NumberOfPages;
-            reader.Close();
+            int pagecount = new Document(pdfPath, password).Pages.Count;
             var numlist = new List<int>();
             for (int i = 1; i <= pagecount; i++)
             {
@@ -99,11 +93,7 @@ namespace Client.Modules.Components.LocalHelper
         /// </summary>
         public static int GetPdfPagesCount(string pdfPath, string password = "")
         {
-            // The password argument is not used when counting pages.
-            PdfReader reader = new PdfReader(pdfPath);
-            int pagecount = reader.NumberOfPages;
-            reader.Close();
-            return pagecount;
+            return new Document(pdfPath, password).Pages.Count;
         }
 
         /// <summary>

@@ -260,10 +260,10 @@ namespace Client.Modules.Components.Models
         public bool IsComplete { set { _IsComplete = value; NotifyPropertyChanged("IsComplete"); } get { return _IsComplete; } }
 
         /// <summary>
-        /// CompleteStatus starts as Complete although IsComplete starts false. The two are
+        /// CompleteStatus starts as Successed although IsComplete starts false. The two are
         /// independent, so check IsComplete before trusting CompleteStatus.
         /// </summary>
-        private TranslateCompleteStatus _CompleteStatus = TranslateCompleteStatus.Complete;
+        private TranslateCompleteStatus _CompleteStatus = TranslateCompleteStatus.Successed;
 
         public TranslateCompleteStatus CompleteStatus
         {

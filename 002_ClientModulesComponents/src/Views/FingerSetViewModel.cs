@@ -278,7 +278,7 @@ namespace Client.Modules.Components.Views
 
                 // Url is set even when the call fails, so VerifyCommand can still pass this url in
                 // its config.
-                this.CurrentConnectDeviceName = Url = url;
+                this.CurrentConnectAddress = Url = url;
 
                 if (!IsServerConnected)
                 {

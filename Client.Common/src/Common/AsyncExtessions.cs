@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Threading.Tasks;
 using Client.Common.ViewModel;
 using Lib.Log;
@@ -68,6 +69,15 @@ namespace Client.Common
                 }
                 isLoading?.Invoke(false);
             }
+        }
+
+        /// <summary>
+        /// Whether the converter takes the file as it is, as one page: any file but a PDF, whose
+        /// pages are counted.
+        /// </summary>
+        public static bool ValidateConvertrFile(string path)
+        {
+            return !string.Equals(Path.GetExtension(path), ".pdf", StringComparison.OrdinalIgnoreCase);
         }
 
         private static async Task<bool> WithResult(Task request)
