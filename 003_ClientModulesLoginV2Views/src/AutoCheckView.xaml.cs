@@ -1,11 +1,11 @@
 using Client.Common.ViewModel;
 using Client.Controls.Base;
+using Client.Modules.Components.Models;
 using Client.Modules.LoginV2.ViewModels;
 using Client.Service.WcfService;
 using Core.ClientService.Client;
 using Core.Model;
 using Prism.Modularity;
-using Prism.Regions;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -339,6 +339,7 @@ namespace Client.Modules.LoginV2.Views
             if (model != null)
             {
                 AutoCheckType = AutoCheckType.TextCode;
+                LocalClientService.SetDicStrsTableData("SourceTextLangCode", model.LangCode);
                 SetTextCheckLang(model);
             }
             else

@@ -1,10 +1,9 @@
-using Client.Base.WindowService;
 using Client.Common;
-using Client.Controls.LicenseControls;
 using Client.EntityModels.SimpleEntityModels;
 using Client.Service.LocalService;
 using Client.Service.WcfService;
 using Lib.Log;
+using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows;
@@ -63,6 +62,13 @@ namespace Client.Modules.LoginV2.Views
                         this.lb.ScrollIntoView(batchs.Skip(i - 1).First());
 
                 }
+            });
+            // A batch file ended: (its index, "Successed" or "Failed").
+            MessageReceiver.MessageReceive(ModelBase, "UpdateBatchFiles", (Arg) =>
+            {
+                var batchs = this.lb.ItemsSource as ObservableCollection<LocalTransModel>;
+                if (Arg is ValueTuple<int, string> file && batchs != null && file.Item1 < batchs.Count)
+                    batchs[file.Item1].Status = file.Item2;
             });
         }
 

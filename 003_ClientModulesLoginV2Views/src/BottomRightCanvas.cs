@@ -1,4 +1,3 @@
-using Client.Base.WindowService;
 using Client.Common;
 using Client.Common.Base;
 using Client.Common.ViewModel;

@@ -1,5 +1,6 @@
 using Client.Common.Base;
 using Client.Common.ViewModel;
+using Client.Modules.Components.Models;
 using Client.Modules.LoginV2.ViewModels;
 using System;
 using System.Collections.Generic;
@@ -15,7 +16,7 @@ using Core.Model;
 using Core.ClientService.Client;
 using System.Collections.ObjectModel;
 using Client.Common;
-using Client.Service;
+using StaticService = Client.Service.StaticService;
 
 namespace Client.Modules.LoginV2.Views
 {
@@ -27,6 +28,7 @@ namespace Client.Modules.LoginV2.Views
         public NewFirstSetView()
         {
             InitializeComponent();
+            Client.Controls.Controls.CloseWindowHelper.CloseOnIsClose(this);
         }
     }
 
@@ -147,6 +149,31 @@ namespace Client.Modules.LoginV2.Views
                 this.DomainCBModel = menu;
 
             });
+            // Next leaves the edition or security page for the memory page, where each first run
+            // ends.
+            NextCommand = new RelayCommand(() =>
+            {
+                FirstSetType = FirstSetType.FirstMemory;
+                ShowNext = false;
+            });
+            // Ensure keeps the checked security level, adds the first memory for the chosen domain
+            // (the placeholder is no choice) and closes the window.
+            EnsureCommand = new RelayCommand(async () =>
+            {
+                var secret = Secrets?.FirstOrDefault(X => X.IsChecked);
+                if (secret != null)
+                    Client.Service.WcfService.LocalClientService.SetDicStrsTableData("MISecretLevel", secret.Tag);
+                if (IsToFirstMemory)
+                {
+                    if (DomainCBModel == null || DomainCBModel.Name == LangHelper.Language.StringLabel_SelectYourDomain)
+                    {
+                        RequestViewHelper.Info(LangHelper.Language.StringMsg_SelectDefaultDomainType);
+                        return;
+                    }
+                    await this.ExecuteRequestAsync(ClientManager.Proxy.AddMemoryLibAsync((ulong)DomainCBModel.ID), "AddMemoryLibAsync", null, true, true);
+                }
+                IsClose = true;
+            });
         }
 
         /// <summary>
@@ -160,6 +187,8 @@ namespace Client.Modules.LoginV2.Views
             // Editions are loaded only after domains finish, and only for the pro build.
             if (StaticService.CacheService.Current.IsProVersion)
                 await GetProVersions();
+            if (IsToFirstMISecret)
+                await GetMISecrets();
         }
 
         public async Task GetDomainData()
@@ -255,7 +284,7 @@ namespace Client.Modules.LoginV2.Views
 
             if (string.IsNullOrEmpty(userSecret))
             {
-                userSecret = SecretLevel.LevelUnknowed.ToString();
+                userSecret = SecretLevel.NotSet.ToString();
                 Client.Service.WcfService.LocalClientService.SetDicStrsTableData("MISecretLevel", userSecret);
             }
 

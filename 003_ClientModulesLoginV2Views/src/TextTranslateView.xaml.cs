@@ -1,5 +1,4 @@
 using Client.Common.Base;
-using Client.MapModels.Universe;
 using Client.Modules.LoginV2.ViewModels;
 using Client.Service;
 using System;
@@ -87,7 +86,7 @@ namespace Client.Modules.LoginV2.Views
                     Observable
                         .Start(() => {})
                        .Delay(TimeSpan.FromSeconds(0.5))
-                       .ObserveOnDispatcher(Application.Current.Dispatcher)
+                       .ObserveOn(Application.Current.Dispatcher)
                        .Subscribe(Y=> {
                            this.Dispatcher.BeginInvoke(DispatcherPriority.Loaded, new Action(() => {
                                Keyboard.Focus(this.emailtb0);
@@ -110,6 +109,11 @@ namespace Client.Modules.LoginV2.Views
         private void Sharebtn_Unchecked(object sender, RoutedEventArgs e)
         {
             this.dltips.Visibility = Visibility.Hidden;
+        }
+
+        private void Sysbtn_Click(object sender, RoutedEventArgs e)
+        {
+            this.settings.Visibility = Visibility.Visible;
         }
 
         private void Settings_PreviewMouseDown(object sender, MouseButtonEventArgs e)
@@ -135,11 +139,12 @@ namespace Client.Modules.LoginV2.Views
             try
             {
                 // Walks up the visual tree from element and stops at the first ancestor of type T
-                // or the first FrameworkElement named "settings". A non-FrameworkElement ancestor
-                // makes the cast null and throws, and reaching the root makes GetParent throw on
-                // null, so both paths end in the catch and return null.
-                while (!(parent is T || (parent != null && (parent as FrameworkElement).Name == "settings")))
-                    parent = parent == null ? VisualTreeHelper.GetParent(element) : VisualTreeHelper.GetParent(parent);
+                // or the first FrameworkElement named "settings"; reaching the root gives null. A
+                // non-FrameworkElement ancestor makes the cast null and throws, and a null element
+                // makes GetParent throw, so both paths end in the catch and return null.
+                parent = VisualTreeHelper.GetParent(element);
+                while (parent != null && !(parent is T || (parent as FrameworkElement).Name == "settings"))
+                    parent = VisualTreeHelper.GetParent(parent);
             }
             catch
             {

@@ -86,6 +86,15 @@ namespace Core.Model
         /// 离线版（客户端的版本，不是服务端的领域）
         /// </summary>
         [Description("离线版")]
-        OffVersion = 1000
+        OffVersion = 1000,
+        /// <summary>
+        /// The editions offered at the first start of the pro build (client editions, not server
+        /// domains).
+        /// </summary>
+        ProVersion,
+        GarsaTixOffice,
+        Server24,
+        OfflinePackage,
+        GarsaTixWord
     }
 }

@@ -41,6 +41,17 @@ namespace Core.Model
         /// <summary>
         /// 跨页带译文（译文优先)
         /// </summary>
-        CrossPageAndDestinationFirst = 64
+        CrossPageAndDestinationFirst = 64,
+
+        /// <summary>
+        /// Sentence by sentence, each translation after its source sentence.
+        /// </summary>
+        SentenceTran,
+        HorizontalTitle_EN_CN,
+        HorizontalTitle_CN_EN,
+        VerticalLineTitle_EN_CN,
+        VerticalLineTitle_CN_EN,
+        OnlyShowSentenceTran,
+        OnlyShowSentenceOrigin
     }
 }

@@ -17,5 +17,13 @@ namespace Core.Model
         /// ocr识别
         /// </summary>
         Ocr = 2,
+        /// <summary>
+        /// The engine's own translation, without the memories.
+        /// </summary>
+        OriginEngine,
+        /// <summary>
+        /// Sentence by sentence only.
+        /// </summary>
+        JustSentence,
     }
 }

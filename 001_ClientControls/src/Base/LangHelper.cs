@@ -75,6 +75,7 @@ namespace Client.Controls.Base
         public string StringMsg_CancelTranslateSuccessed { get; set; } = "The translation was canceled.";
         public string StringMsg_CheckTranslateLangResult { get; set; } = "The text seems to be in {0}. Translate it from {0}?";
         public string StringMsg_Continue { get; set; } = "Continue";
+        public string StringMsg_CopySuccessed { get; set; } = "Copied";
         public string StringMsg_Ensure { get; set; } = "OK";
         public string StringMsg_EnterNullText { get; set; } = "Please enter some text.";
         public string StringMsg_EnterSameText { get; set; } = "The text has not changed.";

@@ -4,7 +4,7 @@ using Client.Common.ViewModel;
 
 namespace Client.Controls.Controls
 {
-    internal static class CloseWindowHelper
+    public static class CloseWindowHelper
     {
         /// <summary>
         /// Closes the element's window once its data context (a ViewModelBase) sets IsClose.

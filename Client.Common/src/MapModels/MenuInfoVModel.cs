@@ -1,3 +1,4 @@
+using System.Collections.ObjectModel;
 using System.Windows.Input;
 using Client.Base.ModelBase;
 
@@ -16,6 +17,11 @@ namespace Client.MapModels
         public string Header { get => _header; set => SetProperty(ref _header, value); }
         public object Tag { get => _tag; set => SetProperty(ref _tag, value); }
         public bool IsChecked { get => _isChecked; set => SetProperty(ref _isChecked, value); }
+
+        /// <summary>
+        /// The sub-items (a domain's sub-domains).
+        /// </summary>
+        public ObservableCollection<MenuInfoVModel> Items { get; set; }
 
         /// <summary>
         /// Run when the item is clicked, with the item as parameter.

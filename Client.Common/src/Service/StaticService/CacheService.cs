@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Client.EntityModels.Login;
 using Client.MapModels;
 using Core.Model;
 
@@ -47,6 +48,7 @@ namespace Client.Service.StaticService
         public CurrentViewProcess ViewProcess { get; set; }
         public List<FlagInfoVModel> Flags { get; set; }
         public TranslateMode TranslateMode { get; set; }
+        public DoubleLangEnum DoubleLangEnum { get; set; }
         public TgtFileTypeForPdfOrImage TranslateSelectFileType { get; set; }
         public int? SplitPages { get; set; }
         public bool IsTranslating { get; set; }

@@ -2,11 +2,12 @@ using Client.Common;
 using Client.Common.Base;
 using Client.Common.ViewModel;
 using Client.Controls.Base;
+using Client.Modules.Components.Models;
 using Client.Modules.LoginV2.Behaviors;
 using Client.Modules.LoginV2.Enums;
 using Client.Modules.LoginV2.Helpers;
 using Client.Modules.LoginV2.Models;
-using Client.Service;
+using StaticService = Client.Service.StaticService;
 using Client.Service.WcfService;
 using Core.ClientService.Client;
 using Core.ClientService.DataContract;
@@ -216,10 +217,11 @@ namespace Client.Modules.LoginV2.ViewModels
                  await this.ExecuteRequestAsync(ClientManager.ShareTranslateTextsAsync(filepath, EmailText),
                "ShareTranslate", () =>
                {
-                   // If the request fails, the status becomes Failed. The lines below still run
-                   // after the await.
+                   // If the request fails, the status becomes Failed and the share ends there.
                    SendEmailStatus = SendEmailStatus.Failed;
                }, true, true);
+                 if (SendEmailStatus == SendEmailStatus.Failed)
+                     return;
                  Log.Info("ShareTranslate-> OK!");
                  var email = new LocalEmailModel
                  {
@@ -266,7 +268,7 @@ namespace Client.Modules.LoginV2.ViewModels
             );
             this.CopyTextCommand = new RelayCommand(() =>
             {
-                ShowCopyTips = LocalHelper.SetClipText(TargetText);
+                ShowCopyTips = SetClipText(TargetText);
 
             },
            () =>
@@ -688,6 +690,11 @@ namespace Client.Modules.LoginV2.ViewModels
 
             CheckEmailInput();
 
+            // The user's languages; the target starts as the one the user set (the first
+            // language if none is set).
+            Langs = new ObservableCollection<FlagModel>(await GetUserFlagsWithAll());
+            var target = StaticService.CacheService.Current.Flags?.FirstOrDefault(x => x.IsTargetLang)?.LangCode;
+            TargetLang = Langs.FirstOrDefault(x => x.LangCode == target) ?? Langs.FirstOrDefault();
         }
 
         private void UpdateUILang()

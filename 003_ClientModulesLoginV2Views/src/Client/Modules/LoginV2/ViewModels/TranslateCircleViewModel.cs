@@ -309,7 +309,7 @@ namespace Client.Modules.LoginV2.ViewModels
                 StaticService.TranslateMode.Translation => 0,
                 StaticService.TranslateMode.Machine => TranslateMode.OriginEngine,
                 StaticService.TranslateMode.Sentence => TranslateMode.JustSentence,
-                _ => TranslateMode.Translation,
+                _ => TranslateMode.OptimizeSpeed,
             };
         }
 
@@ -335,9 +335,11 @@ namespace Client.Modules.LoginV2.ViewModels
             TargetLang = targetLang;
             // New token sources are created for every run, because the ones from a previous run
             // may already be canceled. A canceled source would end the new request at once. The
-            // CancelTranslate and NetDisConnected handlers cancel whichever pair is current.
+            // CancelTranslate and NetDisConnected handlers cancel whichever pair is current. A lost
+            // connection of a previous run is forgotten as well.
             cancelTokenSource = new CancellationTokenSource();
             cancelTokenSourceAgain = new CancellationTokenSource();
+            IsNetDisconnected = false;
             StaticService.CacheService.Current.IsTranslating = true;
             CurrentSplitIndex = 1;
             SourcePath = sourcePath;
@@ -356,7 +358,7 @@ namespace Client.Modules.LoginV2.ViewModels
                 Lib.Log.Log.Info($"ClientManager_Progress->{e}");
                 RotateDirection = RandomDirection();
                 IsMin = true;
-                if (e.Child != null && e.Child.Name == CS_MergeTranslateStep.Trans)
+                if (e.Child != null && e.Child.Name == CS_MergeTranslateStep.CS_TranslateSteps)
                 {
                     var mer = e.Child.To<CS_MergeTranslateStep>();
                     var t = mer.Child.To<CS_TranslateStep>();
@@ -367,7 +369,7 @@ namespace Client.Modules.LoginV2.ViewModels
                     if (SplitCount > 1)
                         SplitChildPercent = mer.Child.Percent;
                 }
-                else if (e.Child.Name != CS_MergeTranslateStep.Trans)
+                else
                 {
                     SplitCount = 0;
                 }
@@ -557,6 +559,8 @@ namespace Client.Modules.LoginV2.ViewModels
                     }
                     LogResult(nameof(ClientManager.MergeTranslateFileAsync), $"检测到的语言为：{DetectedLang.LangCode}");
                     DetectedLang.Name = DetectedLang.LangCode.ToLangString(ToLangType.Translate);
+                    // The retry translates from the detected language.
+                    sourceLang = f.Detail.DetectedLanguageType;
                     if (!isBatch)
                     {
                         var text = string.Format(LangHelper.Language.StringMsg_CheckTranslateLangResult, DetectedLang.Name);
@@ -589,17 +593,12 @@ namespace Client.Modules.LoginV2.ViewModels
                     else
                     {
                         // In a batch the detected language is accepted without asking, so an
-                        // unattended batch does not stop for input. On success the batch moves to
-                        // the next file here, because isHandledError keeps the common "next file"
-                        // step below from running.
+                        // unattended batch does not stop for input. The common "next file" step
+                        // below then moves the batch on.
                         Console.WriteLine("   TransAgain2");
                         targetPath = await TransAgain(isBatch);
-                        if (!string.IsNullOrEmpty(targetPath))
-                        {
-                            BatchIndex++;
-                            MessageBase.Notify("HandleBatchTranslate");
-                            MessageBase.NotifyObject("ScrollToBatch", BatchIndex);
-                        }
+                        if (string.IsNullOrEmpty(targetPath))
+                            FailedBatchFiles.Add(request.srcFullPath);
                     }
                 }
                 else if (exception is TimeoutException)
@@ -640,6 +639,7 @@ namespace Client.Modules.LoginV2.ViewModels
                         HandleTransFailed();
                         string text = string.Format(LangHelper.Language.StringCode_Successed, sussePrsCount, nosuccessedCount, cancelcount);
                         RequestViewHelper.Info(text);
+                        return;
                     }
                 }
                 else
@@ -714,10 +714,6 @@ namespace Client.Modules.LoginV2.ViewModels
                         string failedfiles = string.Format(LangHelper.Language.StringLabel_FilesTranslateComplete, $"{BatchFiles.Length - FailedBatchFiles.Count} / { BatchFiles.Length}", FailedBatchFiles.Count);
 
                         RequestViewHelper.Info(failedfiles + string.Join("\r\n", FailedBatchFiles));
-                        if (isNetCancel)
-                        {
-                            HandleBatchTransEndFailed();
-                        }
                     }
                     if (string.IsNullOrEmpty(targetPath))
                     {
@@ -728,12 +724,16 @@ namespace Client.Modules.LoginV2.ViewModels
                         MessageBase.NotifyObject("UpdateBatchFiles", ((BatchIndex, "Successed")));
                     }
                     // After a batch, the completion screen for the last file opens only if that
-                    // file produced a result and nothing failed, canceled or was being canceled.
+                    // file produced a result and nothing failed, canceled or was being canceled;
+                    // else the batch ends without it.
                     if (!string.IsNullOrEmpty(targetPath)
-                        && !isHandledError
                         && !cancelTokenSource.Token.IsCancellationRequested && !isNetCancel && !IsCanceling)
                     {
                         TransComplete(targetPath, request.srcFullPath);
+                    }
+                    else
+                    {
+                        HandleBatchTransEndFailed();
                     }
                 }
             }
@@ -865,6 +865,11 @@ namespace Client.Modules.LoginV2.ViewModels
             {
                 IsCorner = bool.Parse(Arg.ToString());
             });
+            // HandleTransAction has advanced BatchIndex: the batch goes on with that file.
+            MessageReceiver.MessageReceive(this, "HandleBatchTranslate", async (Arg) =>
+            {
+                await HandleTransAction(BatchFiles[BatchIndex], TargetPath, SourceLang, TargetLang, true);
+            });
             MessageReceiver.MessageReceive(this, "RestartToStopTranslate", (Arg) =>
             {
                 HandleTransFailed(new Exception("RestartToStopTranslate"));
@@ -885,8 +890,8 @@ namespace Client.Modules.LoginV2.ViewModels
                 IsCanceling = true;
             });
             // Canceling here makes the request end, and IsNetDisconnected then makes
-            // HandleTransAction report a connection error instead of a cancel. LoadedAction clears
-            // the flag.
+            // HandleTransAction report a connection error instead of a cancel. Each run clears the
+            // flag when it starts.
             MessageReceiver.MessageReceive(this, "NetDisConnected", arg =>
             {
                 Lib.Log.Log.Info($"NetDisConnected->Translating！！");
