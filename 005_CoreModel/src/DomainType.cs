@@ -86,6 +86,11 @@ namespace Core.Model
         /// 离线版（客户端的版本，不是服务端的领域）
         /// </summary>
         [Description("离线版")]
-        OffVersion = 1000
+        OffVersion = 1000,
+        /// <summary>
+        /// 移动版（客户端的版本，不是服务端的领域）
+        /// </summary>
+        [Description("移动版")]
+        Mobile = 1001
     }
 }

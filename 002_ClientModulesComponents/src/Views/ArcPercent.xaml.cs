@@ -117,9 +117,8 @@ namespace Client.Modules.Components.Views
                 KeyTime = TimeSpan.FromSeconds(0.2)
             });
             storyBoard.Children.Add(anim);
-            // The path uses the ed prefix for the Arc's attached EndAngle, so it only resolves
-            // while that prefix maps to the Expression drawing namespace.
-            Storyboard.SetTargetProperty(anim, new PropertyPath("(ed:Arc.EndAngle)"));
+            // The Arc's own EndAngle, by name: a path built in code has no xmlns prefixes.
+            Storyboard.SetTargetProperty(anim, new PropertyPath("EndAngle"));
             Storyboard.SetTarget(anim, Arc);
             storyBoard.Begin();
         }

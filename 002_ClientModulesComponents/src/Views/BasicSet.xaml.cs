@@ -1,8 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Client.Base.Method;
-using Client.Model;
-using Client.Service.Method.Setting;
 using Client.Service.StaticService;
 using Prism.Events;
 using Client.Base;

@@ -20,12 +20,14 @@ namespace Client.Modules.Components.Views
             this.Unloaded += LiveChat_Unloaded;
         }
         IDisposable counter = null;
+        IDisposable refreshChanged = null;
         /// <summary>
-        /// Unloading disposes any running countdown and clears IsLoadedReady. The cast assumes the
-        /// DataContext is a ChatAddressViewModel.
+        /// Unloading disposes the watch on CantRefrensh and any running countdown, and clears
+        /// IsLoadedReady. The cast assumes the DataContext is a ChatAddressViewModel.
         /// </summary>
         private void LiveChat_Unloaded(object sender, RoutedEventArgs e)
         {
+            refreshChanged?.Dispose();
             counter?.Dispose();
             var ViewModel = this.DataContext as ChatAddressViewModel;
             ViewModel.IsLoadedReady = false;
@@ -35,9 +37,8 @@ namespace Client.Modules.Components.Views
         {
             var ViewModel = this.DataContext as ChatAddressViewModel;
             ViewModel.IsLoadedReady = true;
-            // This subscription is never kept or disposed, so each Loaded event adds one more
-            // listener to the same view model.
-            Observable.FromEventPattern<System.ComponentModel.PropertyChangedEventArgs>(ViewModel, "PropertyChanged")
+            // Kept until Unloaded, so a view loaded again watches the view model once.
+            refreshChanged = Observable.FromEventPattern<System.ComponentModel.PropertyChangedEventArgs>(ViewModel, "PropertyChanged")
                 .Where(a => a.EventArgs.PropertyName == "CantRefrensh")
                 .Select(_ => ViewModel.CantRefrensh)
                 .Throttle(TimeSpan.FromSeconds(0))

@@ -1,4 +1,3 @@
-using Client.Common.Enums;
 using System;
 using System.Windows.Data;
 using Client.Controls.Base;

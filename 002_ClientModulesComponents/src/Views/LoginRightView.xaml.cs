@@ -4,15 +4,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
-using Client.Common.Contracts;
 
-using Client.Common.Extensions;
 
 
 using Client.EntityModels.Login;
-using Client.EntityModels.Message;
 using Client.Modules.Components.ViewModels;
-using Client.Common.Helpers;
 using Core.ClientService.Model;
 using Client.Common.Base;
 using Client.Common.ViewModel;

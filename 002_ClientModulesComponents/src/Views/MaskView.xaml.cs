@@ -4,9 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
-using Prism.Regions;
 using Client.Common;
-using Client.Common.Models;
 
 
 namespace Client.Modules.Components.Views

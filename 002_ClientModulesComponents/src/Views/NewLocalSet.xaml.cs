@@ -6,6 +6,7 @@ using Client.Modules.Components.ViewModels;
 using Client.Service;
 using Client.Service.StaticService;
 using Client.Service.WcfService;
+using StaticService = Client.Service.StaticService;
 using System;
 using System.ComponentModel;
 using System.Globalization;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Data;
 using Client.Controls.Base;
+using Core.Model;
 
 namespace Client.Modules.Components.Views
 {

@@ -7,7 +7,6 @@ using Client.Modules.Components.ViewModels;
 using Client.Service.StaticService;
 using Client.Service.WcfService;
 using Client.Controls.Themes;
-using Prism.Regions;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;

@@ -1,5 +1,4 @@
 using Client.Controls.Base;
-using Core.Model.FileTranslateOptions;
 using System.Reactive;
 using System.Reactive.Linq;
 using System.Windows;

@@ -1,12 +1,10 @@
 using Client.Common;
 using Client.Common.Base;
-using Client.Common.Enums;
 using Client.Common.Transition;
 using Client.Common.ViewModel;
 using Client.Controls.Base;
 using Client.Controls.Themes;
 using Client.Modules.Components.ViewModels;
-using Client.Service.DbLite.PCModels;
 using Client.Service.StaticService;
 using System.Windows;
 using System.Windows.Controls;

@@ -35,6 +35,14 @@ namespace Client.Common
             return vm.ExecuteRequestHandleAsync(request, name, ex => onError?.Invoke(), isShowWaiting, isLog);
         }
 
+        /// <summary>
+        /// A request with no result; onError gets the failure.
+        /// </summary>
+        public static Task ExecuteRequestAsync2(this ViewModelBase vm, Task request, string name, Action<Exception> onError = null, bool isShowWaiting = false, bool isLog = true)
+        {
+            return vm.ExecuteRequestHandleAsync(WithResult(request), name, onError, isShowWaiting, isLog);
+        }
+
         /// <param name="isShowWaiting">Shows the view model's waiting sign while the request runs.</param>
         /// <param name="isLog">Logs the request's success (failures are always logged).</param>
         /// <param name="isLoading">Told true when the request starts and false when it ends.</param>
