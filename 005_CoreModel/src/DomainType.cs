@@ -88,6 +88,11 @@ namespace Core.Model
         [Description("离线版")]
         OffVersion = 1000,
         /// <summary>
+        /// 移动版（客户端的版本，不是服务端的领域）
+        /// </summary>
+        [Description("移动版")]
+        Mobile = 1001,
+        /// <summary>
         /// The editions offered at the first start of the pro build (client editions, not server
         /// domains).
         /// </summary>
