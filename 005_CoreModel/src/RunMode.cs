@@ -17,5 +17,9 @@ namespace Core.Model
         /// 为了方便管理员调试功能模块提供的运行方式
         /// </summary>
         AdminDebug = 2,
+        /// <summary>
+        /// 客户端调试方式运行
+        /// </summary>
+        ClientDebug = 3,
     }
 }

@@ -35,6 +35,18 @@ namespace Core.Model
         /// 机密
         /// </summary>
         [Description("机密")]
-        Confidential = 40
+        Confidential = 40,
+
+        /// <summary>
+        /// 绝密
+        /// </summary>
+        [Description("绝密")]
+        Cofidancial = 50,
+
+        /// <summary>
+        /// 敏感
+        /// </summary>
+        [Description("敏感")]
+        Sensitive = 60
     }
 }

@@ -17,5 +17,11 @@ namespace Core.Model
         /// ocr识别
         /// </summary>
         Ocr = 2,
+        /// <summary>
+        /// The client's export modes of a history file (Client.Service.StaticService.TranslateMode).
+        /// </summary>
+        None = 3,
+        ZuhuiK = 4,
+        QianKun = 5,
     }
 }

@@ -141,8 +141,7 @@ namespace Server
 
         public async Task AddMemoryLibAsync(ulong domainId)
         {
-            var user = User;
-            _memoryLibs.Add(new MemoryLibRecord { Id = NextId(), Name = ((DomainType)domainId).GetDescription(), UserId = user.Id, Domain = user.CurrentDomainType });
+            AddMemoryLib(User, domainId);
         }
 
         public async Task<PageResult<MemoryItem>> GetMemoryItemsAsync(ulong memoryLibId, string searchText, L? srcLanguageType, L? tgtLanguageType,
@@ -163,18 +162,26 @@ namespace Server
             item.TgtContent = tgtContent;
         }
 
+        public async Task AddMemoryItemAsync(ulong memoryLibId, string srcContent, string tgtContent, L srcLanguageType, L tgtLanguageType)
+        {
+            AddOrUpdate(MemoryLibOf(memoryLibId), srcContent, tgtContent, srcLanguageType, tgtLanguageType);
+        }
+
         public async Task DeleteMemoryItemsAsync(List<ulong> ids)
         {
             var user = User;
             _memoryItems.RemoveAll(i => ids.Contains(i.Id) && _memoryLibs.Any(l => l.Id == i.LibId && l.UserId == user.Id));
         }
 
-        public async Task AddOrUpdateMemoryItemsAsync(ulong memoryLibId, ulong fileLibId, List<MemoryItemForAdd> items)
+        public async Task AddOrUpdateMemoryItemsAsync(ulong domainId, ulong fileLibId, List<MemoryItemForAdd> items)
         {
-            var lib = MemoryLibOf(memoryLibId);
+            var user = User;
+            var lib = _memoryLibs.FirstOrDefault(l => l.UserId == user.Id && l.Domain == user.CurrentDomainType && l.DomainId == domainId) ?? AddMemoryLib(user, domainId);
             var file = FileLibOf(fileLibId);
             file.MemoryLibId = (long)lib.Id;
             file.MemeryCount += items.Count(i => AddOrUpdate(lib, i.SrcContent, i.TgtContent, file.SrcLanguage, file.TgtLanguages[0]));
+            file.MatchExpcient = Math.Min(1, (double)file.MemeryCount / Math.Max(1, file.Items.Count));
+            file.MatchFactor = Math.Round(file.MatchExpcient * 100, 1);
         }
 
         public async Task<PageResult<File>> GetFileLibsAsync(FileLibParam param)
@@ -184,8 +191,8 @@ namespace Server
             var order = param.OrderParam ?? new FileLibOrderParam();
             var files = _fileLibs.Where(f => f.CreateUser == user.Id
                 && (string.IsNullOrEmpty(filter.Name) || f.Name.IndexOf(filter.Name, StringComparison.OrdinalIgnoreCase) >= 0)
-                && (filter.FileTypes == null || filter.FileTypes.Contains(f.FileType))
-                && (filter.SecretLevels == null || filter.SecretLevels.Contains(f.SecretLevel)));
+                && (filter.FileTypes == null || !filter.FileTypes.Any() || filter.FileTypes.Contains(f.FileType))
+                && (filter.SecretLevels == null || !filter.SecretLevels.Any() || filter.SecretLevels.Contains(f.SecretLevel)));
             var sorted = Sort(files, order.IsCreateTimeAsc, f => f.CreateTime) ?? Sort(files, order.IsFileNameAsc, f => f.Name)
                 ?? Sort(files, order.IsMemoryCountAsc, f => f.MemeryCount) ?? Sort(files, order.IsSrcLanguageAsc, f => f.SrcLanguage)
                 ?? Sort(files, order.IsSecretLevelAsc, f => f.SecretLevel) ?? Sort(files, false, f => f.CreateTime);
@@ -330,6 +337,13 @@ namespace Server
             return _memoryLibs.Single(l => l.Id == id && l.UserId == user.Id);
         }
 
+        private MemoryLibRecord AddMemoryLib(Account user, ulong domainId)
+        {
+            var lib = new MemoryLibRecord { Id = NextId(), Name = ((DomainType)domainId).GetDescription(), UserId = user.Id, Domain = user.CurrentDomainType, DomainId = domainId };
+            _memoryLibs.Add(lib);
+            return lib;
+        }
+
         private FileRecord FileLibOf(ulong id)
         {
             var user = User;
@@ -422,6 +436,7 @@ namespace Server
             public string Name;
             public ulong UserId;
             public DomainType Domain;
+            public ulong DomainId;
         }
 
         private class MemoryItemRecord : MemoryItem

@@ -15,6 +15,14 @@ namespace Client.Controls.Base
         }
 
         /// <summary>
+        /// The name of the secret level.
+        /// </summary>
+        public static string ToAllMatchLangString(this SecretLevel level)
+        {
+            return ("StringView_SecretLevel" + level).ToAllMatchLangString();
+        }
+
+        /// <summary>
         /// The name of the language of the code (a Core.Model.LanguageType name, such as "en").
         /// </summary>
         public static string ToLangString(this string code)

@@ -1,4 +1,6 @@
 using Client.Common;
+using Client.Controls.Base;
+using Client.Modules.Components.Models;
 using System;
 using System.Linq;
 using System.Windows;
@@ -35,6 +37,14 @@ namespace Client.Modules.Components.LocalHelper
         {
             return LocalHelper.GetMenuHeaderWithTag(code, false);
         }
+        /// <summary>
+        /// The secret level as a list item: its name, and the level in LdName.
+        /// </summary>
+        public static LangModel GetLangModel(this SecretLevel level)
+        {
+            return new LangModel { Name = level.ToAllMatchLangString(), LdName = level.ToString() };
+        }
+
         /// <summary>
         /// 在UI线程上执行方法
         /// </summary>

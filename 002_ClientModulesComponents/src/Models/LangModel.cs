@@ -25,6 +25,16 @@ namespace Client.Modules.Components.Models
             get { return _Tag; }
             set { _Tag = value; NotifyPropertyChanged("Tag"); }
         }
+        private string _LdName;
+
+        /// <summary>
+        /// The name of the value the item stands for, such as a secret level.
+        /// </summary>
+        public string LdName
+        {
+            get { return _LdName; }
+            set { _LdName = value; NotifyPropertyChanged("LdName"); }
+        }
         private bool _IsChecked;
 
         public bool IsChecked

@@ -1,7 +1,6 @@
 using Client.Common.Base;
 using Client.Common.ViewModel;
 using Client.Controls.Base;
-using Client.Controls.Base.Events;
 using Client.MapModels;
 using Client.Modules.Components.LocalHelper;
 using Client.Modules.Components.Models;
@@ -17,25 +16,19 @@ using System.Reactive.Linq;
 using System.Windows;
 using System.Windows.Input;
 using Client.EntityModels.Login;
-using Core.ClientService.Impl.BaseImpl;
 using Core.ClientService.Model;
 using Core.Model;
 using Microsoft.Win32;
 using System.Collections;
 using System.Reactive.Concurrency;
 using System.Reactive.Subjects;
-using Client.EntityModels.File;
-using Core.ClientService.Client.FileImportAndExport;
-using Client.Modules.Components.FileTranslateModule;
-using Core.ClientService.Client.SearchReplace;
-using Client.Modules.Components.MemoryTranslateModule;
 using Core.ClientService.DataContract;
+using SecretLevel = Client.Controls.Base.SecretLevel;
+using TranslateMode = Core.Model.TranslateMode;
 
 namespace Client.Modules.Components.ViewModels
 {
     using static System.Net.Mime.MediaTypeNames;
-    using static Client.EntityModels.File.FileLigEntity;
-    using static Client.EntityModels.Memory.MenoryClientModelEntity;
 
     public partial class MemoriesAndFilesViewModel : ViewModelBase, IInteractionRequestAware
     {
@@ -375,29 +368,29 @@ namespace Client.Modules.Components.ViewModels
         #region EnumHepler
 
         /// <summary>
-        /// The names are shifted by one: Second maps to One and Sevently maps to Six, so Fouth
-        /// gives Three. First and any unlisted value fall back to DefaultLanguage.
+        /// Maps the cache's layout onto the same-named EBilingualType; OnLeft and any unlisted
+        /// value fall back to None.
         /// </summary>
         private EBilingualType GetEBilingualType()
         {
             switch (CacheService.Current.DoubleLangEnum)
             {
-                case DoubleLangEnum.First:
-                    return EBilingualType.DefaultLanguage;
-                case DoubleLangEnum.Second:
-                    return EBilingualType.One;
-                case DoubleLangEnum.Third:
-                    return EBilingualType.Two;
-                case DoubleLangEnum.Fouth:
-                    return EBilingualType.Three;
-                case DoubleLangEnum.Fifth:
-                    return EBilingualType.Four;
-                case DoubleLangEnum.Sixth:
-                    return EBilingualType.Five;
-                case DoubleLangEnum.Sevently:
-                    return EBilingualType.Six;
+                case DoubleLangEnum.None:
+                    return EBilingualType.None;
+                case DoubleLangEnum.CrossParagraphAndSourceFirst:
+                    return EBilingualType.CrossParagraphAndSourceFirst;
+                case DoubleLangEnum.CrossParagraphAndDestinationFirst:
+                    return EBilingualType.CrossParagraphAndDestinationFirst;
+                case DoubleLangEnum.CrossSentenceAndSourceFirst:
+                    return EBilingualType.CrossSentenceAndSourceFirst;
+                case DoubleLangEnum.CrossSentenceAndDestimationFirst:
+                    return EBilingualType.CrossSentenceAndDestinationFirst;
+                case DoubleLangEnum.CrossPageAndSourceFirst:
+                    return EBilingualType.CrossPageAndSourceFirst;
+                case DoubleLangEnum.CrossPageAndDestinationFirst:
+                    return EBilingualType.CrossPageAndDestinationFirst;
                 default:
-                    return EBilingualType.DefaultLanguage;
+                    return EBilingualType.None;
             }
         }
 

@@ -1,11 +1,8 @@
 using Client.Common;
 using Client.Common.Base;
-using Client.Common.Extessions;
 using Client.Common.ViewModel;
 using Client.Controls;
 using Client.Controls.Base;
-using Client.Modules.Base;
-using Client.Modules.Base.AppSub;
 using Client.Modules.Components.LocalHelper;
 using Client.Modules.Components.Models;
 using Client.Modules.Components.Views;
@@ -13,19 +10,14 @@ using Client.Service;
 using Client.Service.LocalService;
 using Client.Service.StaticService;
 using Client.Service.WcfService;
-using Core.ClientService.ChatClient;
 using Core.ClientService.Client;
 using Core.ClientService.Model;
-using Core.Common;
-using Core.Controls;
 using Core.Model;
-using Core.Verify.Model;
 using Lib.Log;
 
 using NetRpc;
 using NetRpc.Contract;
 using Prism.Interactivity.InteractionRequest;
-using Prism.Regions;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -34,15 +26,12 @@ using System.Reactive.Linq;
 using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
-using Client.Modules.Components.Extensions;
 using System.IO;
 using DataContract = Core.ClientService.DataContract;
 using Client.MapModels;
-using Core.ClientService.Model.FilerModel;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Core.ClientService.DataContract;
-using Core.ClientService.DataContract.ExecuteResult;
 using System.Reactive.Concurrency;
 
 
@@ -212,12 +201,11 @@ namespace Client.Modules.Components.ViewModels
                 {
 
 
-                    // currentexportModel is excluded from exceptcurrentselects, so IndexOf for it
-                    // is always -1. Every other selected item therefore passes this filter and is
-                    // marked canceled, whatever its position in the list.
+                    // The batch goes down the list, so only the selected items below the one being
+                    // exported have not started; they are marked canceled, those above keep their
+                    // result.
                     var returnmodels = exceptcurrentselects
-                      .Where(X => exceptcurrentselects
-                      .ToList().IndexOf(X) > exceptcurrentselects.ToList().IndexOf(currentexportModel)).ToList();
+                      .Where(X => FileMenuLists.IndexOf(X) > FileMenuLists.IndexOf(currentexportModel)).ToList();
 
                     if (returnmodels != null && returnmodels.Any())
                     {
@@ -430,6 +418,7 @@ namespace Client.Modules.Components.ViewModels
                     {
                         // With no file libraries left, the source and target names shown for the
                         // last selection are cleared.
+                        CacheService.Current.FileLib = null;
                         FileItemSourceName = FileItemTargetName = null ;
 
                     } 
@@ -792,12 +781,14 @@ namespace Client.Modules.Components.ViewModels
                 };
 
                 LogRequest(nameof(ClientManager.Proxy.UpdateMemoryItemAsync), dto.ToString());
-                await this.ExecuteRequestAsync(ClientManager.Proxy.UpdateMemoryItemAsync(dto.memoryItemId, dto.srcContent, dto.tgtContent), nameof(ClientManager.Proxy.UpdateMemoryItemAsync), null, true, true);
+                var saved = true;
+                await this.ExecuteRequestAsync(ClientManager.Proxy.UpdateMemoryItemAsync(dto.memoryItemId, dto.srcContent, dto.tgtContent), nameof(ClientManager.Proxy.UpdateMemoryItemAsync), () => saved = false, true, true);
+                if (!saved) { return; }
 
                 LogResult(nameof(ClientManager.Proxy.UpdateMemoryItemAsync));
 
-                    // The local row is updated after the request returns, and the left editor goes
-                    // back to display mode.
+                    // The local row is updated once the server has saved the pair, and the left
+                    // editor goes back to display mode.
                     var curentmodel = contents[2] as MFModel;
 
                         curentmodel.Source = contents[0].ToString();
@@ -840,7 +831,9 @@ namespace Client.Modules.Components.ViewModels
                 };
                 LogRequest(nameof(ClientManager.Proxy.UpdateMemoryItemAsync), dto.ToString());
 
-                await this.ExecuteRequestAsync(ClientManager.Proxy.UpdateMemoryItemAsync(dto.memoryItemId, dto.srcContent, dto.tgtContent), nameof(ClientManager.Proxy.UpdateMemoryItemAsync), null, true, true);
+                var saved = true;
+                await this.ExecuteRequestAsync(ClientManager.Proxy.UpdateMemoryItemAsync(dto.memoryItemId, dto.srcContent, dto.tgtContent), nameof(ClientManager.Proxy.UpdateMemoryItemAsync), () => saved = false, true, true);
+                if (!saved) { return; }
 
                 LogResult(nameof(ClientManager.Proxy.UpdateMemoryItemAsync));
 
@@ -1067,11 +1060,8 @@ namespace Client.Modules.Components.ViewModels
                         break;
                     case "Sort":
                         this.MemoryItemsPage.Index = 1;
-                        // The sort flag is a property, and a property cannot be passed by ref, so
-                        // it is toggled through a local copy and written back.
-                        var sortValue = this.IsMemoryItemCreateTimeAsc;
-                        HandleBoolValue(ref sortValue);
-                        this.IsMemoryItemCreateTimeAsc = sortValue;
+                        // Toggled here: HandleBoolValue would also clear the file list's sort.
+                        this.IsMemoryItemCreateTimeAsc = this.IsMemoryItemCreateTimeAsc != true;
                         break;
                 }
 
@@ -1158,10 +1148,12 @@ namespace Client.Modules.Components.ViewModels
 
             ShowNewMemoryCommand = new RelayCommand(() =>
             {
+#if !WINDOWS_LEFT_OUT
                 LocalHelper.LocalHelper.ShowAddMemory(() =>
                 {
                     MessageBase.Notify("UpdateMemoryLibs", "");
-                });
+                }, null);
+#endif
             }
             );
 

@@ -1,24 +1,15 @@
 #region
 
-extern alias Material;
-using Material::MaterialDesignThemes.Wpf;
 using Client.Common;
 using Client.Common.Base;
-using Client.Common.LangFlagControl;
-using Client.Common.Util;
 using Client.Common.ViewModel;
 using Client.Controls.Base;
 using Client.EntityModels.Login;
 using Client.EntityModels.Menu;
-using Client.EntityModels.User;
 using Client.MapModels;
-using Client.Modules.Components.Behavior;
-using Client.Modules.Components.Common;
-using Client.Modules.Components.Handler;
 using Client.Modules.Components.ItemsProvider;
 using Client.Modules.Components.Models;
 using Client.Modules.Components.Views;
-using Client.Modules.Components.Views.Dialog;
 using Client.Service.LocalService;
 using Client.Service.StaticService;
 using Client.Service.WcfService;
@@ -31,7 +22,6 @@ using Microsoft.Win32.SafeHandles;
 using System.Collections.Concurrent;
 using Prism.Commands;
 using Prism.Interactivity.InteractionRequest;
-using Prism.Logging;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -81,18 +71,18 @@ namespace Client.Modules.Components.ViewModels
 
         private static LanguageType? GetLang()
         {
-            LanguageType? lt = LanguageType.English2;
+            LanguageType? lt = LanguageType.en;
             if (CacheService.Current.SepicalLang == "zh-CN")
             {
-                lt = LanguageType.Chinese;
+                lt = LanguageType.zs;
             }
             else if (CacheService.Current.SepicalLang == "ko-KR")
             {
-                lt = LanguageType.Korean;
+                lt = LanguageType.ko;
             }
             else if (CacheService.Current.SepicalLang == "th-TH")
             {
-                lt = LanguageType.Thailand;
+                lt = LanguageType.th;
             }
 
             return lt;
@@ -142,8 +132,8 @@ namespace Client.Modules.Components.ViewModels
                 // Each export gets a fresh token source, so cancelling one run has no effect on a
                 // later export of the same item.
                 obj.CancellationTokenSource= new CancellationTokenSource();
-                var param = new { FileID = Guid.NewGuid(), fileLibId = id, tgtDir = tgtDir, EBilingualType = userconfig.DoubleLang != DoubleLangEnum.OFF, Bilingual = userconfig.DoubleLang == DoubleLangEnum.OnLeft, debug = CacheService.Current.IsDebug, IsPreView = CacheService.Current.IsPreView, translateMode = GetTranslateMode(), Token = obj.CancellationTokenSource.Token,
-                    RunMode = CacheService.Current.IsAdminDebug ? RunMode.Debug : CacheService.Current.IsDebug ? RunMode.ClientDebug : RunMode.Normal,EBilingual = GetEBilingualType()};
+                var param = new { FileID = Guid.NewGuid(), fileLibId = id, tgtDir = tgtDir, EBilingualType = userconfig.DoubleLang != DoubleLangEnum.None, Bilingual = userconfig.DoubleLang == DoubleLangEnum.OnLeft, debug = CacheService.Current.IsDebug, IsPreView = CacheService.Current.IsPreView, translateMode = GetTranslateMode(), Token = obj.CancellationTokenSource.Token,
+                    RunMode = CacheService.Current.IsAdminDebug ? RunMode.Debug : CacheService.Current.IsDebug ? RunMode.ClientDebug : RunMode.Default,EBilingual = GetEBilingualType()};
                 // CancelAction only signals the token; the request then ends with
                 // OperationCanceledException or TaskCanceledException, which the catch below
                 // records as a cancel, not a failure.
@@ -157,15 +147,12 @@ namespace Client.Modules.Components.ViewModels
                 var localdata = LocalClientService.RecordLocalEvent(TranslateType.Export.ToString(), fileName);
                 Log.Info($"导出文件 RecordLocalEvent End");
 
-                // The step callback does nothing, so ExportPercent stays at 0 for the whole run.
-                Func<StepInfo<CS_TranslateStep>, Task> stepAction = (S) =>
-                {
-                    return Task.CompletedTask;
-                };
+                // Each step moves the row's ExportPercent and the local event's percent.
+                Func<StepInfo<CS_TranslateStep>, Task> stepAction = (S) => serv_TranlateAsyncHandler(S, obj, localdata);
 
 
                 LogRequest("文件导出 TranslateFileByFileLibId", param.ToString());
-                var result = await this.ExecuteRequestAsync(ClientManager.TranslateFileByFileLibId(param.fileLibId, param.tgtDir, param.EBilingualType,param.RunMode,param.translateMode,stepAction,param.Token), "TranslateFileByFileLibId");
+                var result = await ClientManager.TranslateFileByFileLibId(param.fileLibId, param.tgtDir, param.EBilingualType,param.RunMode,param.translateMode,stepAction,param.Token);
 
                 string fileNameComplete = result;
                 if (isshowexception)
@@ -238,15 +225,15 @@ namespace Client.Modules.Components.ViewModels
                     break;
                 case ".doc":
                 case ".docx":
-                    type = FileType.Word;
+                    type = FileType.Docx;
                     break;
                 case ".xls":
                 case ".xlsx":
-                    type = FileType.Excel;
+                    type = FileType.Xlsx;
                     break;
                 case ".ppt":
                 case ".pptx":
-                    type = FileType.Ppt;
+                    type = FileType.Pptx;
                     break;
                 case ".odt":
                     type = FileType.Odt;
@@ -597,7 +584,7 @@ namespace Client.Modules.Components.ViewModels
                         Y == CacheService.Current.User.UserName.ToLower()
                     ));
 
-            IsDoubleLang = userconfig.DoubleLang != DoubleLangEnum.OFF;
+            IsDoubleLang = userconfig.DoubleLang != DoubleLangEnum.None;
 
             await GetFlags();
             await GetMemoryMenus(false);
@@ -737,11 +724,12 @@ namespace Client.Modules.Components.ViewModels
         {
          
 
-            DomainCBModel = new MenuInfoVModel();
-
             var langs1 =await GetDomains();
 
             DomainModels = new ObservableCollection<MenuInfoVModel>(langs1.Select(X => MenuInfoMapper.MapEntityToVModel(X)));
+
+            // The domain version in use stays selected, so pairs are saved to it after a reload.
+            DomainCBModel = DomainModels.FirstOrDefault(X => X.ID == CacheService.Current.DVersionID) ?? new MenuInfoVModel();
         }
         #endregion
 

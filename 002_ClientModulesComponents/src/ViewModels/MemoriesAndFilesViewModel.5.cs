@@ -6,23 +6,15 @@ using System.Threading.Tasks;
 using System.Windows.Interactivity;
 using Client.Common.Base;
 using Client.Common.ViewModel;
-using Client.Common.Window;
 using Client.Controls.Base;
 using Client.EntityModels.Login;
-using Client.IService;
 using Client.MapModels;
 using Client.Service.StaticService;
 using Client.Service.WcfService;
 using Microsoft.Win32;
 using Prism.Interactivity.InteractionRequest;
-using Core.Model.Business.Enum;
-using Core.Model.Entity;
 using Client.Common;
 using Core.Model;
-using SearchType = Client.EntityModels.Login.SearchType;
-using ProVersionService = Client.Service.StaticService.ProVersionService;
-using Client.Common.DoubleLang;
-using Core.Model.Const;
 using Client.Service;
 using LanguageType = Core.Model.LanguageType;
 
@@ -60,12 +52,12 @@ namespace Client.Modules.Components.ViewModels
                 LangLists = new ObservableCollection<MenuInfoVModel>(languages.Clone().Select(flag => new MenuInfoVModel { Tag = flag.LangCode, Name = flag.Name, IsChecked = flag.IsSelected }).ToList());
                 LangLists2 = new ObservableCollection<MenuInfoVModel>(languages.Clone().Select(flag => new MenuInfoVModel { Tag = flag.LangCode, Name = flag.Name, IsChecked = flag.IsSelected }).ToList());
             }
-            // Offline, this is the only place LangLists2 gets a value: a single checked ZhChs
+            // Offline, this is the only place LangLists2 gets a value: a single checked zs
             // entry, so the target filter offers just that language. Without it,
             // LangLists2.First() below would read whatever list was left from before, or null.
             if (CacheService.Current.IsOffVersion)
             {
-                var anotherLang = Core.Model.LanguageType.ZhChs.ToString();
+                var anotherLang = Core.Model.LanguageType.zs.ToString();
                 LangLists2 = new ObservableCollection<MenuInfoVModel>(new List<MenuInfoVModel>
                 {
                     new MenuInfoVModel {Tag = anotherLang, Name = anotherLang.ToLangString(ToLangType.Data), IsChecked = true},

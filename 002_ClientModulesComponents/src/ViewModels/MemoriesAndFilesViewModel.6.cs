@@ -4,7 +4,6 @@ using Prism.Interactivity;
 using Prism.Interactivity.InteractionRequest;
 using System.Windows;
 using System.Windows.Controls;
-using Client.Controls.PDialog;
 using System.Collections.Generic;
 using System.Linq;
 using System;
@@ -19,15 +18,12 @@ using Client.Controls.Base;
 using Core.ClientService.Client;
 using Core.ClientService.DataContract;
 using Client.Common;
-using Client.Modules.Components.Publish.Events;
 using Client.Modules.Components.Models;
 using Client.Service.LocalService;
-using WpfUsbMonitor;
-using Client.Modules.Components.UserCenter;
 using System.Windows.Forms;
-using WpfUsbMonitor.Models;
 using Client.Service;
 using Client.Service.WcfService;
+using Core.Model;
 using SecretLevel = Core.Model.SecretLevel;
 using FileType = Core.Model.FileType;
 using LanguageType = Core.Model.LanguageType;
@@ -38,14 +34,13 @@ namespace Client.Modules.Components.ViewModels
     {
         #region Handle
 
-        private async Task GetMemoryMenus(bool isFromProVersionSelect)
+        private async Task GetMemoryMenus(bool isFromProVersionSelect = false)
         {
             LogRequest($"获取记忆库目录列表 GetMemoryLibsAsync", null);
             var result = await this.ExecuteRequestAsync(ClientManager.Proxy.GetMemoryLibsAsync(), "GetMemoryLibsAsync");
-            LogResult($"获取记忆库目录列表 GetMemoryLibsAsync", string.Join(",", result.Select<MemoryLib, string>(T => { return T.Id + "+" + T.Name; })));
             if (result == null || !result.Any())
             {
-                MemoryMenus.Clear();
+                MemoryMenus?.Clear();
                 if (MainListsMemory != null)
                 {
                     MainListsMemory.Clear();
@@ -57,6 +52,7 @@ namespace Client.Modules.Components.ViewModels
                 // command, which switches back to it.
                 if (isFromProVersionSelect && PreviousProSelect != null)
                 {
+#if !WINDOWS_LEFT_OUT
                     LocalHelper.LocalHelper.ShowAddMemory(() =>
                     {
                         MessageBase.Notify("UpdateMemoryLibs", "");
@@ -70,9 +66,11 @@ namespace Client.Modules.Components.ViewModels
                         DomainCBModel2 = pre;
                         DomainCBModel2.ActionCommand.Execute(DomainCBModel2);
                     });
+#endif
                 }
                 return;
             }
+            LogResult($"获取记忆库目录列表 GetMemoryLibsAsync", string.Join(",", result.Select<MemoryLib, string>(T => { return T.Id + "+" + T.Name; })));
             // The tree is rebuilt from new objects below, so the expanded and checked entries are
             // captured first. They are matched back later by Id plus source and target language,
             // not by reference.
@@ -192,7 +190,7 @@ namespace Client.Modules.Components.ViewModels
 
         /// <summary>
         /// Parses a client level name and maps it to the server level. Any other value, including
-        /// No, becomes None.
+        /// No, becomes NotSet.
         /// </summary>
         private SecretLevel GetSecretLevelForServer(string secrectlocal)
         {
@@ -208,18 +206,18 @@ namespace Client.Modules.Components.ViewModels
                 case Controls.Base.SecretLevel.Sensitive:
                     return SecretLevel.Sensitive;
                 default:
-                    return SecretLevel.None;
+                    return SecretLevel.NotSet;
             }
         }
 
         /// <summary>
-        /// Maps a server level to the client one. None and any unlisted value become No.
+        /// Maps a server level to the client one. NotSet and any unlisted value become No.
         /// </summary>
         private Client.Controls.Base.SecretLevel GetSecretLevelForServer(SecretLevel secrectserver)
         {
             switch (secrectserver)
             {
-                case SecretLevel.None:
+                case SecretLevel.NotSet:
                     return Client.Controls.Base.SecretLevel.No;
                 case SecretLevel.Secret:
                     return Client.Controls.Base.SecretLevel.Secret;
@@ -285,12 +283,12 @@ namespace Client.Modules.Components.ViewModels
 
             FileMenuLists = new ObservableCollection<FileInfoVModel>(filemenus.Result.Select(T => new FileInfoVModel
             {
-                Id = T.Id,
+                ID = T.Id,
                 Name = T.Name,
                 CreateTime = T.CreateTime.ToString("yyyy/MM/dd HH:mm:ss"),
                 FileType = T.FileType,
                 MemoryCount = T.MemeryCount.ToString(),
-                CheckFileTypes = new ObservableCollection<IListItem>(System.Enum.GetValues(typeof(Client.Controls.Base.FileType)).OfType<Client.Controls.Base.FileType>().ToList().Select(x => new T_CommonEnumType(x))),
+                CheckFileTypes = new ObservableCollection<IListItem>(System.Enum.GetValues(typeof(FileType)).OfType<FileType>().ToList().Select(x => new T_CommonEnumType(x))),
                 SrcLanguageType = ((LanguageType)(int)T.SrcLanguage).GetDescription(),
                 TgtLanguageTypes = new ObservableCollection<IListItem>(System.Enum.GetValues(typeof(LanguageType)).OfType<LanguageType>().Select(x => new T_CommonEnumType(x))),
                 SrcLanguageTypeValue = T.SrcLanguage,
@@ -344,6 +342,19 @@ namespace Client.Modules.Components.ViewModels
 
         private void ClearMemoryLibChecked()
         {
+        }
+
+        /// <summary>
+        /// A target language of a history file was checked or unchecked: the file's target
+        /// languages follow the checked ones.
+        /// </summary>
+        private void ItemTagetFileLib_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            var file = FileMenuLists?.FirstOrDefault(T => T.TgtLanguageTypes.Contains(sender as IListItem));
+            if (e.PropertyName == nameof(IListItem.IsChecked) && file != null)
+            {
+                file.TgtLanguageTypesValue = file.TgtLanguageTypes.Where(X => X.IsChecked).Select(X => (LanguageType)X.Value).ToList();
+            }
         }
 
         #endregion

@@ -9,7 +9,6 @@ using Client.Service.LocalService;
 using Client.Service.StaticService;
 using Client.Service.WcfService;
 using Core.ClientService.Client;
-using Core.ClientService.Exceptions;
 using Core.ClientService.Model;
 using Core.Model;
 using Lib.Log;
@@ -28,19 +27,15 @@ using System.Threading.Tasks;
 
 using System.Windows;
 using System.Windows.Forms;
-using Client.Base.Helpers;
-using Client.Service.Communal;
 
 using Client.Common;
 using Client.Common.Base;
 using Client.EntityModels;
 
 using Client.Service;
-using Client.Service.FileService;
 
 using Core.ClientService.DataContract;
 
-using Core.ClientService.Model.Request;
 
 
 namespace Client.Modules.Components.ViewModels
@@ -102,7 +97,7 @@ namespace Client.Modules.Components.ViewModels
                 Target = T.TgtContent,
                 SourceFlag = T.SrcLanguageType.ToString().ToImagePath(ImagePathType.ActiveFlag),
                 TargetFlag = T.TgtLanguageType.ToString().ToImagePath(ImagePathType.ActiveFlag),
-                Time = TimeZone.CurrentTimeZone.ToLocalTime(Convert.ToDateTime(T.CreateTime.DateTime)).ToString("yyyy-MM-dd HH:mm:ss"),
+                Time = T.CreateTime.LocalDateTime.ToString("yyyy-MM-dd HH:mm:ss"),
                 Id = T.Id,
                 LeftName = Enum.GetName(typeof(LanguageType), T.SrcLanguageType),
                 RightName = Enum.GetName(typeof(LanguageType), T.TgtLanguageType)
@@ -198,7 +193,7 @@ namespace Client.Modules.Components.ViewModels
                 Target = T.TgtContent,
                 SourceFlag = T.SrcLanguageType.ToString().ToImagePath(ImagePathType.ActiveFlag),
                 TargetFlag = T.TgtLanguageType.ToString().ToImagePath(ImagePathType.ActiveFlag),
-                Time = TimeZone.CurrentTimeZone.ToLocalTime(Convert.ToDateTime(T.CreateTime.DateTime)).ToString("yyyy-MM-dd HH:mm:ss"),
+                Time = T.CreateTime.LocalDateTime.ToString("yyyy-MM-dd HH:mm:ss"),
                 Id = T.Id,
                 LeftName = Enum.GetName(typeof(LanguageType), T.SrcLanguageType),
                 RightName = Enum.GetName(typeof(LanguageType), T.TgtLanguageType)

@@ -7,28 +7,16 @@ using Lib.Log;
 using System.Threading.Tasks;
 using Client.Controls.Base;
 using Core.ClientService.Client;
-using Client.Common.Interfaces;
 using Client.Service.StaticService;
 using Prism.Events;
-using Prism.Ioc;
 using Client.Common.Base;
-using Client.Service.Servicereference;
-using Client.Controls.Enum;
 using System.Windows;
 using Prism.Interactivity.InteractionRequest;
 using Client.Common;
 using Core.ClientService.Model;
-using RENRAVEL;
-using CY.FPAPICOMWRAPPERLib;
-using Client.Common.Helper;
 using Client.Service.WcfService;
 using Client.Controls.Controls;
 using System.Windows.Controls;
-using Client.Controls.UserControls.Custom;
-using Client.Controls.UserControls;
-using Client.Common.Language;
-using Aspose.Pdf.Facades;
-using Lib.Log.File;
 using Client.Modules.Components.Views;
 using System.Windows.Forms;
 using Core.ClientService.DataContract;
@@ -49,7 +37,7 @@ namespace Client.Modules.Components.ViewModels
         /// 导出文件
         /// </summary>
         /// <returns></returns>
-        private Task serv_TranlateAsyncHandler(StepInfo<CS_TranslateStep> arg)
+        private Task serv_TranlateAsyncHandler(StepInfo<CS_TranslateStep> arg, FileInfoVModel obj, LocalEventModel localdata)
         {
             // Runs on each export progress step. It mirrors the percent, rounded to a whole
             // number, into obj and into the UpdateLocalTranslatePercent notification. It returns a

@@ -3,18 +3,13 @@ using Client.Common.ViewModel;
 using Client.Common;
 using Client.Controls.Base;
 using Client.Controls.Controls;
-using Client.Controls.UserControls.Custom;
-using Client.Controls.UserControls;
 using Client.EntityModels;
 using Client.MapModels;
-using Client.Service.Servicereference;
 using Client.Service.StaticService;
 using Client.Service.WcfService;
 using Core.ClientService.Client;
 using Core.ClientService.DataContract;
-using RENRAVEL;
 using Lib.Log;
-using Prism.Ioc;
 using Prism.Interactivity.InteractionRequest;
 using System;
 using System.Collections.ObjectModel;
@@ -28,7 +23,6 @@ using System.IO.IsolatedStorage;
 using System.Security.Policy;
 using System.ComponentModel.DataAnnotations;
 using Core.ClientService.Model;
-using Client.Common.Helper;
 using Core.Model;
 using Client.Modules.Components.Models;
 using System.Linq.Expressions;
@@ -44,8 +38,8 @@ namespace Client.Modules.Components.ViewModels
         #region 属性
 
         /// <summary>
-        /// FromOK is set both when no domain was chosen and after an add. AddOK is set only after
-        /// the add request returns.
+        /// FromOK is set both when no domain was chosen and after an add. AddOK tells whether the
+        /// last add request succeeded.
         /// </summary>
         public bool FromOK;
         public bool AddOK;
@@ -148,8 +142,7 @@ namespace Client.Modules.Components.ViewModels
                     return;
                 }
                 await CreateMemoryLib(model);
-                // AddOK is never cleared, so once an add has gone through, later OK clicks close
-                // the dialog as well.
+                // Only an add the server took closes the dialog; after a failed one it stays open.
                 if (AddOK)
                 {
                     IsClose = true;
@@ -180,10 +173,12 @@ namespace Client.Modules.Components.ViewModels
         {
             // The int ID is cast to ulong for the request, so it is expected to be non-negative.
             LogRequest(nameof(ClientManager.Proxy.AddMemoryLibAsync), model.ID.ToString());
-            await AsyncExtessions.ExecuteRequestAsync(this, ClientManager.Proxy.AddMemoryLibAsync((ulong)model.ID), nameof(ClientManager.Proxy.AddMemoryLibAsync), () => { }, true, true);
+            var added = true;
+            await AsyncExtessions.ExecuteRequestAsync(this, ClientManager.Proxy.AddMemoryLibAsync((ulong)model.ID), nameof(ClientManager.Proxy.AddMemoryLibAsync), () => { added = false; }, true, true);
             LogResult(nameof(ClientManager.Proxy.AddMemoryLibAsync));
 
-            FromOK = AddOK = true;
+            FromOK = true;
+            AddOK = added;
 
         }
 

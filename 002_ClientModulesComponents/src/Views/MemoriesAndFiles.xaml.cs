@@ -1,14 +1,11 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Client.Common.Contracts;
 using System.Windows.Controls.Primitives;
-using Client.Common.Helpers;
 using Client.Common.ViewModel;
 using Client.Modules.Components.ViewModels;
 using System.ComponentModel;
 using Client.Common.Base;
-using Client.EntityModels.ViewModel;
 using Client.MapModels;
 
 namespace Client.Modules.Components.Views
@@ -166,8 +163,14 @@ namespace Client.Modules.Components.Views
             rootleft.Visibility = Visibility.Collapsed;
         }
 
+        /// <summary>
+        /// A memory library or language pair picked in the tree shows its pairs; the tree losing
+        /// its selection (as it is rebuilt) changes nothing.
+        /// </summary>
         private void TreeView_SelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (e.NewValue != null)
+                (DataContext as MemoriesAndFilesViewModel)?.MemoryMenuChnagedCommand.Execute(e.NewValue);
         }
 
         private void Op_Loaded(object sender, RoutedEventArgs e)

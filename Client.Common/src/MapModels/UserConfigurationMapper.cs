@@ -11,6 +11,7 @@ namespace Client.MapModels
                 SoureLangCode = entity.SoureLangCode,
                 TargetLangCode = entity.TargetLangCode,
                 DomainType = entity.DomainType,
+                DoubleLang = entity.DoubleLang,
                 ImageOpacity = entity.ImageOpacity
             };
         }
@@ -22,6 +23,7 @@ namespace Client.MapModels
                 SoureLangCode = vmodel.SoureLangCode,
                 TargetLangCode = vmodel.TargetLangCode,
                 DomainType = vmodel.DomainType,
+                DoubleLang = vmodel.DoubleLang,
                 ImageOpacity = vmodel.ImageOpacity
             };
         }

@@ -47,9 +47,9 @@ namespace Core.ClientService.Client
             return Proxy.SetUserCurrentDomainTypeAsync(domainType);
         }
 
-        public static Task AddOrUpdateMemoryItemsAsync(ulong memoryLibId, ulong fileLibId, List<MemoryItemForAdd> items)
+        public static Task AddOrUpdateMemoryItemsAsync(ulong domainId, ulong fileLibId, List<MemoryItemForAdd> items)
         {
-            return Proxy.AddOrUpdateMemoryItemsAsync(memoryLibId, fileLibId, items);
+            return Proxy.AddOrUpdateMemoryItemsAsync(domainId, fileLibId, items);
         }
 
         public static Task<string> CreateTranslatedEditUrlAsync(ulong fileLibId, string fileName)

@@ -50,13 +50,20 @@ namespace Core.ClientService.Client
 
         Task UpdateMemoryItemAsync(ulong memoryItemId, string srcContent, string tgtContent);
 
+        /// <summary>
+        /// Adds a sentence pair to a memory library (or gives a pair the library already holds, in
+        /// these languages, the new target).
+        /// </summary>
+        Task AddMemoryItemAsync(ulong memoryLibId, string srcContent, string tgtContent, LanguageType srcLanguageType, LanguageType tgtLanguageType);
+
         Task DeleteMemoryItemsAsync(List<ulong> ids);
 
         /// <summary>
-        /// Saves pairs of a file into a memory library, in the file's language pair; a pair whose
-        /// source the library already holds gets the new target.
+        /// Saves pairs of a file into the user's memory library of a domain (GetDomainsAsync) in
+        /// the current domain edition, made when there is none, in the file's language pair; a
+        /// pair whose source the library already holds gets the new target.
         /// </summary>
-        Task AddOrUpdateMemoryItemsAsync(ulong memoryLibId, ulong fileLibId, List<MemoryItemForAdd> items);
+        Task AddOrUpdateMemoryItemsAsync(ulong domainId, ulong fileLibId, List<MemoryItemForAdd> items);
 
         Task<PageResult<File>> GetFileLibsAsync(FileLibParam param);
 

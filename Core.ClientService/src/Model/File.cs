@@ -22,6 +22,10 @@ namespace Core.ClientService.Model
         public LanguageType SrcLanguage { get; set; }
         public List<LanguageType> TgtLanguages { get; set; }
         public long? MemoryLibId { get; set; }
+
+        /// <summary>
+        /// MemeryCount as a share (0 to 1) of the file's pairs.
+        /// </summary>
         public double MatchExpcient { get; set; }
 
         /// <summary>

@@ -15,7 +15,8 @@ namespace Core.ClientService.Model
     }
 
     /// <summary>
-    /// Null members do not filter.
+    /// Null or empty members do not filter (the offline WH edition sends the file types and secret
+    /// levels checked, none when no filter is on).
     /// </summary>
     public class FileLibFilterParam
     {

@@ -13,7 +13,7 @@ namespace Client.Common.Base
             NotifyObject(key, arg);
         }
 
-        public static void NotifyObject(string key, object arg)
+        public static void NotifyObject(this string key, object arg)
         {
             EventAggregatorHelper.EventAggregator.GetEvent<MessageEvent>().Publish(key, arg);
         }

@@ -9,6 +9,7 @@ namespace Client.EntityModels.Login
         public string SoureLangCode { get; set; }
         public string TargetLangCode { get; set; }
         public string DomainType { get; set; }
+        public DoubleLangEnum DoubleLang { get; set; }
 
         /// <summary>
         /// The background image's opacity, 0 to 1.

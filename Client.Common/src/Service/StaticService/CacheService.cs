@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Client.EntityModels.Login;
 using Client.MapModels;
 using Core.Model;
 
@@ -47,12 +48,19 @@ namespace Client.Service.StaticService
         public CurrentViewProcess ViewProcess { get; set; }
         public List<FlagInfoVModel> Flags { get; set; }
         public TranslateMode TranslateMode { get; set; }
+        public DoubleLangEnum DoubleLangEnum { get; set; }
         public TgtFileTypeForPdfOrImage TranslateSelectFileType { get; set; }
         public int? SplitPages { get; set; }
         public bool IsTranslating { get; set; }
         public bool IsBatchTranslate { get; set; }
         public bool IsDragToTranslating { get; set; }
         public ulong MemoryLibId { get; set; }
+
+        /// <summary>
+        /// The history file whose pairs are shown.
+        /// </summary>
+        public FileInfoVModel FileLib { get; set; }
+        public ShowMainType ShowMainType { get; set; }
         public string FindText { get; set; }
         public string ReplaceText { get; set; }
         public double ImageOpacity { get; set; }
