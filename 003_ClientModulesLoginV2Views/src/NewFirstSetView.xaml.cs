@@ -17,6 +17,7 @@ using Core.ClientService.Client;
 using System.Collections.ObjectModel;
 using Client.Common;
 using StaticService = Client.Service.StaticService;
+using SecretLevel = Client.Controls.Base.SecretLevel;
 
 namespace Client.Modules.LoginV2.Views
 {
@@ -278,13 +279,13 @@ namespace Client.Modules.LoginV2.Views
         void GetSecrets()
         {
             // The chosen security level is kept under the "MISecretLevel" key; the first run
-            // stores LevelUnknowed as the default.
+            // stores the first level (No) as the default.
             var userSecret = Client.Service.WcfService.LocalClientService.GetDicStrsTableData("MISecretLevel");
 
 
             if (string.IsNullOrEmpty(userSecret))
             {
-                userSecret = SecretLevel.NotSet.ToString();
+                userSecret = SecretLevel.No.ToString();
                 Client.Service.WcfService.LocalClientService.SetDicStrsTableData("MISecretLevel", userSecret);
             }
 

@@ -25,5 +25,11 @@ namespace Core.Model
         /// Sentence by sentence only.
         /// </summary>
         JustSentence,
+        /// <summary>
+        /// The client's export modes of a history file (Client.Service.StaticService.TranslateMode).
+        /// </summary>
+        None,
+        ZuhuiK,
+        QianKun,
     }
 }

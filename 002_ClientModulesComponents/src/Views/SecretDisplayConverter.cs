@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Data;
 using Client.Controls.Base;
-using Core.Model;
 
 namespace Client.Modules.Components.Views
 {

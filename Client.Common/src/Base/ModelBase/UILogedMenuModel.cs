@@ -1,3 +1,5 @@
+using Client.MapModels;
+
 using Client.EntityModels.Enums;
 
 namespace Client.Base.ModelBase

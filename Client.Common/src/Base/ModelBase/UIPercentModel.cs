@@ -1,3 +1,5 @@
+using Client.MapModels;
+
 namespace Client.Base.ModelBase
 {
     /// <summary>

@@ -1,10 +1,20 @@
 namespace Client.EntityModels.Login
 {
     /// <summary>
-    /// How a translated document shows its source (the bilingual layout the user chose).
+    /// The bilingual layout the user chose for translated documents: None is no bilingual layout;
+    /// the Cross* names are those of Core.Model.EBilingualType (OnLeft puts the source on the
+    /// left); the rest are the text window's layouts.
     /// </summary>
     public enum DoubleLangEnum
     {
+        None,
+        CrossParagraphAndSourceFirst,
+        CrossParagraphAndDestinationFirst,
+        CrossSentenceAndSourceFirst,
+        CrossSentenceAndDestimationFirst,
+        CrossPageAndSourceFirst,
+        CrossPageAndDestinationFirst,
+        OnLeft,
         UnionDisplay,
         Clipping,
         HorizontalTitle,

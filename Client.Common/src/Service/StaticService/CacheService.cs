@@ -55,6 +55,12 @@ namespace Client.Service.StaticService
         public bool IsBatchTranslate { get; set; }
         public bool IsDragToTranslating { get; set; }
         public ulong MemoryLibId { get; set; }
+
+        /// <summary>
+        /// The history file whose pairs are shown.
+        /// </summary>
+        public FileInfoVModel FileLib { get; set; }
+        public ShowMainType ShowMainType { get; set; }
         public string FindText { get; set; }
         public string ReplaceText { get; set; }
         public double ImageOpacity { get; set; }
