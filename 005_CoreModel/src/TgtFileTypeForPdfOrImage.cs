@@ -24,6 +24,10 @@ namespace Core.Model
         /// <summary>
         /// 图片
         /// </summary>
-        Image = 4
+        Image = 4,
+        /// <summary>
+        /// Pdf
+        /// </summary>
+        Pdf = 5
     }
 }

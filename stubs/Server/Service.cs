@@ -1,19 +1,32 @@
 // Stand-in for the product's server: implements the client's contract on data kept in memory.
-// Translation, language detection and sign-in are plain stand-ins computed from their input.
+// Translation, language detection, sign-in and file conversion are plain stand-ins computed from
+// their input.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using System.Xml.Linq;
 using Core.ClientService.Client;
 using Core.ClientService.DataContract;
 using Core.ClientService.Model;
 using Core.Model;
+using DocumentFormat.OpenXml;
+using DocumentFormat.OpenXml.Packaging;
 using NetRpc;
+using PdfSharp.Drawing;
+using PdfSharp.Fonts;
+using PdfSharp.Pdf;
+using PdfSharp.Pdf.Content;
+using PdfSharp.Pdf.Content.Objects;
+using PdfSharp.Pdf.IO;
+using PdfSharp.Snippets.Font;
 using File = Core.ClientService.Model.File;
 using L = Core.Model.LanguageType;
+using W = DocumentFormat.OpenXml.Wordprocessing;
 
 namespace Server
 {
@@ -31,6 +44,13 @@ namespace Server
         /// </summary>
         private const int LinesPerPage = 50;
         private const int AutoSplitPages = 20;
+
+        /// <summary>
+        /// Converted PDF pages keep this margin (points) around their lines.
+        /// </summary>
+        private const double PageMargin = 50;
+
+        private static readonly string[] ImageTypes = { ".jpg", ".jpeg", ".png", ".bmp", ".gif" };
 
         private static readonly L[] Latin = { L.en, L.fr, L.de, L.es, L.pt, L.it, L.vi, L.fi, L.ms, L.tr, L.id, L.pl, L.nl, L.no, L.cs, L.da };
 
@@ -60,6 +80,14 @@ namespace Server
         private ulong _lastId;
 
         /// <param name="address">The server's own address, the base of the edit links.</param>
+        /// <summary>
+        /// Converted PDFs are written in fonts the PDFsharp package carries, on any system.
+        /// </summary>
+        static Service()
+        {
+            GlobalFontSettings.FontResolver = new FailsafeFontResolver();
+        }
+
         public Service(ServerSettings settings, string address)
         {
             _settings = settings;
@@ -319,6 +347,23 @@ namespace Server
             return Store(TargetName(file.Name, file.TgtLanguages[0], ""), text);
         }
 
+        /// <summary>
+        /// A PDF becomes a Word document with a paragraph of each page's text; an Office Open XML
+        /// document becomes a PDF of its paragraphs' lines, an image a PDF page holding it.
+        /// </summary>
+        public async Task<string> ConvertFileAsync(string fileId, TgtFileTypeForPdfOrImage tgtType)
+        {
+            var file = _files[fileId];
+            var stream = new MemoryStream();
+            if (tgtType == TgtFileTypeForPdfOrImage.Pdf)
+                ToPdf(file).Save(stream);
+            else if (tgtType == TgtFileTypeForPdfOrImage.Auto || tgtType == TgtFileTypeForPdfOrImage.Docx)
+                ToDocx(file, stream);
+            else
+                throw new NotSupportedException("The stand-in server converts PDF files into Word documents only.");
+            return Keep(new FileData { Name = Path.ChangeExtension(file.Name, tgtType == TgtFileTypeForPdfOrImage.Pdf ? ".pdf" : ".docx"), Content = stream.ToArray() });
+        }
+
         private ulong NextId()
         {
             return ++_lastId;
@@ -369,6 +414,68 @@ namespace Server
             if (file.Content.Contains((byte)0))
                 throw new NotSupportedException("The stand-in server reads plain-text files only.");
             return Encoding.UTF8.GetString(file.Content).TrimStart('\uFEFF');
+        }
+
+        private static PdfDocument ToPdf(FileData file)
+        {
+            var pdf = new PdfDocument();
+            var page = pdf.AddPage();
+            if (ImageTypes.Contains(Path.GetExtension(file.Name).ToLowerInvariant()))
+            {
+                var image = XImage.FromStream(new MemoryStream(file.Content));
+                page.Width = XUnit.FromPoint(image.PointWidth);
+                page.Height = XUnit.FromPoint(image.PointHeight);
+                using (var graphics = XGraphics.FromPdfPage(page))
+                    graphics.DrawImage(image, 0, 0);
+                return pdf;
+            }
+            var font = new XFont("Arial", 11);
+            var lines = XGraphics.FromPdfPage(page);
+            double y = PageMargin;
+            foreach (var paragraph in Paragraphs(file))
+            {
+                if (y > page.Height.Point - PageMargin)
+                {
+                    lines.Dispose();
+                    lines = XGraphics.FromPdfPage(page = pdf.AddPage());
+                    y = PageMargin;
+                }
+                lines.DrawString(paragraph, font, XBrushes.Black, PageMargin, y);
+                y += font.Height * 1.5;
+            }
+            lines.Dispose();
+            return pdf;
+        }
+
+        /// <summary>
+        /// The text of each paragraph (w:p, a:p) or shared string (si) of an Office Open XML
+        /// document (docx, xlsx, pptx), part after part.
+        /// </summary>
+        private static List<string> Paragraphs(FileData file)
+        {
+            using (var zip = new ZipArchive(new MemoryStream(file.Content)))
+                return zip.Entries.Where(e => e.FullName.EndsWith(".xml")).SelectMany(e => XDocument.Load(e.Open()).Descendants()
+                    .Where(x => x.Name.LocalName == "p" || x.Name.LocalName == "si")
+                    .Select(p => string.Concat(p.Descendants().Where(t => t.Name.LocalName == "t").Select(t => t.Value)))).ToList();
+        }
+
+        private static void ToDocx(FileData file, Stream stream)
+        {
+            using (var pdf = PdfReader.Open(new MemoryStream(file.Content), PdfDocumentOpenMode.Import))
+            using (var docx = WordprocessingDocument.Create(stream, WordprocessingDocumentType.Document))
+            {
+                docx.AddMainDocumentPart().Document = new W.Document(new W.Body(pdf.Pages.Cast<PdfPage>()
+                    .Select(page => new W.Paragraph(new W.Run(new W.Text(string.Concat(Strings(ContentReader.ReadContent(page)))))))));
+            }
+        }
+
+        /// <summary>
+        /// The strings a page's content shows, in content order.
+        /// </summary>
+        private static IEnumerable<string> Strings(CObject content)
+        {
+            return content is CString text ? new[] { text.Value } : content is COperator op ? op.Operands.SelectMany(Strings)
+                : content is CSequence sequence ? sequence.SelectMany(Strings) : Enumerable.Empty<string>();
         }
 
         private static List<string> Lines(string text)

@@ -889,6 +889,23 @@ namespace Client.Modules.Components.LocalHelper
 #endif
 
         /// <summary>
+        /// Asks in the modal SelectPdfToType window which type a PDF or picture becomes; the choice
+        /// comes back in the notification (Confirmed, CallBackItem).
+        /// </summary>
+        public static void ShowSelectPdfToType(Client.Common.ViewModel.ICallBackNotification notification)
+        {
+            var dataContext = new SelectPdfToTypeViewModel() { Notification = notification };
+            var window = new SelectPdfToType()
+            {
+                DataContext = dataContext,
+                WindowStartupLocation = WindowStartupLocation.CenterScreen,
+                Owner = Application.Current.Windows.OfType<ConverterView>().FirstOrDefault() ?? Application.Current.MainWindow,
+            };
+            dataContext.FinishInteraction = window.Close;
+            window.ShowDialog();
+        }
+
+        /// <summary>
         /// Comparison is case-insensitive. A name without an extension yields an empty extension
         /// and returns false.
         /// </summary>

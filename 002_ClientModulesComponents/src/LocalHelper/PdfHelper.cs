@@ -125,7 +125,7 @@ namespace Client.Modules.Components.LocalHelper
         /// <summary>
         /// 指定pdf的页码转图片为流集合列表
         /// </summary>
-        static List<MemoryStream> Pdf2Jpg(string pdfPath, List<int> pageNumList, string password)
+        public static List<MemoryStream> Pdf2Jpg(string pdfPath, List<int> pageNumList, string password)
         {
             try
             {

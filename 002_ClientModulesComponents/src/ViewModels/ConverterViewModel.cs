@@ -6,7 +6,6 @@ using Client.Modules.Components.Models;
 using Client.Modules.Components.Views.ConverterViews;
 using Client.Modules.Components.ViewModels.ConverterViewModels;
 using Client.Service.WcfService;
-using Client.Service.WcfService.Service;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -106,12 +105,19 @@ namespace Client.Modules.Components.ViewModels
             InitViewModels();
         }
         /// <summary>
-        /// Only PdfConvertViewModel is created here, so GetCurrentViewModel returns null for every
-        /// other page until its property is assigned.
+        /// One view model for each page.
         /// </summary>
         private void InitViewModels()
         {
             PdfConvertViewModel = new PdfConvertViewModel();
+            OfficeToPdfViewModel = new OfficeToPdfViewModel();
+            PdfCombinedSplitViewModel = new PdfCombinedSplitViewModel();
+            EditableToNotViewModel = new EditableToNotViewModel();
+            PdfRotateViewModel = new PdfRotateViewModel();
+            PdfExtractViewModel = new PdfExtractViewModel();
+            PdfCryptoViewModel = new PdfCryptoViewModel();
+            CompareViewModel = new CompareViewModel();
+            WordCombinedSplitViewModel = new WordCombinedSplitViewModel();
         }
         #endregion
         #region Init

@@ -3,6 +3,7 @@ using Client.Common.ViewModel;
 using Client.Controls.Base;
 using Client.Modules.Components.Models;
 using Client.Service.StaticService;
+using StaticService = Client.Service.StaticService;
 using Core.Model;
 using Prism.Interactivity.InteractionRequest;
 using System;
@@ -121,9 +122,9 @@ namespace Client.Modules.Components.ViewModels
             FileTypes = new ObservableCollection<KeyValueModel<int, FileTypeV2Model>>
             {
                 new KeyValueModel<int, FileTypeV2Model>(0, new FileTypeV2Model() { FileType = Core.Model.TgtFileTypeForPdfOrImage.Auto, IsChecked = true,Name = LangHelper.Language.StringLabel_ConverterAuto }),
-                new KeyValueModel<int, FileTypeV2Model>(1, new FileTypeV2Model() { FileType = Core.Model.TgtFileTypeForPdfOrImage.Word,IsChecked=false, ImagePath = "/Client.Common;component/Images/Common/WordE.png",Name = LangHelper.Language.StringLabel_ConverterDocx }),
-                new KeyValueModel<int, FileTypeV2Model>(2, new FileTypeV2Model() { FileType = Core.Model.TgtFileTypeForPdfOrImage.Excel, ImagePath = "/Client.Common;component/Images/Common/ExcelE.png",Name = LangHelper.Language.StringLabel_ConverterXlsx }),
-                new KeyValueModel<int, FileTypeV2Model>(3, new FileTypeV2Model() { FileType = Core.Model.TgtFileTypeForPdfOrImage.PPT,ImagePath = "/Client.Common;component/Images/Common/PPTE.png",Name = LangHelper.Language.StringLabel_ConverterPptx })
+                new KeyValueModel<int, FileTypeV2Model>(1, new FileTypeV2Model() { FileType = Core.Model.TgtFileTypeForPdfOrImage.Docx,IsChecked=false, ImagePath = "/Client.Common;component/Images/Common/WordE.png",Name = LangHelper.Language.StringLabel_ConverterDocx }),
+                new KeyValueModel<int, FileTypeV2Model>(2, new FileTypeV2Model() { FileType = Core.Model.TgtFileTypeForPdfOrImage.Xlsx, ImagePath = "/Client.Common;component/Images/Common/ExcelE.png",Name = LangHelper.Language.StringLabel_ConverterXlsx }),
+                new KeyValueModel<int, FileTypeV2Model>(3, new FileTypeV2Model() { FileType = Core.Model.TgtFileTypeForPdfOrImage.Pptx,ImagePath = "/Client.Common;component/Images/Common/PPTE.png",Name = LangHelper.Language.StringLabel_ConverterPptx })
             };
         }
 

@@ -72,17 +72,14 @@ namespace Client.Modules.Components.Views
                 {
                     case Client.EntityModels.Login.DoubleLangEnum.None:
                         return Controls.Base.LangHelper.Language.StringMenu_EBilingualTypeNone;
-                    // Sentence-based values map to the Paragraph-named strings and paragraph-based
-                    // values to the Sentence-named strings, so a change on either side alters what
-                    // users see.
                     case Client.EntityModels.Login.DoubleLangEnum.CrossSentenceAndSourceFirst:
-                        return Controls.Base.LangHelper.Language.StringMenu_EBilingualTypeCrossParagraphAndSourceFirst;
-                    case Client.EntityModels.Login.DoubleLangEnum.CrossSentenceAndDestimationFirst:
-                        return Controls.Base.LangHelper.Language.StringMenu_EBilingualTypeCrossParagraphAndDestinationFirst;
-                    case Client.EntityModels.Login.DoubleLangEnum.CrossParagraphAndSourceFirst:
                         return Controls.Base.LangHelper.Language.StringMenu_EBilingualTypeCrossSentenceAndSourceFirst;
-                    case Client.EntityModels.Login.DoubleLangEnum.CrossParagraphAndDestinationFirst:
+                    case Client.EntityModels.Login.DoubleLangEnum.CrossSentenceAndDestimationFirst:
                         return Controls.Base.LangHelper.Language.StringMenu_EBilingualTypeCrossSentenceAndDestinationFirst;
+                    case Client.EntityModels.Login.DoubleLangEnum.CrossParagraphAndSourceFirst:
+                        return Controls.Base.LangHelper.Language.StringMenu_EBilingualTypeCrossParagraphAndSourceFirst;
+                    case Client.EntityModels.Login.DoubleLangEnum.CrossParagraphAndDestinationFirst:
+                        return Controls.Base.LangHelper.Language.StringMenu_EBilingualTypeCrossParagraphAndDestinationFirst;
                     case Client.EntityModels.Login.DoubleLangEnum.CrossPageAndSourceFirst:
                         return Controls.Base.LangHelper.Language.StringMenu_EBilingualTypeCrossPageAndSourceFirst;
                     case Client.EntityModels.Login.DoubleLangEnum.CrossPageAndDestinationFirst:

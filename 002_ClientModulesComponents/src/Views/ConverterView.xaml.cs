@@ -1,9 +1,5 @@
 using Client.MapModels;
-using Client.Models;
-using Client.Modules.Components.Events;
 using Client.Modules.Components.ViewModels;
-using Client.Service.Method;
-using Client.Service.Method.Setting;
 using Client.Service.StaticService;
 using Core.ClientService.Client;
 using Core.ClientService.DataContract;
@@ -11,7 +7,6 @@ using Core.Model;
 using Microsoft.Win32;
 using NetRpc;
 using Prism.Events;
-using Prism.Regions;
 using System;
 using System.Reactive.Linq;
 using System.Security.Cryptography;
@@ -29,20 +24,8 @@ namespace Client.Modules.Components.Views
         {
             InitializeComponent();
             // The window creates its own view model, so any DataContext given from outside is
-            // replaced.
+            // replaced; LocalHelper.ShowConverterView runs its LoadedAction once the window loads.
             this.DataContext = new ConverterViewModel();
-            this.Loaded += ConverterView_Loaded;
-        }
-
-        /// <summary>
-        /// LoadedAction is called without await, so the async handler returns at once.
-        /// </summary>
-        private async void ConverterView_Loaded(object sender, RoutedEventArgs e)
-        {
-            if (this.DataContext is ConverterViewModel ViewModel)
-            {
-               ViewModel.LoadedAction();
-            }
         }
 
         private void CheckBox_Checked(object sender, RoutedEventArgs e)

@@ -5,14 +5,11 @@ using System.Windows.Data;
 using System.Globalization;
 using System.Drawing.Printing;
 using Client.Controls.Behaviors;
-using Client.Base.TranslateTask;
 using Core.Model;
 using Client.Controls.Base;
 using Client.Service.StaticService;
 using Core.ClientService.DataContract;
 using Client.Common.Base;
-using Core.Model.Printer;
-using Core.Model.IPrinter;
 using System.Windows.Controls.Primitives;
 using System.Reactive.Linq;
 using Client.Modules.Components.ViewModels;
@@ -20,8 +17,6 @@ using Client.MapModels;
 using Client.Controls.Themes;
 using Client.Controls;
 using Client.Common;
-using Client.Common.Transition;
-using Core.Model.FileTranslateOptions;
 
 namespace Client.Modules.Components.Views
 {

@@ -135,6 +135,32 @@ namespace Core.ClientService.Client
         }
 
         /// <summary>
+        /// Converts a file on the server (see IService.ConvertFileAsync) into tgtDir and returns the
+        /// converted file's path. Steps (CS_PdfConvertStep): upload and convert on the server
+        /// (TS_PdfConvertStep), download, save.
+        /// </summary>
+        public static async Task<string> PdfConvertAsync(string srcFullPath, string tgtDir, TgtFileTypeForPdfOrImage tgtType,
+            Func<StepInfo<CS_PdfConvertStep>, Task> callback, CancellationToken token)
+        {
+            var step = new Step<CS_PdfConvertStep>(70, 10, 10, 10);
+            var server = step[CS_PdfConvertStep.TS_PdfConvertStep];
+            server.Merge(new Step<TS_PdfConvertStep>(20, 70, 10));
+            token.ThrowIfCancellationRequested();
+
+            var fileId = await UploadAsync(srcFullPath);
+            await ReportAsync(callback, server[TS_PdfConvertStep.ToLocal], token);
+            var convertedId = await Proxy.ConvertFileAsync(fileId, tgtType);
+            await ReportAsync(callback, server[TS_PdfConvertStep.PdfConvertStep], token);
+            await ReportAsync(callback, server[TS_PdfConvertStep.ToFtp], token);
+            var file = await Proxy.DownloadFileAsync(convertedId);
+            await ReportAsync(callback, step[CS_PdfConvertStep.FtpToLocal], token);
+            var path = Save(file, tgtDir);
+            await ReportAsync(callback, step[CS_PdfConvertStep.ToClient], token);
+            await ReportAsync(callback, step[CS_PdfConvertStep.Finish], token);
+            return path;
+        }
+
+        /// <summary>
         /// Runs a server job that makes a file, downloads the file and, when tgtDir is given,
         /// saves it there; reports the CS_TranslateStep children of step. Returns the saved path.
         /// </summary>

@@ -104,5 +104,11 @@ namespace Core.ClientService.Client
         /// Builds the translated document of a history file from its (edited) pairs.
         /// </summary>
         Task<string> ExportFileLibAsync(ulong fileLibId, bool isBilingual);
+
+        /// <summary>
+        /// Converts an uploaded file and returns the id of the result: a PDF into tgtType (Auto is
+        /// Docx), or an Office document or image into a PDF when tgtType is Pdf.
+        /// </summary>
+        Task<string> ConvertFileAsync(string fileId, TgtFileTypeForPdfOrImage tgtType);
     }
 }

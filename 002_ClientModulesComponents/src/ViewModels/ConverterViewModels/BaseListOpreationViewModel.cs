@@ -1,13 +1,18 @@
 using Client.Modules.Components.Enums;
 using Client.Modules.Components.Extessions;
+using Client.Modules.Components.LocalHelper;
 using Client.Modules.Components.Models;
 using Client.Modules.Components.Views.ConverterViews;
+using Core.ClientService.Client;
+using Core.Model;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
+using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Input;
 
 namespace Client.Modules.Components.ViewModels.ConverterViewModels
@@ -177,8 +182,12 @@ namespace Client.Modules.Components.ViewModels.ConverterViewModels
         public virtual void InitCommand()
         { }
 
+        /// <summary>
+        /// Stops the conversions under way on the server.
+        /// </summary>
         public virtual void UnLoadedAction()
         {
+            _callTokenSource?.Cancel();
         }
 
         public virtual void LoadedAction()
@@ -189,6 +198,18 @@ namespace Client.Modules.Components.ViewModels.ConverterViewModels
             FileInfos.CollectionChanged += FileInfos_CollectionChanged;
 
             _callTokenSource = new CancellationTokenSource();
+
+            // Picked files become rows; HandleFileTask runs this off the UI thread.
+            HandleFileAction = files =>
+            {
+                var rows = LocalHelper.BuildData(files).ToList();
+                this.RunWithUIDispatcher(() =>
+                {
+                    rows.ForEach(row => FileInfos.Add(row as T));
+                    LoadingType = LoadingType.Completed;
+                });
+            };
+            HandleNoFilesAction = HandleFilesExceptionAction = () => LoadingType = FileInfos.Any() ? LoadingType.Completed : LoadingType.Init;
         }
 
      
@@ -213,10 +234,76 @@ namespace Client.Modules.Components.ViewModels.ConverterViewModels
         /// Base does nothing but requery commands; derived views put the actual conversion work
         /// here.
         /// </summary>
-        public virtual void Convert(List<T> fileInfoList)
+        public virtual Task Convert(List<T> fileInfoList)
         {
             CommandManager.InvalidateRequerySuggested();
+            return Task.CompletedTask;
         }
         #endregion
+
+        /// <summary>
+        /// Runs the tool's work on each row in turn, off the UI thread: a row is Processing while
+        /// its file is worked on, then Successed with the result's path (TgtPath), Canceled, or
+        /// Failed (logged) while the next row goes on.
+        /// </summary>
+        protected async Task ConvertEach(List<T> rows, string tgtType, Func<T, Task<string>> work)
+        {
+            foreach (var row in rows)
+            {
+                row.Status = ConvertStatus.Processing;
+                Report(row, 0);
+                try
+                {
+                    row.TgtPath = await Task.Run(() => work(row));
+                    row.TgtType = tgtType;
+                    row.Status = ConvertStatus.Successed;
+                    Report(row, 100);
+                }
+                catch (OperationCanceledException)
+                {
+                    row.Status = ConvertStatus.Canceled;
+                }
+                catch (Exception ex)
+                {
+                    Lib.Log.Log.Error($"{ViewEnum} {row.FilePath} -> Failed", ex);
+                    row.Status = ConvertStatus.Failed;
+                }
+            }
+            ConvertEnd(() => CommandManager.InvalidateRequerySuggested());
+        }
+
+        /// <summary>
+        /// Converts a row's file on the server into the output folder, reporting the server's
+        /// steps as the row's percent.
+        /// </summary>
+        protected Task<string> ConvertOnServer(T row, TgtFileTypeForPdfOrImage tgtType)
+        {
+            return ClientManager.PdfConvertAsync(row.FilePath, OutputPath, tgtType, step =>
+            {
+                Report(row, step.Percent);
+                return Task.CompletedTask;
+            }, _callTokenSource.Token);
+        }
+
+        /// <summary>
+        /// The path of a row's result in the output folder: the file's name with the suffix, and
+        /// the given extension ("" for a folder) or the file's own.
+        /// </summary>
+        protected string Target(ConvertModel row, string suffix, string extension = null)
+        {
+            Directory.CreateDirectory(OutputPath);
+            return Path.Combine(OutputPath, Path.GetFileNameWithoutExtension(row.FilePath) + suffix + (extension ?? Path.GetExtension(row.FilePath)));
+        }
+
+        /// <summary>
+        /// Shows a row's progress; only PdfModel rows carry a percent.
+        /// </summary>
+        protected static void Report(ConvertModel row, double percent)
+        {
+            if (row is PdfModel model)
+            {
+                model.Percent = (int)percent;
+            }
+        }
     }
 }

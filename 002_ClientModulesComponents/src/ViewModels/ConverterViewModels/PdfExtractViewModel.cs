@@ -1,5 +1,9 @@
 using Client.Modules.Components.Enums;
 using Client.Modules.Components.Models;
+using PdfSharp.Pdf.IO;
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
 
 namespace Client.Modules.Components.ViewModels.ConverterViewModels
 {
@@ -13,5 +17,26 @@ namespace Client.Modules.Components.ViewModels.ConverterViewModels
         /// extract view.
         /// </summary>
         public override ViewEnum? ViewEnum => Enums.ViewEnum.PdfExtractView;
+
+        /// <summary>
+        /// Extracts the first ItemsCount pages (at least one) of each file: the pages after them
+        /// are deleted.
+        /// </summary>
+        public override Task Convert(List<PdfModel> fileInfoList)
+        {
+            return ConvertEach(fileInfoList, "pdf", async row =>
+            {
+                var target = Target(row, "_extract");
+                using (var document = PdfReader.Open(row.FilePath, PdfDocumentOpenMode.Modify))
+                {
+                    while (document.PageCount > Math.Max(1, ItemsCount))
+                    {
+                        document.Pages.RemoveAt(document.PageCount - 1);
+                    }
+                    document.Save(target);
+                }
+                return target;
+            });
+        }
     }
 }

@@ -1,5 +1,9 @@
 using Client.Modules.Components.Enums;
 using Client.Modules.Components.Models;
+using PdfSharp.Pdf;
+using PdfSharp.Pdf.IO;
+using System.Collections.Generic;
+using System.Threading.Tasks;
 
 namespace Client.Modules.Components.ViewModels.ConverterViewModels
 {
@@ -13,5 +17,25 @@ namespace Client.Modules.Components.ViewModels.ConverterViewModels
         /// rotate view.
         /// </summary>
         public override ViewEnum? ViewEnum => Enums.ViewEnum.PdfRotateView;
+
+        /// <summary>
+        /// Turns every page of each file a quarter turn clockwise.
+        /// </summary>
+        public override Task Convert(List<PdfModel> fileInfoList)
+        {
+            return ConvertEach(fileInfoList, "pdf", async row =>
+            {
+                var target = Target(row, "_rotate");
+                using (var document = PdfReader.Open(row.FilePath, PdfDocumentOpenMode.Modify))
+                {
+                    foreach (PdfPage page in document.Pages)
+                    {
+                        page.Rotate = (page.Rotate + 90) % 360;
+                    }
+                    document.Save(target);
+                }
+                return target;
+            });
+        }
     }
 }

@@ -38,11 +38,15 @@ namespace Client.Modules.Components.Views.ConverterViews
             {
                 if (int.TryParse(TB.Text, out result))
                 {
-                   // Nothing happens unless the DataContext is a list view model of ConvertModel.
+                   // The pages list either ConvertModel or PdfModel rows.
                    BaseListOpreationViewModel<ConvertModel> vmodel = this.DataContext as BaseListOpreationViewModel<ConvertModel>;
                     if (vmodel != null)
                     {
                         vmodel.ItemsCount = result;
+                    }
+                    else if (this.DataContext is BaseListOpreationViewModel<PdfModel> pdfmodel)
+                    {
+                        pdfmodel.ItemsCount = result;
                     }
                 }
             }

@@ -48,6 +48,7 @@ namespace Client.Service.StaticService
         public List<FlagInfoVModel> Flags { get; set; }
         public TranslateMode TranslateMode { get; set; }
         public TgtFileTypeForPdfOrImage TranslateSelectFileType { get; set; }
+        public ShiftType ShiftType { get; set; }
         public int? SplitPages { get; set; }
         public bool IsTranslating { get; set; }
         public bool IsBatchTranslate { get; set; }
