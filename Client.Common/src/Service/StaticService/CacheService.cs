@@ -50,6 +50,7 @@ namespace Client.Service.StaticService
         public TranslateMode TranslateMode { get; set; }
         public DoubleLangEnum DoubleLangEnum { get; set; }
         public TgtFileTypeForPdfOrImage TranslateSelectFileType { get; set; }
+        public ShiftType ShiftType { get; set; }
         public int? SplitPages { get; set; }
         public bool IsTranslating { get; set; }
         public bool IsBatchTranslate { get; set; }
