@@ -1,8 +1,6 @@
 using System;
 using System.Globalization;
 using System.IO;
-using System.Reflection;
-using System.Reflection.Emit;
 using Client.Common.Base;
 using Client.Controls.Base;
 using Client.Controls.Converters;
@@ -20,11 +18,6 @@ namespace Client.Tests
     public class ControlsTests : IDisposable
     {
         private readonly LangStrings _english = LangHelper.Language;
-
-        static ControlsTests()
-        {
-            AppDomain.CurrentDomain.AssemblyResolve += (sender, e) => e.Name.StartsWith("PresentationFramework,") ? ValueConverterAssembly() : null;
-        }
 
         public ControlsTests()
         {
@@ -92,22 +85,6 @@ namespace Client.Tests
             cache.IsForeignVersion = foreign;
             cache.IsCustom = custom;
             cache.CustomName = custom ? "Acme" : null;
-        }
-
-        /// <summary>
-        /// Mono has no WPF, so a class implementing WPF's IValueConverter cannot load there; this
-        /// stands in for PresentationFramework with that interface alone.
-        /// </summary>
-        private static Assembly ValueConverterAssembly()
-        {
-            var assembly = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("PresentationFramework"), AssemblyBuilderAccess.Run);
-            var type = assembly.DefineDynamicModule("PresentationFramework").DefineType("System.Windows.Data.IValueConverter",
-                TypeAttributes.Public | TypeAttributes.Interface | TypeAttributes.Abstract);
-            foreach (var name in new[] { "Convert", "ConvertBack" })
-                type.DefineMethod(name, MethodAttributes.Public | MethodAttributes.Abstract | MethodAttributes.Virtual | MethodAttributes.HideBySig | MethodAttributes.NewSlot,
-                    typeof(object), new[] { typeof(object), typeof(Type), typeof(object), typeof(CultureInfo) });
-            type.CreateType();
-            return assembly;
         }
 
         private static (string About, string Logo, double Size) Edition(string value)

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
 using Client.Common.Base;
@@ -26,15 +25,6 @@ namespace Client.Tests
         private readonly ServerSettings _settings = ServerSettings.Load();
         private readonly StandInServer _server;
         private readonly Account _user;
-
-        /// <summary>
-        /// A message box here fails to load WPF, and Mono then keeps Client.Controls from WPF for
-        /// good; ControlsTests' stand-in for WPF's IValueConverter has to be in place first.
-        /// </summary>
-        static DialogsTests()
-        {
-            RuntimeHelpers.RunClassConstructor(typeof(ControlsTests).TypeHandle);
-        }
 
         public DialogsTests()
         {

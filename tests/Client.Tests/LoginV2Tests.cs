@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Client.Common.Base;
 using Client.Common.ViewModel;
@@ -33,13 +32,6 @@ namespace Client.Tests
         private readonly string _out;
         private readonly ViewModelBase _receivers = new ViewModelBase();
         private readonly TranslateCircleViewModel _circle = new TranslateCircleViewModel();
-
-        static LoginV2Tests()
-        {
-            // The dialogs load PresentationFramework, and Mono does not try a failed load again:
-            // ControlsTests' stand-in for it has to be in place first.
-            RuntimeHelpers.RunClassConstructor(typeof(ControlsTests).TypeHandle);
-        }
 
         public LoginV2Tests()
         {

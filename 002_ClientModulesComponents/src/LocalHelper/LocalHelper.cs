@@ -628,7 +628,6 @@ namespace Client.Modules.Components.LocalHelper
 
 
 
-#if !WINDOWS_LEFT_OUT
         public static void ShowConverterView()
         {
             Extessions.RunWithUIDispatcher(string.Empty, () =>
@@ -886,7 +885,6 @@ namespace Client.Modules.Components.LocalHelper
         {
             MessageBase.Notify("UpdateLockStatus", "");
         }
-#endif
 
         /// <summary>
         /// Asks in the modal SelectPdfToType window which type a PDF or picture becomes; the choice

@@ -1148,12 +1148,10 @@ namespace Client.Modules.Components.ViewModels
 
             ShowNewMemoryCommand = new RelayCommand(() =>
             {
-#if !WINDOWS_LEFT_OUT
                 LocalHelper.LocalHelper.ShowAddMemory(() =>
                 {
                     MessageBase.Notify("UpdateMemoryLibs", "");
                 }, null);
-#endif
             }
             );
 

@@ -52,7 +52,6 @@ namespace Client.Modules.Components.ViewModels
                 // command, which switches back to it.
                 if (isFromProVersionSelect && PreviousProSelect != null)
                 {
-#if !WINDOWS_LEFT_OUT
                     LocalHelper.LocalHelper.ShowAddMemory(() =>
                     {
                         MessageBase.Notify("UpdateMemoryLibs", "");
@@ -66,7 +65,6 @@ namespace Client.Modules.Components.ViewModels
                         DomainCBModel2 = pre;
                         DomainCBModel2.ActionCommand.Execute(DomainCBModel2);
                     });
-#endif
                 }
                 return;
             }
