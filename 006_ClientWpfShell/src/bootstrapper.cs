@@ -1,5 +1,6 @@
 using Client.Wpf.Shell.Views;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 using Prism.Modularity;
 using Prism.Unity;
 using System.Windows;

@@ -65,6 +65,14 @@ namespace Client.Controls.Base
         public string StringMenu_EBilingualTypeCrossSentenceAndDestinationFirst { get; set; } = "Sentence by sentence, translation first";
         public string StringMenu_Exit { get; set; } = "Exit";
         public string StringMenu_Logout { get; set; } = "Log out";
+        public string StringMenu_memoriesandfiles { get; set; } = "Memories and files";
+        public string StringMenu_texttranslate { get; set; } = "Text translation";
+        public string StringMenu_filestranslate { get; set; } = "Document translation";
+        public string StringMenu_converter { get; set; } = "PDF converter";
+        public string StringMenu_langsetting { get; set; } = "My languages";
+        public string StringMenu_password { get; set; } = "Change password";
+        public string StringMenu_chat { get; set; } = "Chat";
+        public string StringMenu_settings { get; set; } = "Settings";
         public string StringMenu_zhCN { get; set; } = "Chinese (Simplified)";
         public string StringMenu_koKR { get; set; } = "Korean";
         public string StringMenu_enUS { get; set; } = "English";

@@ -683,6 +683,54 @@ namespace Client.Modules.Components.LocalHelper
         }
 
         /// <summary>
+        /// Opens the main window, the memories and history files, as the application's main
+        /// window; an open one is loaded again (SetMemoriesAndFilesLoaded) with the page
+        /// CacheService.Current.ShowMainType names and brought to the front.
+        /// </summary>
+        public static void ShowMemoriesAndFiles()
+        {
+            Extessions.RunWithUIDispatcher(string.Empty, () =>
+            {
+                var item = Application.Current.Windows.OfType<MemoriesAndFiles>().FirstOrDefault();
+                if (item != null)
+                {
+                    MessageBase.Notify("SetMemoriesAndFilesLoaded", "");
+                    if (item.WindowState == WindowState.Minimized)
+                    {
+                        item.WindowState = WindowState.Normal;
+                    }
+                    item.Activate();
+                    return;
+                }
+                var dataContext = new MemoriesAndFilesViewModel();
+                var window = new MemoriesAndFiles()
+                {
+                    DataContext = dataContext,
+                    WindowStartupLocation = WindowStartupLocation.CenterScreen,
+                };
+                RoutedEventHandler loadedHandler = null;
+                loadedHandler = (sender, e) =>
+                {
+                    window.Loaded -= loadedHandler;
+                    dataContext.LoadedAction();
+                };
+                window.Loaded += loadedHandler;
+                // Dialogs are owned by the main window, so a closed one hands that role back to
+                // the window that was main before it.
+                var previous = Application.Current.MainWindow;
+                window.Closed += (sender, e) =>
+                {
+                    if (Application.Current.MainWindow == window)
+                    {
+                        Application.Current.MainWindow = previous;
+                    }
+                };
+                Application.Current.MainWindow = window;
+                window.Show();
+            });
+        }
+
+        /// <summary>
         /// 打开设置窗口
         /// </summary>
         /// <param name="_LocalSetType">设置窗口类型</param>

@@ -4,7 +4,7 @@ using System.Linq;
 using Client.Common.Base;
 using Client.Common.ViewModel;
 using Client.Controls.Base;
-using Client.EntityModels.Login;
+using Client.Controls.ViewModel;
 using Client.MapModels;
 using Client.Modules.Components.Views;
 using Client.Service.StaticService;
@@ -32,6 +32,11 @@ namespace Client.Modules.Components.ViewModels
                 LocalClientService.SetDicStrsTableData("SepicalLang", (string)code);
                 MessageBase.Notify("UpdateLangMenusMF");
             });
+            TranslateFolder = new SelectFolderViewModel
+            {
+                FolderPath = LocalClientService.GetDicStrsTableData("TranslatePath"),
+                ChangePathCommand = new RelayCommand(path => LocalClientService.SetDicStrsTableData("TranslatePath", (string)path)),
+            };
             ShowThemeColorSettingsCommand = new RelayCommand(() =>
             {
                 RequestViewHelper.ShowView(new ShowViewModel { ViewType = ViewType.SizeableView, DataContext = this, WindowTitle = LangHelper.Language.StringMsg_Tip },
@@ -72,6 +77,12 @@ namespace Client.Modules.Components.ViewModels
         public RelayCommand ChangeLanguageCommand { get; }
 
         /// <summary>
+        /// The folder translated texts and documents go to, kept under the local key
+        /// "TranslatePath".
+        /// </summary>
+        public SelectFolderViewModel TranslateFolder { get; }
+
+        /// <summary>
         /// Opens ThemeColorSettings to save the colour tried under a name.
         /// </summary>
         public RelayCommand ShowThemeColorSettingsCommand { get; }
@@ -90,16 +101,6 @@ namespace Client.Modules.Components.ViewModels
         {
             base.LoadedAction();
             UserConfiguration = LocalClientService.GetUserConfiguration((name, config) => name == CacheService.Current.User.UserName.ToLower());
-        }
-
-        /// <summary>
-        /// The opacity slider (and the main window) send the user's changed configuration; it is
-        /// kept as the user's.
-        /// </summary>
-        public override void InitAggs()
-        {
-            MessageReceiver.MessageReceive(this, "UpdateUserConfigrations", arg => STSHelper.SetRow("UserConfigurations", CacheService.Current.User.UserName.ToLower(),
-                arg as UserConfiguration ?? UserConfigurationMapper.MapVmodelToEntity((UserConfigurationVModel)arg)));
         }
     }
 }

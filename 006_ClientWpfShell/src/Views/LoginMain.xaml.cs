@@ -1,14 +1,17 @@
-using Client.Service.RemoteService;
 using Client.Service.StaticService;
-using Client.UI.ViewModel.User;
-using System.ServiceModel;
+using System;
+using System.Linq;
 using System.Windows;
+using System.Windows.Controls;
 using System.Windows.Input;
-using LierdaWPFHelper;
-using strings = Client.Wpf.Shell.Properties.Resources;
-using Client.Basic.AuthorityProvider;
-using Update.Entry;
-using Prism.Regions;
+using Client.Common;
+using Client.Controls.Base;
+using Client.Modules.Components.LocalHelper;
+using Client.Modules.Components.ViewModels;
+using Client.Modules.Components.Views;
+using Client.Modules.LoginV2.Views;
+using Core.ClientService.Client;
+using NetRpc.Contract;
 
 namespace Client.Wpf.Shell.Views
 {
@@ -17,25 +20,87 @@ namespace Client.Wpf.Shell.Views
     /// </summary>
     public partial class LoginMain : Window
     {
+        /// <summary>
+        /// The secret user's panel, made only in the offline fingerprint build: it watches the
+        /// USB devices from the moment it is made.
+        /// </summary>
+        private SecretUserLoginView secretView;
+
         public LoginMain()
         {
             InitializeComponent();
+            ((Button)input.FindName("Lgbtn")).Click += Button_Click;
         }
 
-        public void LoadLoginAction()
+        /// <summary>
+        /// Signs in with the name and password of the panel shown. A refusal shows its message and
+        /// keeps this window; success caches the user (LoginHelper), shows the kept theme colour
+        /// and, for a user with no memory yet, the first-run setup, then opens the floating
+        /// window (document translation and the tray icon) and the main window, and closes this
+        /// one.
+        /// </summary>
+        public async void LoadLoginAction()
         {
+            var panel = secretView ?? (FrameworkElement)input;
+            var userName = ((TextBox)panel.FindName("UserName")).Text.Trim();
+            var password = ((PasswordBox)panel.FindName("pass")).Password;
+            panels.Visibility = Visibility.Collapsed;
+            connecting.Visibility = Visibility.Visible;
+            try
+            {
+                await LoginHelper.LoginAsync(userName, password);
+            }
+            catch (Exception ex)
+            {
+                connecting.Visibility = Visibility.Collapsed;
+                panels.Visibility = Visibility.Visible;
+                RequestViewHelper.Info(ex is FaultException<PasswordIsWrongException>
+                    ? LangHelper.Language.StringError_PasswordIsWrongException
+                    : LangHelper.Language.StringError_CommunicationException);
+                return;
+            }
+
+            var theme = new ThemeColorSettingsViewModel();
+            theme.LoadedAction();
+            theme.ResetAllColorCommand.Execute(null);
+
+            var memories = await this.ExecuteRequestTask(ClientManager.Proxy.GetMemoryLibsAsync(), "GetMemoryLibsAsync");
+            if (memories != null && !memories.Any())
+            {
+                var type = CacheService.Current.IsProVersion ? FirstSetType.FirstPro
+                    : CacheService.Current.DomainType == LocalHelper.MilitaryIntelligence ? FirstSetType.FirstMISecret : FirstSetType.FirstMemory;
+                new NewFirstSetView { DataContext = new NewFirstSetViewModel(type), Owner = this }.ShowDialog();
+            }
+
+            var floatWindow = new FloatWindow();
+            Application.Current.MainWindow = floatWindow;
+            floatWindow.Show();
+            LocalHelper.ShowMemoriesAndFiles();
+            Close();
         }
 
         private void Button_Click(object sender, RoutedEventArgs e)
         {
+            LoadLoginAction();
         }
 
+        /// <summary>
+        /// Enter signs in, unless the server is being asked already.
+        /// </summary>
         private void Window_PreviewKeyDown(object sender, KeyEventArgs e)
         {
+            if (e.Key == Key.Enter && connecting.Visibility != Visibility.Visible)
+            {
+                LoadLoginAction();
+            }
         }
 
+        /// <summary>
+        /// The sign-in button of the secret user's panel.
+        /// </summary>
         private void Button_Click_1(object sender, RoutedEventArgs e)
         {
+            LoadLoginAction();
         }
 
         /// <summary>
@@ -49,6 +114,19 @@ namespace Client.Wpf.Shell.Views
             {
                 this.Title = CacheService.Current.CustomNameShort;
             }
+            // The user names signed in here fill both combo boxes; the last one is filled in.
+            var users = LoginHelper.GetLoginUsers();
+            ((ComboBox)input.FindName("cb")).ItemsSource = users;
+            ((ComboBox)right.FindName("Lgincb")).ItemsSource = users;
+            ((TextBox)input.FindName("UserName")).Text = users.FirstOrDefault()?.Info ?? "";
+            if (CacheService.Current.IsOffVersion && CacheService.Current.OffType == OffType.Finger)
+            {
+                secretView = new SecretUserLoginView();
+                secretHost.Content = secretView;
+                input.Visibility = Visibility.Collapsed;
+                secret.Visibility = Visibility.Visible;
+            }
+            bubbles.Init();
         }
     }
 }

@@ -1,0 +1,72 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Client.Common.Base;
+using Client.MapModels;
+using Client.Modules.Components.LocalHelper;
+using Client.Service.StaticService;
+using Client.Service.WcfService;
+using Core.ClientService.Client;
+using NetRpc.Contract;
+using Server;
+using Xunit;
+
+namespace Client.Tests
+{
+    /// <summary>
+    /// The sign-in of the login window (LoginHelper), against the server stand-in, with the local
+    /// tables in a temporary folder.
+    /// </summary>
+    [Collection("ClientManager")]
+    public class ShellTests : IDisposable
+    {
+        private readonly StandInServer _server = new StandInServer(ServerSettings.Load());
+
+        public ShellTests()
+        {
+            STSHelper.Root = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            ClientManager.Configuration.ServerAddress = _server.Address;
+            CacheService.Current.User = new UserInfoVModel { UserName = "before" };
+            CacheService.Current.DomainType = "Normal";
+            CacheService.Current.IsProVersion = false;
+            CacheService.Current.Flags = null;
+        }
+
+        public void Dispose()
+        {
+            _server.Dispose();
+            if (Directory.Exists(STSHelper.Root))
+                Directory.Delete(STSHelper.Root, true);
+        }
+
+        [Fact]
+        public async Task SignInCachesTheUserTheEditionAndTheLanguagesAndKeepsTheName()
+        {
+            await LoginHelper.LoginAsync("test_user01", "");
+            await LoginHelper.LoginAsync("USER01", "user01pass");
+            var result = await LoginHelper.LoginAsync("Test_User01", "");
+
+            Assert.Equal("test_user01", CacheService.Current.User.UserName);
+            Assert.Equal("Pro", CacheService.Current.DomainType);
+            Assert.True(CacheService.Current.IsProVersion);
+            Assert.Equal(result.CurrentDomainType, CacheService.Current.LoginVersionType);
+            Assert.Equal(result.CurrentDomainType, LocalClientService.GetDicStrsTableData("CurrentProVersion"));
+            Assert.Equal(CurrentViewProcess.Sucess, CacheService.Current.ViewProcess);
+            Assert.Contains(CacheService.Current.Flags, f => f.IsSourceLang);
+            Assert.Equal(new[] { "test_user01", "user01" }, LoginHelper.GetLoginUsers().Select(u => u.Info));
+            Assert.Equal(Path.Combine(STSHelper.Root, "Files"), LocalClientService.GetDicStrsTableData("TranslatePath"));
+        }
+
+        [Fact]
+        public async Task RefusedSignInChangesNothing()
+        {
+            await Assert.ThrowsAsync<FaultException<PasswordIsWrongException>>(() => LoginHelper.LoginAsync("user01", "wrong"));
+
+            Assert.Equal("before", CacheService.Current.User.UserName);
+            Assert.Equal("Normal", CacheService.Current.DomainType);
+            Assert.Null(CacheService.Current.Flags);
+            Assert.Empty(LoginHelper.GetLoginUsers());
+        }
+    }
+}
