@@ -128,7 +128,10 @@ namespace Client.Tests
         public async Task FirstRunKeepsTheSecurityLevelAndAddsTheFirstMemory()
         {
             var firstSet = new NewFirstSetViewModel(FirstSetType.FirstMISecret);
-            await Changed(firstSet, nameof(firstSet.Secrets));
+            // The levels may come before the wait is set up.
+            var loaded = Changed(firstSet, nameof(firstSet.Secrets));
+            if (firstSet.Secrets == null)
+                await loaded;
             firstSet.Secrets.Single(x => x.Tag == nameof(SecretLevel.Secret)).IsChecked = true;
             firstSet.NextCommand.Execute(null);
             var domain = firstSet.DomainModels[1];

@@ -35,6 +35,7 @@ namespace Client.Tests
 
         public void Dispose()
         {
+            CacheService.Current.IsProVersion = false;
             _server.Dispose();
             if (Directory.Exists(STSHelper.Root))
                 Directory.Delete(STSHelper.Root, true);

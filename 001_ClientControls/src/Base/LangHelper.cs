@@ -73,6 +73,8 @@ namespace Client.Controls.Base
         public string StringMenu_password { get; set; } = "Change password";
         public string StringMenu_chat { get; set; } = "Chat";
         public string StringMenu_settings { get; set; } = "Settings";
+        public string StringMenu_about { get; set; } = "About";
+        public string StringMenu_fingerset { get; set; } = "Fingerprint server";
         public string StringMenu_zhCN { get; set; } = "Chinese (Simplified)";
         public string StringMenu_koKR { get; set; } = "Korean";
         public string StringMenu_enUS { get; set; } = "English";

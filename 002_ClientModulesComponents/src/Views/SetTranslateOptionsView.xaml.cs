@@ -16,7 +16,7 @@ namespace Client.Modules.Components.Views
         public SetTranslateOptionsView()
         {
             InitializeComponent();
-           
+            Client.Controls.Controls.CloseWindowHelper.CloseOnIsClose(this);
         }
 
         /// <summary>

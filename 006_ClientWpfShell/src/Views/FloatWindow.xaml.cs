@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Media;
+using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
 using Client.Common.Base;
@@ -12,6 +13,7 @@ using Client.EntityModels.Menu;
 using Client.EntityModels.SimpleEntityModels;
 using Client.MapModels;
 using Client.Modules.Components.LocalHelper;
+using Client.Modules.Components.Models;
 using Client.Modules.Components.ViewModels;
 using Client.Modules.Components.Views;
 using Client.Modules.LoginV2.ViewModels;
@@ -32,7 +34,7 @@ namespace Client.Wpf.Shell.Views
         /// <summary>
         /// The menus a user starts with.
         /// </summary>
-        private static readonly string[] DefaultMenus = { "memoriesandfiles", "texttranslate", "filestranslate", "converter", "langsetting", "password", "chat", "settings" };
+        private static readonly string[] DefaultMenus = { "memoriesandfiles", "texttranslate", "filestranslate", "converter", "langsetting", "password", "chat", "settings", "about" };
 
         private readonly TranslateCircleViewModel viewModel = new TranslateCircleViewModel();
 
@@ -53,7 +55,9 @@ namespace Client.Wpf.Shell.Views
             var service = new LocalClientService();
             if (!service.GetCurrentMenuTags().Any())
             {
-                STSHelper.SetRow("MenuInfos", CacheService.Current.User.UserName.ToLower(), DefaultMenus.Select(tag => new MenuInfo { Tag = tag }).ToList());
+                // The fingerprint edition also sets up its fingerprint server.
+                var menus = CacheService.Current.IsOffVersion && CacheService.Current.OffType == OffType.Finger ? DefaultMenus.Concat(new[] { "fingerset" }) : DefaultMenus;
+                STSHelper.SetRow("MenuInfos", CacheService.Current.User.UserName.ToLower(), menus.Select(tag => new MenuInfo { Tag = tag }).ToList());
             }
             notify.NotifyMenuItems = new ObservableCollection<MenuInfoVModel>(service.GetCurrentMenuTags().Concat(new[] { "Logout", "Exit" })
                 .Select(tag => new MenuInfoVModel { Tag = tag, Header = LocalHelper.GetMenuHeaderWithTag(tag), ActionCommand = new RelayCommand(() => RunMenu(tag)) }));
@@ -121,6 +125,14 @@ namespace Client.Wpf.Shell.Views
                 case "settings":
                     LocalHelper.ShowLocalSet(LocalHelper.LocalSetType.Basic);
                     break;
+                case "about":
+                    RequestViewHelper.ShowView(new ShowViewModel { ViewType = ViewType.SizeableView, DataContext = new AboutTELBEZOViewModel(), WindowTitle = LangHelper.Language.StringMenu_about },
+                        new AboutTELBEZO(), obj => { }, obj => { });
+                    break;
+                case "fingerset":
+                    RequestViewHelper.ShowView(new ShowViewModel { ViewType = ViewType.SizeableView, WindowTitle = LangHelper.Language.StringMenu_fingerset },
+                        new FingerSetView(), obj => { }, obj => { });
+                    break;
                 case "Logout":
                     MessageBase.Notify("HandleRestart");
                     break;
@@ -132,10 +144,10 @@ namespace Client.Wpf.Shell.Views
 
         /// <summary>
         /// Translates the files picked from the user's source language into the target one, into
-        /// the folder of the local key "TranslatePath": one file alone, several as a batch listed
-        /// in batchList.
+        /// the folder of the local key "TranslatePath": one file alone, with the output its options
+        /// window sets (SetTranslateOptionsView), several as a batch listed in batchList.
         /// </summary>
-        private async void Translate_Click(object sender, RoutedEventArgs e)
+        private void Translate_Click(object sender, RoutedEventArgs e)
         {
             if (CacheService.Current.IsTranslating)
             {
@@ -150,21 +162,35 @@ namespace Client.Wpf.Shell.Views
             var source = (LanguageType)Enum.Parse(typeof(LanguageType), CacheService.Current.Flags.First(f => f.IsSourceLang).LangCode);
             var target = (LanguageType)Enum.Parse(typeof(LanguageType), CacheService.Current.Flags.First(f => f.IsTargetLang).LangCode);
             var dir = LocalClientService.GetDicStrsTableData("TranslatePath");
+            if (files.Count == 1)
+            {
+                // Start closes the options window as confirmed, which then starts the translation.
+                LocalHelper.ShowSingleTranslateOptionsView(new TranslateModel { SourcePath = files[0] }, options =>
+                {
+                    Enum.TryParse(options.TranslateModel.OutputType.ToString(), out TgtFileTypeForPdfOrImage type);
+                    CacheService.Current.TranslateSelectFileType = type;
+                    Translate(() => viewModel.HandleTransAction(files[0], dir, source, target));
+                }, null, options => options.IsClose = true);
+                return;
+            }
+            batchList.DataContext = new ObservableCollection<LocalTransModel>(files.Select(f => new LocalTransModel { FilePath = f }));
+            batchList.Visibility = Visibility.Visible;
+            viewModel.BatchFiles = files.ToArray();
+            viewModel.BatchIndex = 0;
+            viewModel.FailedBatchFiles = new List<string>();
+            CacheService.Current.IsBatchTranslate = true;
+            Translate(() => viewModel.HandleTransAction(files[0], dir, source, target, true));
+        }
+
+        /// <summary>
+        /// Runs the translation in this window; an error it does not report itself is shown.
+        /// </summary>
+        private async void Translate(Func<Task> translation)
+        {
             Show();
             try
             {
-                if (files.Count == 1)
-                {
-                    await viewModel.HandleTransAction(files[0], dir, source, target);
-                    return;
-                }
-                batchList.DataContext = new ObservableCollection<LocalTransModel>(files.Select(f => new LocalTransModel { FilePath = f }));
-                batchList.Visibility = Visibility.Visible;
-                viewModel.BatchFiles = files.ToArray();
-                viewModel.BatchIndex = 0;
-                viewModel.FailedBatchFiles = new List<string>();
-                CacheService.Current.IsBatchTranslate = true;
-                await viewModel.HandleTransAction(files[0], dir, source, target, true);
+                await translation();
             }
             catch (Exception ex)
             {
