@@ -12,8 +12,9 @@ using Client.Service.WcfService;
 namespace Client.Wpf.Shell
 {
     /// <summary>
-    /// The program: reads the edition settings of App.config and the interface language, runs the Bootstrapper, which shows
-    /// the login window, and receives the messages that lock and restart the program.
+    /// The program: reads the edition settings of App.config and the interface language, runs
+    /// the Bootstrapper, which shows the login window, and receives the messages that lock and
+    /// restart the program.
     /// </summary>
     public partial class App : Application
     {
