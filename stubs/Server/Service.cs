@@ -139,12 +139,20 @@ namespace Server
 
         public async Task<List<Domain>> GetDomainsAsync()
         {
-            return Enum.GetValues(typeof(DomainType)).Cast<DomainType>().Select(d => new Domain { Id = (ulong)d, Content = d.GetDescription() }).ToList();
+            return ServerDomains().Select(d => new Domain { Id = (ulong)d, Content = d.GetDescription() }).ToList();
+        }
+
+        /// <summary>
+        /// The server's domains: DomainType from OffVersion on names the client's own editions.
+        /// </summary>
+        private static IEnumerable<DomainType> ServerDomains()
+        {
+            return Enum.GetValues(typeof(DomainType)).Cast<DomainType>().Where(d => d < DomainType.OffVersion);
         }
 
         public async Task<List<DomainTypeItem>> GetUserDomainTypesAsync()
         {
-            return Enum.GetValues(typeof(DomainType)).Cast<DomainType>()
+            return ServerDomains()
                 .Select(d => new DomainTypeItem { Id = (ulong)d, Code = d.ToString(), Content = d.GetDescription(), EnumValue = (int)d }).ToList();
         }
 
