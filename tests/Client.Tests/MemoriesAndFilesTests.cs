@@ -45,6 +45,7 @@ namespace Client.Tests
         public void Dispose()
         {
             _vm?.UnLoadedAction();
+            CacheService.Current.DoubleLangEnum = default;
             SynchronizationContext.SetSynchronizationContext(null);
             _server.Dispose();
             if (Directory.Exists(_dir))
@@ -213,6 +214,40 @@ namespace Client.Tests
             Assert.Equal(DomainType.Financial.GetDescription(), vm.MemoryMenus[0].Name);
             Assert.Equal("bonjour", (await ClientManager.Proxy.GetFileItemsAsync(vm.FileMenuLists[0].ID)).Single().TgtContent);
             Assert.Equal(new[] { ("hello", "bonjour") }, (await Pairs(vm.MemoryMenus[0].Id)).Select(x => (x.SrcContent, x.TgtContent)));
+
+            var shown = vm.MainListsFile;
+            vm.ResetSearchFileItemsConditionCommand.Execute(null);
+            await Until(() => vm.MainListsFile != shown);
+            Assert.Equal("bonjour", vm.MainListsFile.Single().Target);
+        }
+
+        [Fact]
+        public async Task FindNextGoesToEachPairHoldingTheTextInTurn()
+        {
+            await HistoryFiles("a cat\ndog\nthe cat\nbird");
+            var vm = await Loaded();
+            vm.HandleFileToDisplayCommand.Execute(vm.FileMenuLists[0]);
+            await Until(() => vm.MainListsFile?.Count == 4);
+            var lines = new List<object>();
+            MessageReceiver.MessageReceive(vm, "ToFileLine", lines.Add);
+            CacheService.Current.FindText = "cat";
+
+            for (var i = 0; i < 3; i++)
+                MessageBase.Notify("NextFindVirtual", "");
+
+            Assert.Equal(new object[] { "0", "2", "0" }, lines);
+        }
+
+        [Fact]
+        public async Task ChosenBilingualLayoutIsTheOneCheckedInTheMenu()
+        {
+            var vm = await Loaded();
+            var chosen = vm.DoubleLangItems[2];
+
+            vm.UpdateDoubleLangCommand.Execute(chosen);
+
+            Assert.Equal(new[] { chosen }, vm.DoubleLangItems.Where(x => x.IsChecked));
+            Assert.Same(chosen, vm.DoubleLangItem);
         }
 
         /// <summary>

@@ -4,6 +4,7 @@ using Client.Controls.Base;
 using Client.MapModels;
 using Client.Modules.Components.LocalHelper;
 using Client.Modules.Components.Models;
+using Client.Service.LocalService;
 using Client.Service.StaticService;
 using Client.Service.WcfService;
 using Prism.Interactivity.InteractionRequest;
@@ -362,6 +363,36 @@ namespace Client.Modules.Components.ViewModels
             {
                 LoadedAction();
             });
+            MessageReceiver.MessageReceive(this, "UpdateMenuDoubleLang", (Arg) =>
+            {
+                // Only the layout just chosen stays checked, and the menu shows its name.
+                DoubleLangItems.ToList().ForEach(x => x.IsChecked = x.DoubleLangEnum == CacheService.Current.DoubleLangEnum);
+                DoubleLangItem = DoubleLangItems.Single(x => x.IsChecked);
+            });
+            MessageReceiver.MessageReceive(this, "NextFindVirtual", (Arg) =>
+            {
+                // Find next goes on from the pair it found last, round to the first, and the view
+                // goes to the next pair holding the find box's text.
+                var count = MainListsFile?.Count ?? 0;
+                for (var i = 1; i <= count; i++)
+                {
+                    var line = (FindLine + i) % count;
+                    if (MainListsFile[line].Source.Contains(CacheService.Current.FindText) || MainListsFile[line].Target.Contains(CacheService.Current.FindText))
+                    {
+                        FindLine = line;
+                        MessageBase.Notify("ToFileLine", line.ToString());
+                        return;
+                    }
+                }
+            });
+            MessageReceiver.MessageReceive(this, "CommitSaveFileItem", (Arg) =>
+            {
+                // The local search starts again from the clone, so the saved pair goes there too.
+                var saved = Arg as MFModel;
+                var item = MainListsFileClone.First(x => x.Id == saved.Id);
+                item.Target = saved.Target;
+                item.Info = saved.Info;
+            });
         }
         #endregion
 
@@ -416,6 +447,11 @@ namespace Client.Modules.Components.ViewModels
         #endregion
 
         private MemoryLevelLibModel SelectedMemoryMenu { get; set; }
+
+        /// <summary>
+        /// The line of the shown file's pairs that find next went to last; -1 before the first.
+        /// </summary>
+        private int FindLine { get; set; } = -1;
 
         private bool IsDelMemoryItems { get; set; }
 

@@ -22,6 +22,11 @@ namespace Client.Modules.Components.Views
             InitializeComponent();
             Loaded += FindReplace_Loaded;
             Unloaded += FindReplace_UnLoaded;
+            // The window closed without confirming: the boxes are emptied, as the cache was.
+            Client.Common.Base.MessageReceiver.MessageReceive(this, "ClearReplace", Arg =>
+            {
+                searchTB.Text = ReplaceText.Text = string.Empty;
+            });
         }
 
         /// <summary>

@@ -20,6 +20,8 @@ namespace Client.Modules.Components.Views
         private Grid Op;
         //帮助菜单
         private Grid More;
+        //历史文件句对列表
+        private VirtualizingStackPanel FileItemsPanel;
         /// <summary>
         /// Width of the left panel when it was last collapsed; 0 until the first collapse.
         /// </summary>
@@ -65,6 +67,17 @@ namespace Client.Modules.Components.Views
             MessageReceiver.MessageReceive(viewmodel, "UpdateLangMenus", Arg =>
             {
                 UpdateMenus();
+            });
+            MessageReceiver.MessageReceive(viewmodel, "ToFileLine", Arg =>
+            {
+                // The line is 0-based; one outside the shown pairs is left alone.
+                var line = int.Parse(Arg.ToString());
+                var list = ItemsControl.GetItemsOwner(FileItemsPanel) as ListBox;
+                if (list != null && line >= 0 && line < list.Items.Count)
+                {
+                    FileItemsPanel.BringIndexIntoViewPublic(line);
+                    list.SelectedIndex = line;
+                }
             });
         }
 
@@ -176,6 +189,11 @@ namespace Client.Modules.Components.Views
         private void Op_Loaded(object sender, RoutedEventArgs e)
         {
             Op = (sender as Grid);
+        }
+
+        private void FileItemsPanel_Loaded(object sender, RoutedEventArgs e)
+        {
+            FileItemsPanel = (sender as VirtualizingStackPanel);
         }
 
     }
