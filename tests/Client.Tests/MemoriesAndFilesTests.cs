@@ -239,6 +239,24 @@ namespace Client.Tests
         }
 
         [Fact]
+        public async Task ReplaceAllSavesTheNewTextInExactlyThePairsHoldingIt()
+        {
+            await HistoryFiles("a cat\ndog\nthe cat");
+            var vm = await Loaded();
+            vm.HandleFileToDisplayCommand.Execute(vm.FileMenuLists[0]);
+            await Until(() => vm.MainListsFile?.Count == 3);
+            CacheService.Current.FindText = "cat";
+            CacheService.Current.ReplaceText = "chat";
+
+            MessageBase.Notify("ReplaceVirtual", "All");
+            await Until(() => vm.MemoryMenus?.Count == 1);
+
+            var expected = new[] { "[en] a chat", "[en] dog", "[en] the chat" };
+            Assert.Equal(expected, vm.MainListsFile.Select(x => x.Target));
+            Assert.Equal(expected, (await ClientManager.Proxy.GetFileItemsAsync(vm.FileMenuLists[0].ID)).Select(x => x.TgtContent));
+        }
+
+        [Fact]
         public async Task ChosenBilingualLayoutIsTheOneCheckedInTheMenu()
         {
             var vm = await Loaded();

@@ -385,6 +385,27 @@ namespace Client.Modules.Components.ViewModels
                     }
                 }
             });
+            MessageReceiver.MessageReceive(this, "ReplaceVirtual", async (Arg) =>
+            {
+                // Replace changes the target of the pair find next went to last, Replace All ("All")
+                // each shown pair's target holding the find text; they are saved in one call and
+                // then go on as an edited pair does.
+                var find = CacheService.Current.FindText;
+                var pairs = MainListsFile?.Where((x, i) => (Arg.ToString() == "All" || i == FindLine) && !string.IsNullOrEmpty(find) && x.Target.Contains(find)).ToList();
+                if (!(pairs?.Count > 0))
+                {
+                    return;
+                }
+                await SaveFileItemAction(pairs.Select(x => new UpdateFileItem { Id = x.Id, TgtContent = x.Target.Replace(find, CacheService.Current.ReplaceText) }).ToList());
+                foreach (var pair in pairs)
+                {
+                    pair.Target = pair.Target.Replace(find, CacheService.Current.ReplaceText);
+                    pair.Info = "UserMemoryLib";
+                    MessageBase.NotifyObject("CommitSaveFileItem", pair);
+                    await AddNewToMemoryLib(DomainCBModel.ID, pair.Source, pair.Target);
+                }
+                MessageBase.Notify("UpdateMemoryLibs", "");
+            });
             MessageReceiver.MessageReceive(this, "CommitSaveFileItem", (Arg) =>
             {
                 // The local search starts again from the clone, so the saved pair goes there too.

@@ -12,10 +12,15 @@ namespace Client.Modules.Components.Views
     public partial class FindAndReplace : UserControl
     {
         /// <summary>
-        /// Handle to the Find Next click subscription; it is the only subscription disposed when
-        /// the control unloads.
+        /// Handle to the Find Next click subscription, disposed when the control unloads.
         /// </summary>
         private IDisposable nextClickChanged;
+
+        /// <summary>
+        /// Handle to the Replace and Replace All click subscription, disposed when the control
+        /// unloads.
+        /// </summary>
+        private IDisposable replaceClickChanged;
 
         public FindAndReplace()
         {
@@ -48,6 +53,16 @@ namespace Client.Modules.Components.Views
                         Client.Common.Base.MessageBase.Notify("NextFindVirtual", "");
                     });
 
+            //替换、全部替换：同样先写入查找文本
+            replaceClickChanged = Observable.FromEventPattern<RoutedEventArgs>(replaceBtn, "Click").Select(pattern => "")
+                    .Merge(Observable.FromEventPattern<RoutedEventArgs>(replaceAllBtn, "Click").Select(pattern => "All"))
+                    .ObserveOn(SynchronizationContext.Current)
+                    .Subscribe(T =>
+                    {
+                        Client.Service.StaticService.CacheService.Current.FindText = this.searchTB.Text;
+                        Client.Common.Base.MessageBase.Notify("ReplaceVirtual", T);
+                    });
+
             //替换文本改变后，采样至全局变量
             Observable.FromEventPattern<TextChangedEventArgs>(ReplaceText, "TextChanged")
                     .Select(pattern => ReplaceText.Text)
@@ -72,6 +87,7 @@ namespace Client.Modules.Components.Views
         {
             // The replace-text subscription is not kept here, so it is not disposed on unload.
             nextClickChanged?.Dispose();
+            replaceClickChanged?.Dispose();
         }
     }
 }
