@@ -79,6 +79,14 @@ namespace Client.Modules.Components.Views
         }
 
         /// <summary>
+        /// Cancel closes the popup unconfirmed, so its callback clears the find and replace text.
+        /// </summary>
+        private void CacelBtn_Click(object sender, RoutedEventArgs e)
+        {
+            Window.GetWindow(this)?.Close();
+        }
+
+        /// <summary>
         /// 窗体卸载，关闭监听
         /// </summary>
         /// <param name="sender"></param>
