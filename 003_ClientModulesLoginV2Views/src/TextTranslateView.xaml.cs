@@ -1,6 +1,5 @@
 using Client.Common.Base;
 using Client.Modules.LoginV2.ViewModels;
-using Client.Service;
 using System;
 using System.ComponentModel;
 using System.Reactive.Linq;

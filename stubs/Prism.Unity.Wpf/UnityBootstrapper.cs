@@ -22,9 +22,9 @@ namespace Prism.Unity
 
         public void Run()
         {
-            ModuleCatalog = CreateModuleCatalog();
+            ModuleCatalog = new ModuleCatalog();
             ConfigureModuleCatalog();
-            Container = CreateContainer();
+            Container = new UnityContainer();
             ConfigureContainer();
             Shell = CreateShell();
             if (Shell != null)
@@ -32,18 +32,8 @@ namespace Prism.Unity
             InitializeModules();
         }
 
-        protected virtual IModuleCatalog CreateModuleCatalog()
-        {
-            return new ModuleCatalog();
-        }
-
         protected virtual void ConfigureModuleCatalog()
         {
-        }
-
-        protected virtual IUnityContainer CreateContainer()
-        {
-            return new UnityContainer();
         }
 
         /// <summary>

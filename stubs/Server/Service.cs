@@ -79,7 +79,6 @@ namespace Server
         private readonly List<FileRecord> _fileLibs = new List<FileRecord>();
         private ulong _lastId;
 
-        /// <param name="address">The server's own address, the base of the edit links.</param>
         /// <summary>
         /// Converted PDFs are written in fonts the PDFsharp package carries, on any system.
         /// </summary>
@@ -88,6 +87,7 @@ namespace Server
             GlobalFontSettings.FontResolver = new FailsafeFontResolver();
         }
 
+        /// <param name="address">The server's own address, the base of the edit links.</param>
         public Service(ServerSettings settings, string address)
         {
             _settings = settings;
@@ -375,7 +375,7 @@ namespace Server
             else if (tgtType == TgtFileTypeForPdfOrImage.Auto || tgtType == TgtFileTypeForPdfOrImage.Docx)
                 ToDocx(file, stream);
             else
-                throw new NotSupportedException("The stand-in server converts PDF files into Word documents only.");
+                throw new NotSupportedException("The stand-in server converts into PDF and Word documents only.");
             return Keep(new FileData { Name = Path.ChangeExtension(file.Name, tgtType == TgtFileTypeForPdfOrImage.Pdf ? ".pdf" : ".docx"), Content = stream.ToArray() });
         }
 

@@ -1,6 +1,5 @@
 // Stand-in for the Blend SDK's System.Windows.Interactivity (IAttachedObject and the attach logic
 // that Behavior, TriggerAction and TriggerBase share there).
-using System.Windows;
 using System.Windows.Markup;
 using System.Windows.Media.Animation;
 

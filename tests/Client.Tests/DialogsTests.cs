@@ -9,7 +9,6 @@ using Client.Modules.Components.ViewModels;
 using Client.Service.StaticService;
 using Client.Service.WcfService;
 using Core.ClientService.Client;
-using Core.Model;
 using Server;
 using Xunit;
 

@@ -2,7 +2,6 @@ using Client.Base.ModelBase;
 using Client.Base.MVVM;
 using Client.Base.RelayCommand;
 using Client.Common;
-using Client.Controls;
 using Client.Modules.Components.Enums;
 using Client.Modules.Components.LocalHelper;
 using Client.Modules.Components.Models;

@@ -3,7 +3,6 @@ using Client.Common.ViewModel;
 using Client.Common;
 using Client.Controls.Base;
 using Client.Controls.Controls;
-using Client.EntityModels;
 using Client.MapModels;
 using Client.Service.StaticService;
 using Client.Service.WcfService;

@@ -40,7 +40,7 @@ namespace Client.Modules.Components.ViewModels
             ShowThemeColorSettingsCommand = new RelayCommand(() =>
             {
                 RequestViewHelper.ShowView(new ShowViewModel { ViewType = ViewType.SizeableView, DataContext = this, WindowTitle = LangHelper.Language.StringMsg_Tip },
-                    new ThemeColorSettings(), obj => { }, obj => { });
+                    new ThemeColorSettings(), null, null);
             });
         }
 

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Client.Service.StaticService;
 using Prism.Events;
-using Client.Base;
 using Microsoft.Win32;
 namespace Client.Modules.Components.Views
 {

@@ -1,6 +1,4 @@
-using System.ComponentModel;
 using System.Windows;
-using Client.Common.ViewModel;
 
 namespace Client.Modules.Components.Views
 {
@@ -13,19 +11,7 @@ namespace Client.Modules.Components.Views
         public NewAddMemory()
         {
             InitializeComponent();
-            DataContextChanged += (sender, e) =>
-            {
-                if (e.OldValue is ViewModelBase old)
-                    old.PropertyChanged -= ViewModel_PropertyChanged;
-                if (e.NewValue is ViewModelBase now)
-                    now.PropertyChanged += ViewModel_PropertyChanged;
-            };
-        }
-
-        private void ViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
-        {
-            if (e.PropertyName == nameof(ViewModelBase.IsClose) && ((ViewModelBase)sender).IsClose)
-                Close();
+            Client.Controls.Controls.CloseWindowHelper.CloseOnIsClose(this);
         }
     }
 }

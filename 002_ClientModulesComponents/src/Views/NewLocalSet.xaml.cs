@@ -3,7 +3,6 @@ using Client.Common.Base;
 using Client.Controls.Themes;
 using Client.Modules.Components.LocalHelper;
 using Client.Modules.Components.ViewModels;
-using Client.Service;
 using Client.Service.StaticService;
 using Client.Service.WcfService;
 using StaticService = Client.Service.StaticService;

@@ -44,5 +44,27 @@ namespace Client.Modules.Components.Views
                 }
             }
         }
+
+        /// <summary>
+        /// A password box hands what is typed in it to its own property of the view model.
+        /// </summary>
+        private void Pass_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            if (DataContext is PasswordViewModel s)
+            {
+                if (sender == oldPass)
+                {
+                    s.OldPass = oldPass.Password;
+                }
+                else if (sender == newPass)
+                {
+                    s.NewPass = newPass.Password;
+                }
+                else
+                {
+                    s.EnsureNewPass = ensureNewPass.Password;
+                }
+            }
+        }
     }
 }

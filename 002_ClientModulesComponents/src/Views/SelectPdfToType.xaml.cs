@@ -15,7 +15,6 @@ using System.Reactive.Linq;
 using Client.Modules.Components.ViewModels;
 using Client.MapModels;
 using Client.Controls.Themes;
-using Client.Controls;
 using Client.Common;
 
 namespace Client.Modules.Components.Views

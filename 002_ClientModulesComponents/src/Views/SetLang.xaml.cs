@@ -4,7 +4,6 @@ using System.Windows.Input;
 using Client.Modules.Components.ViewModels;
 using Client.Controls.Base;
 using Client.Service.StaticService;
-using Client.Controls;
 
 namespace Client.Modules.Components.Views
 {

@@ -1,6 +1,5 @@
 using Client.Common;
 using Client.Controls.Base;
-using Client.EntityModels;
 using Client.MapModels;
 using Client.Service.StaticService;
 using Client.Modules.Components.ViewModels;

@@ -1,4 +1,3 @@
-using Client.EntityModels;
 using Client.Modules.Components.ViewModels;
 using Client.Modules.Components.Models;
 using System.Windows;

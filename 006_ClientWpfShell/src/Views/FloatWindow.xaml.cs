@@ -113,11 +113,11 @@ namespace Client.Wpf.Shell.Views
                     break;
                 case "langsetting":
                     RequestViewHelper.ShowView(new ShowViewModel { ViewType = ViewType.SizeableView, DataContext = new SetLangViewModel(), WindowTitle = LangHelper.Language.StringMenu_langsetting },
-                        new SetLang(), obj => MessageBase.Notify("UpdateLangMenus"), obj => { });
+                        new SetLang(), obj => MessageBase.Notify("UpdateLangMenus"), null);
                     break;
                 case "password":
                     RequestViewHelper.ShowView(new ShowViewModel { ViewType = ViewType.SizeableView, DataContext = new PasswordViewModel(), WindowTitle = LangHelper.Language.StringMenu_password },
-                        new Password(), obj => { }, obj => { });
+                        new Password(), null, null);
                     break;
                 case "chat":
                     new LocalClientService().HandleChatAddress(() => RequestViewHelper.Info(LangHelper.Language.StringError_ChatAddressError));
@@ -127,11 +127,11 @@ namespace Client.Wpf.Shell.Views
                     break;
                 case "about":
                     RequestViewHelper.ShowView(new ShowViewModel { ViewType = ViewType.SizeableView, DataContext = new AboutTELBEZOViewModel(), WindowTitle = LangHelper.Language.StringMenu_about },
-                        new AboutTELBEZO(), obj => { }, obj => { });
+                        new AboutTELBEZO(), null, null);
                     break;
                 case "fingerset":
                     RequestViewHelper.ShowView(new ShowViewModel { ViewType = ViewType.SizeableView, WindowTitle = LangHelper.Language.StringMenu_fingerset },
-                        new FingerSetView(), obj => { }, obj => { });
+                        new FingerSetView(), null, null);
                     break;
                 case "Logout":
                     MessageBase.Notify("HandleRestart");

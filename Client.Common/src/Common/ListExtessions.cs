@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using Newtonsoft.Json;
 
 namespace Client.Common
@@ -16,7 +15,10 @@ namespace Client.Common
             return JsonConvert.DeserializeObject<List<T>>(JsonConvert.SerializeObject(list));
         }
 
-        public static void ForEach<T>(this ObservableCollection<T> items, Action<T> action)
+        /// <summary>
+        /// Runs the action on each item in order.
+        /// </summary>
+        public static void ForEach<T>(this IEnumerable<T> items, Action<T> action)
         {
             foreach (var item in items)
             {

@@ -18,12 +18,10 @@ namespace Aspose.Pdf.Devices
     {
         public Resolution(int value)
         {
-            X = Y = value;
+            X = value;
         }
 
         public int X { get; }
-
-        public int Y { get; }
     }
 
     /// <summary>

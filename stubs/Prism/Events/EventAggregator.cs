@@ -1,7 +1,6 @@
 // Stand-in for Prism.Events.IEventAggregator, EventAggregator and EventBase (Prism.dll, Prism 6).
 using System;
 using System.Collections.Generic;
-using System.Threading;
 
 namespace Prism.Events
 {
@@ -11,13 +10,11 @@ namespace Prism.Events
     }
 
     /// <summary>
-    /// Hands out one event instance per event type. Events get the synchronization context of the
-    /// thread that built the aggregator, which UIThread subscriptions post to.
+    /// Hands out one event instance per event type.
     /// </summary>
     public class EventAggregator : IEventAggregator
     {
         private readonly Dictionary<Type, EventBase> _events = new Dictionary<Type, EventBase>();
-        private readonly SynchronizationContext _syncContext = SynchronizationContext.Current;
 
         public TEventType GetEvent<TEventType>() where TEventType : EventBase, new()
         {
@@ -26,7 +23,7 @@ namespace Prism.Events
                 EventBase existing;
                 if (!_events.TryGetValue(typeof(TEventType), out existing))
                 {
-                    existing = new TEventType { SynchronizationContext = _syncContext };
+                    existing = new TEventType();
                     _events[typeof(TEventType)] = existing;
                 }
                 return (TEventType)existing;
@@ -39,6 +36,5 @@ namespace Prism.Events
     /// </summary>
     public abstract class EventBase
     {
-        public SynchronizationContext SynchronizationContext { get; set; }
     }
 }

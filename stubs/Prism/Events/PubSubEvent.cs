@@ -2,15 +2,15 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Threading.Tasks;
 
 namespace Prism.Events
 {
+    /// <summary>
+    /// Where a subscriber runs; the client's subscribers all run on the publisher's thread.
+    /// </summary>
     public enum ThreadOption
     {
-        PublisherThread,
-        UIThread,
-        BackgroundThread
+        PublisherThread
     }
 
     /// <summary>
@@ -21,24 +21,22 @@ namespace Prism.Events
     }
 
     /// <summary>
-    /// An event with a payload. Subscribers are held weakly unless keepSubscriberReferenceAlive
-    /// is set, so a collected subscriber drops out; the filter decides which payloads reach one.
+    /// An event with a payload, handed to each subscriber on the publisher's thread. Subscribers
+    /// are held weakly unless keepSubscriberReferenceAlive is set, so a collected subscriber drops
+    /// out.
     /// </summary>
     public class PubSubEvent<TPayload> : EventBase
     {
         private readonly List<Subscription> _subscriptions = new List<Subscription>();
 
-        public virtual SubscriptionToken Subscribe(Action<TPayload> action, ThreadOption threadOption = ThreadOption.PublisherThread,
-            bool keepSubscriberReferenceAlive = false, Predicate<TPayload> filter = null)
+        public virtual SubscriptionToken Subscribe(Action<TPayload> action, ThreadOption threadOption, bool keepSubscriberReferenceAlive)
         {
             if (action == null)
                 throw new ArgumentNullException(nameof(action));
             var subscription = new Subscription
             {
                 Token = new SubscriptionToken(),
-                Action = new DelegateReference(action, keepSubscriberReferenceAlive),
-                Filter = filter == null ? null : new DelegateReference(filter, keepSubscriberReferenceAlive),
-                ThreadOption = threadOption
+                Action = new DelegateReference(action, keepSubscriberReferenceAlive)
             };
             lock (_subscriptions)
                 _subscriptions.Add(subscription);
@@ -59,26 +57,12 @@ namespace Prism.Events
             foreach (var subscription in subscriptions)
             {
                 var action = (Action<TPayload>)subscription.Action.Target;
-                var filter = (Predicate<TPayload>)subscription.Filter?.Target;
-                if (action == null || (subscription.Filter != null && filter == null))
+                if (action == null)
                 {
                     Unsubscribe(subscription.Token);
                     continue;
                 }
-                if (filter != null && !filter(payload))
-                    continue;
-                switch (subscription.ThreadOption)
-                {
-                    case ThreadOption.UIThread when SynchronizationContext != null:
-                        SynchronizationContext.Post(_ => action(payload), null);
-                        break;
-                    case ThreadOption.BackgroundThread:
-                        Task.Run(() => action(payload));
-                        break;
-                    default:
-                        action(payload);
-                        break;
-                }
+                action(payload);
             }
         }
 
@@ -86,8 +70,6 @@ namespace Prism.Events
         {
             public SubscriptionToken Token;
             public DelegateReference Action;
-            public DelegateReference Filter;
-            public ThreadOption ThreadOption;
         }
 
         /// <summary>

@@ -1,5 +1,5 @@
 using Client.Modules.Components.Enums;
-using Client.Modules.Components.Extessions;
+using Client.Common;
 using Client.Modules.Components.LocalHelper;
 using Client.Modules.Components.Models;
 using Client.Modules.Components.Views.ConverterViews;

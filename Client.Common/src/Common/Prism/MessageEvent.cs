@@ -33,7 +33,7 @@ namespace Client.Common.Prism
             {
                 if (!_channels.TryGetValue(key, out var channel))
                 {
-                    channel = new PubSubEvent<object> { SynchronizationContext = SynchronizationContext };
+                    channel = new PubSubEvent<object>();
                     _channels[key] = channel;
                 }
                 return channel;
