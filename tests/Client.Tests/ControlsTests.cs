@@ -11,8 +11,8 @@ using Xunit;
 namespace Client.Tests
 {
     /// <summary>
-    /// The edition text and size of the About screen and the logo for each kind of build. The local
-    /// tables live in a temporary folder.
+    /// The edition text and size of the About screen and the logo for each kind of build, and the
+    /// text lookups by key. The local tables live in a temporary folder.
     /// </summary>
     [Collection("ClientManager")]
     public class ControlsTests : IDisposable
@@ -66,6 +66,15 @@ namespace Client.Tests
 
             Assert.Equal(("TELBEZO-Pro(TELBEZO Finance)", "TELBEZO-Pro", 20d), Edition("Pro"));
             Assert.Equal("TELBEZO-Pro(TELBEZO Standard)", standard);
+        }
+
+        [Fact]
+        public void TextsAreLookedUpByKeyAndLanguageCode()
+        {
+            Assert.Equal("OK", "StringMsg_Ensure".ToAllMatchLangString());
+            Assert.Equal("", "StringMsg_NoSuchText".ToAllMatchLangString());
+            Assert.Equal("Chinese (Simplified)", "zs".ToLangString(ToLangType.Source));
+            Assert.Equal("EN", "en".ToLangString(ToLangType.Simple_Icon));
         }
 
         private static void Build(string language, string domainType, bool foreign = false, bool custom = false)

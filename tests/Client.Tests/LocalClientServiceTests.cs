@@ -106,6 +106,16 @@ namespace Client.Tests
             Assert.Equal(expected, string.Join(",", flags.Select(f => f.LangCode)));
         }
 
+        [Fact]
+        public void LocalSettingIsReadBackAfterItIsStored()
+        {
+            LocalClientService.SetDicStrsTableData("TranslatePath", @"C:\Translated");
+            new LocalClientService();
+
+            Assert.Equal(@"C:\Translated", LocalClientService.GetDicStrsTableData("TranslatePath"));
+            Assert.Equal("default", LocalClientService.GetDicStrsTableData("ExportPath", "default"));
+        }
+
         private void Languages(params LanguageType[] languages)
         {
             _user.Languages = languages.ToList();

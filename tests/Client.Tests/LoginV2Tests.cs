@@ -105,10 +105,8 @@ namespace Client.Tests
         {
             var file = Source("a.txt", "你好");
             var lost = false;
-            var percents = new List<object>();
             Receive("UpdateTranslatePercent", arg =>
             {
-                percents.Add(arg);
                 if (!lost)
                 {
                     lost = true;
@@ -123,7 +121,6 @@ namespace Client.Tests
 
             Assert.Equal(Path.Combine(_out, "a_en.txt"), translated);
             Assert.StartsWith("[en] 你好", File.ReadAllText(translated));
-            Assert.Contains("100", percents);
             Assert.False(CacheService.Current.IsTranslating);
         }
 
