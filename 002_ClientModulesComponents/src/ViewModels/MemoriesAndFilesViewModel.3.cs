@@ -1,12 +1,10 @@
 using Client.Common;
 using Client.Common.Base;
 using Client.Common.ViewModel;
-using Client.Controls;
 using Client.Controls.Base;
 using Client.Modules.Components.LocalHelper;
 using Client.Modules.Components.Models;
 using Client.Modules.Components.Views;
-using Client.Service;
 using Client.Service.LocalService;
 using Client.Service.StaticService;
 using Client.Service.WcfService;

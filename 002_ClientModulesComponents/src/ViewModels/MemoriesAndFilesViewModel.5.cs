@@ -15,7 +15,6 @@ using Microsoft.Win32;
 using Prism.Interactivity.InteractionRequest;
 using Client.Common;
 using Core.Model;
-using Client.Service;
 using LanguageType = Core.Model.LanguageType;
 
 namespace Client.Modules.Components.ViewModels

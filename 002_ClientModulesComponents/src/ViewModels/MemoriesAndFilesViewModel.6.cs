@@ -21,7 +21,6 @@ using Client.Common;
 using Client.Modules.Components.Models;
 using Client.Service.LocalService;
 using System.Windows.Forms;
-using Client.Service;
 using Client.Service.WcfService;
 using Core.Model;
 using SecretLevel = Core.Model.SecretLevel;

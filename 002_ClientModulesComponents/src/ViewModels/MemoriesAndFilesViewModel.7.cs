@@ -30,9 +30,7 @@ using System.Windows.Forms;
 
 using Client.Common;
 using Client.Common.Base;
-using Client.EntityModels;
 
-using Client.Service;
 
 using Core.ClientService.DataContract;
 

@@ -1,4 +1,3 @@
-using Client.Base;
 using Client.Common.ViewModel;
 using Client.EntityModels.Login;
 using Client.MapModels;

@@ -5,7 +5,6 @@ using Client.Common.Base;
 using Client.Common.ViewModel;
 using Client.Controls.Base;
 using Client.Controls.Controls;
-using Client.EntityModels;
 using Client.MapModels;
 using Client.Modules.Components.Models;
 using Client.Service.LocalService;
