@@ -23,6 +23,7 @@ namespace Client.Wpf.Shell
             base.OnStartup(e);
             CacheService.Current.IsOffVersion = Enum.TryParse(ConfigurationManager.AppSettings["OffType"], out OffType offType);
             CacheService.Current.OffType = offType;
+            CacheService.Current.OffVersionLangCodes = (ConfigurationManager.AppSettings["OffVersionLangCodes"] ?? "zs,en").Split(',');
             LockHelper.LockInfo.LockTimeinMinutes = double.Parse(ConfigurationManager.AppSettings["LockTimeinMinutes"] ?? "0", CultureInfo.InvariantCulture);
             // The program's folder under the local application data (STSHelper.Root), as the
             // folder picker's default "<DomainPathUnique>Files" expects it.

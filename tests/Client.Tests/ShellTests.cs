@@ -69,5 +69,27 @@ namespace Client.Tests
             Assert.Null(CacheService.Current.Flags);
             Assert.Empty(LoginHelper.GetLoginUsers());
         }
+
+        [Fact]
+        public async Task OfflineEditionKeepsOnlyTheLanguagesOfItsSetting()
+        {
+            var cache = CacheService.Current;
+            var (isOffVersion, offType, codes) = (cache.IsOffVersion, cache.OffType, cache.OffVersionLangCodes);
+            // As App's start leaves the settings OffType="Customer" and OffVersionLangCodes="ko,zs"
+            // (App itself is WPF and does not run here).
+            cache.IsOffVersion = true;
+            cache.OffType = OffType.Customer;
+            cache.OffVersionLangCodes = "ko,zs".Split(',');
+            try
+            {
+                await LoginHelper.LoginAsync("test_user01", "");
+
+                Assert.Equal(new[] { "zs", "ko" }, cache.Flags.Select(f => f.LangCode));
+            }
+            finally
+            {
+                (cache.IsOffVersion, cache.OffType, cache.OffVersionLangCodes) = (isOffVersion, offType, codes);
+            }
+        }
     }
 }

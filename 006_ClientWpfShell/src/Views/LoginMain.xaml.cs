@@ -30,6 +30,9 @@ namespace Client.Wpf.Shell.Views
         {
             InitializeComponent();
             ((Button)input.FindName("Lgbtn")).Click += Button_Click;
+            // A name picked or typed in the right panel goes into the box signed in with, so the
+            // name picked or typed last is the one used.
+            right.AddHandler(TextBox.TextChangedEvent, new TextChangedEventHandler((sender, e) => ((TextBox)input.FindName("UserName")).Text = ((TextBox)e.OriginalSource).Text));
         }
 
         /// <summary>
@@ -73,6 +76,9 @@ namespace Client.Wpf.Shell.Views
             }
 
             var floatWindow = new FloatWindow();
+            // From here the program lives on in the tray, whichever window closes, until the
+            // receiver of DisposeNotify (Exit, Log out, the lock) ends it.
+            Application.Current.ShutdownMode = ShutdownMode.OnExplicitShutdown;
             Application.Current.MainWindow = floatWindow;
             floatWindow.Show();
             LocalHelper.ShowMemoriesAndFiles();
@@ -85,12 +91,14 @@ namespace Client.Wpf.Shell.Views
         }
 
         /// <summary>
-        /// Enter signs in, unless the server is being asked already.
+        /// Enter signs in, unless the server is being asked already; it is handled, so the
+        /// focused sign-in button does not click as well.
         /// </summary>
         private void Window_PreviewKeyDown(object sender, KeyEventArgs e)
         {
             if (e.Key == Key.Enter && connecting.Visibility != Visibility.Visible)
             {
+                e.Handled = true;
                 LoadLoginAction();
             }
         }
