@@ -449,7 +449,9 @@ namespace Client.Modules.LoginV2.Views
                             {
                                 view.SetAutoCheckLang(null);
                             }
-                            else
+                            // SetAutoCheckLang hands its own language back here; applying it again
+                            // would call the two into each other without end.
+                            else if (newvalue != view.AutoCheckLang)
                             {
                                 view.SetAutoCheckLang(newvalue);
                             }

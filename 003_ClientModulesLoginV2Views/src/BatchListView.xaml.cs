@@ -63,7 +63,7 @@ namespace Client.Modules.LoginV2.Views
 
                 }
             });
-            // A batch file ended: (its index, "Successed" or "Failed").
+            // A batch file ended: (its index, "Successed", "Failed" or "Canceled").
             MessageReceiver.MessageReceive(ModelBase, "UpdateBatchFiles", (Arg) =>
             {
                 var batchs = this.lb.ItemsSource as ObservableCollection<LocalTransModel>;

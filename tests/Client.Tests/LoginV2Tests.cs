@@ -101,6 +101,42 @@ namespace Client.Tests
         }
 
         [Fact]
+        public async Task SkippedBatchFileIsCanceledAndTheBatchGoesOn()
+        {
+            var files = new[] { Source("a.txt", "你好"), Source("b.txt", "世界"), Source("c.txt", "你好") };
+            var updates = new List<object>();
+            Receive("UpdateBatchFiles", updates.Add);
+            // The batch list's skip button, pressed once the second file is under way.
+            var skipped = false;
+            Receive("UpdateTranslatePercent", arg =>
+            {
+                if (_circle.BatchIndex == 1 && !skipped)
+                {
+                    skipped = true;
+                    MessageBase.NotifyObject("CancelTranslate", true);
+                }
+            });
+            // The summary is a WPF dialog: what it would count is read, then the list is emptied so
+            // that the batch ends without it.
+            string[] notTranslated = null;
+            Receive("BatchTranslateEnd", arg =>
+            {
+                notTranslated = _circle.FailedBatchFiles.ToArray();
+                _circle.FailedBatchFiles.Clear();
+            });
+            var completed = new TaskCompletionSource<object>(TaskCreationOptions.RunContinuationsAsynchronously);
+            Receive("UpdateTranslateFileName", completed.SetResult);
+
+            StartBatch(files);
+            await _circle.HandleTransAction(files[0], _out, LanguageType.zs, LanguageType.en, true);
+
+            Assert.Same(completed.Task, await Task.WhenAny(completed.Task, Task.Delay(20000)));
+            Assert.Equal(new[] { files[1] }, notTranslated);
+            Assert.Equal(new object[] { (0, "Successed"), (1, "Canceled"), (2, "Successed") }, updates);
+            Assert.Equal(new[] { "a_en.txt", "c_en.txt" }, Directory.GetFiles(_out).Select(Path.GetFileName).OrderBy(n => n));
+        }
+
+        [Fact]
         public async Task RunAfterALostConnectionTranslatesTheFile()
         {
             var file = Source("a.txt", "你好");

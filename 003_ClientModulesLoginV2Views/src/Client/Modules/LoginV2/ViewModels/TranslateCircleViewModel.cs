@@ -336,10 +336,12 @@ namespace Client.Modules.LoginV2.ViewModels
             // New token sources are created for every run, because the ones from a previous run
             // may already be canceled. A canceled source would end the new request at once. The
             // CancelTranslate and NetDisConnected handlers cancel whichever pair is current. A lost
-            // connection of a previous run is forgotten as well.
+            // connection or a skip of a previous run is forgotten as well.
             cancelTokenSource = new CancellationTokenSource();
             cancelTokenSourceAgain = new CancellationTokenSource();
             IsNetDisconnected = false;
+            IsSkipToTranslate = false;
+            IsCanceling = false;
             StaticService.CacheService.Current.IsTranslating = true;
             CurrentSplitIndex = 1;
             SourcePath = sourcePath;
@@ -627,6 +629,13 @@ namespace Client.Modules.LoginV2.ViewModels
                         HandleTransFailed();
                         RequestViewHelper.Info(LangHelper.Language.StringMsg_CancelTranslateSuccessed);
                     }
+                    else if (IsSkipToTranslate)
+                    {
+                        // A skip ends only this file: it counts as not translated, and the batch
+                        // goes on below with the next file.
+                        FailedBatchFiles.Add(request.srcFullPath);
+                        LocalClientService.CancelOrFailedLocalEvent("Canceled", "Translate", null);
+                    }
                     else
                     {
                         // This summarises a canceled batch. Files from BatchIndex onward count as
@@ -695,7 +704,7 @@ namespace Client.Modules.LoginV2.ViewModels
                     }
                     else
                     {
-                        MessageBase.NotifyObject("UpdateBatchFiles", ((BatchIndex, "Failed")));
+                        MessageBase.NotifyObject("UpdateBatchFiles", ((BatchIndex, IsSkipToTranslate ? "Canceled" : "Failed")));
                     }
                     // Advancing the index and sending "HandleBatchTranslate" is what starts the
                     // next file. This method does not loop over the batch itself.
@@ -717,7 +726,7 @@ namespace Client.Modules.LoginV2.ViewModels
                     }
                     if (string.IsNullOrEmpty(targetPath))
                     {
-                        MessageBase.NotifyObject("UpdateBatchFiles", ((BatchIndex, "Failed")));
+                        MessageBase.NotifyObject("UpdateBatchFiles", ((BatchIndex, IsSkipToTranslate ? "Canceled" : "Failed")));
                     }
                     else
                     {
