@@ -12,11 +12,15 @@ using Client.Modules.Components.ViewModels.ConverterViewModels;
 using Core.ClientService.Client;
 using Core.Model;
 using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Validation;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.IO;
 using Server;
 using Xunit;
+using A = DocumentFormat.OpenXml.Drawing;
+using DW = DocumentFormat.OpenXml.Drawing.Wordprocessing;
+using PIC = DocumentFormat.OpenXml.Drawing.Pictures;
 using W = DocumentFormat.OpenXml.Wordprocessing;
 
 namespace Client.Tests
@@ -141,6 +145,19 @@ namespace Client.Tests
         }
 
         [Fact]
+        public async Task WordMergeBringsTheLaterFilesPicturesOver()
+        {
+            var merge = Page(new WordCombinedSplitViewModel());
+            var rows = Rows<PdfModel>(Docx("a.docx", "a1"), WithPicture(Docx("b.docx", "b1")));
+
+            await merge.Convert(rows);
+
+            using (var merged = WordprocessingDocument.Open(rows[0].TgtPath, false))
+                Assert.Empty(new OpenXmlValidator().Validate(merged));
+            Assert.Equal(Picture(rows[1].FilePath), Picture(rows[0].TgtPath));
+        }
+
+        [Fact]
         public async Task OfficeDocumentBecomesAPdfAndThePdfAWordDocumentOnTheServer()
         {
             var office = Page(new OfficeToPdfViewModel());
@@ -157,26 +174,20 @@ namespace Client.Tests
         }
 
         [Fact]
-        public async Task PdfToImageWritesAPicturePerPage()
-        {
-            var page = Page(new PdfConvertViewModel());
-            var rows = Rows<PdfModel>(Pdf("two.pdf", 2));
-
-            await page.ConvertTo(rows, TgtFileTypeForPdfOrImage.Image);
-
-            Assert.Equal(new[] { "two_1.jpg", "two_2.jpg" }, Directory.GetFiles(rows[0].TgtPath).Select(Path.GetFileName).OrderBy(f => f));
-        }
-
-        [Fact]
-        public async Task EditableToNotMakesAPdfOfPagePictures()
+        public async Task EditableToNotMakesAPdfOfPagePicturesOfTheSourcePageSize()
         {
             var page = Page(new EditableToNotViewModel());
             var rows = Rows<ConvertModel>(Pdf("two.pdf", 2));
 
             await page.Convert(rows);
 
+            using (var source = Open(rows[0].FilePath))
             using (var result = Open(rows[0].TgtPath))
+            {
                 Assert.Equal(new[] { 2, 1 }, new[] { result.PageCount, result.Pages[0].Resources.Elements.GetDictionary("/XObject").Elements.Count });
+                Assert.Equal(source.Pages[0].Width.Point, result.Pages[0].Width.Point, 0);
+                Assert.Equal(source.Pages[0].Height.Point, result.Pages[0].Height.Point, 0);
+            }
         }
 
         [Fact]
@@ -270,6 +281,43 @@ namespace Client.Tests
                     new W.Paragraph(new W.Run(p == null ? (DocumentFormat.OpenXml.OpenXmlElement)new W.Break { Type = W.BreakValues.Page } : new W.Text(p))))));
             }
             return path;
+        }
+
+        /// <summary>
+        /// Adds a paragraph showing a small PNG to the Word document.
+        /// </summary>
+        private static string WithPicture(string path)
+        {
+            using (var document = WordprocessingDocument.Open(path, true))
+            using (var bitmap = new Bitmap(4, 4))
+            using (var png = new MemoryStream())
+            {
+                var main = document.MainDocumentPart;
+                var image = main.AddImagePart(ImagePartType.Png);
+                bitmap.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                png.Position = 0;
+                image.FeedData(png);
+                main.Document.Body.AppendChild(new W.Paragraph(new W.Run(new W.Drawing(new DW.Inline(
+                    new DW.Extent { Cx = 38100, Cy = 38100 }, new DW.DocProperties { Id = 1U, Name = "picture" },
+                    new A.Graphic(new A.GraphicData(new PIC.Picture(
+                        new PIC.NonVisualPictureProperties(new PIC.NonVisualDrawingProperties { Id = 0U, Name = "picture.png" }, new PIC.NonVisualPictureDrawingProperties()),
+                        new PIC.BlipFill(new A.Blip { Embed = main.GetIdOfPart(image) }, new A.Stretch(new A.FillRectangle())),
+                        new PIC.ShapeProperties())) { Uri = "http://schemas.openxmlformats.org/drawingml/2006/picture" }))))));
+            }
+            return path;
+        }
+
+        /// <summary>
+        /// The bytes of the one picture the Word document shows.
+        /// </summary>
+        private static byte[] Picture(string path)
+        {
+            using (var document = WordprocessingDocument.Open(path, false))
+            using (var bytes = new MemoryStream())
+            {
+                document.MainDocumentPart.GetPartById(document.MainDocumentPart.Document.Body.Descendants<A.Blip>().Single().Embed).GetStream().CopyTo(bytes);
+                return bytes.ToArray();
+            }
         }
 
         private static string DocxText(string path)

@@ -54,7 +54,7 @@ namespace Aspose.Pdf.Devices
 
         /// <summary>
         /// Writes the page as a JPEG of the page's size at the resolution (72 points to the inch),
-        /// on white.
+        /// on white; the JPEG carries the resolution, so it is read back at the page's size.
         /// </summary>
         public override void Process(Page page, Stream output)
         {
@@ -72,7 +72,15 @@ namespace Aspose.Pdf.Devices
                     var jpeg = ImageCodecInfo.GetImageEncoders().First(codec => codec.FormatID == ImageFormat.Jpeg.Guid);
                     var parameters = new EncoderParameters(1);
                     parameters.Param[0] = new EncoderParameter(Encoder.Quality, (long)quality);
-                    bitmap.Save(output, jpeg, parameters);
+                    var written = new MemoryStream();
+                    bitmap.Save(written, jpeg, parameters);
+                    // The JFIF header that opens the JPEG takes the resolution in dots per inch
+                    // (libgdiplus writes 1:1 without unit, whatever the bitmap's resolution).
+                    var bytes = written.ToArray();
+                    bytes[13] = 1;
+                    bytes[14] = bytes[16] = (byte)(resolution.X >> 8);
+                    bytes[15] = bytes[17] = (byte)resolution.X;
+                    output.Write(bytes, 0, bytes.Length);
                 }
             }
         }

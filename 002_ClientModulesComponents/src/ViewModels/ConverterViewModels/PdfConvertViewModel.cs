@@ -1,13 +1,11 @@
 using Client.Common;
 using Client.Common.ViewModel;
 using Client.Modules.Components.Enums;
-using Client.Modules.Components.LocalHelper;
 using Client.Modules.Components.Models;
 using Client.Service.StaticService;
 using Core.Model;
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 
@@ -34,24 +32,10 @@ namespace Client.Modules.Components.ViewModels.ConverterViewModels
         }
 
         /// <summary>
-        /// Pictures of the pages (150 dpi JPEGs, in a folder named after the file) are made here;
-        /// the other types are made on the server (Auto is Docx).
+        /// The types are made on the server (Auto is Docx).
         /// </summary>
         public Task ConvertTo(List<PdfModel> fileInfoList, TgtFileTypeForPdfOrImage tgtType)
         {
-            if (tgtType == TgtFileTypeForPdfOrImage.Image)
-            {
-                return ConvertEach(fileInfoList, "jpg", async row =>
-                {
-                    var folder = Directory.CreateDirectory(Target(row, "", "")).FullName;
-                    var pages = PdfHelper.Pdf2Jpg(row.FilePath, Enumerable.Range(1, PdfHelper.GetPdfPagesCount(row.FilePath, row.OpenPwd)).ToList(), row.OpenPwd);
-                    for (var index = 0; index < pages.Count; index++)
-                    {
-                        File.WriteAllBytes(Path.Combine(folder, $"{Path.GetFileNameWithoutExtension(row.FilePath)}_{index + 1}.jpg"), pages[index].ToArray());
-                    }
-                    return folder;
-                });
-            }
             var tgtName = tgtType == TgtFileTypeForPdfOrImage.Auto ? TgtFileTypeForPdfOrImage.Docx : tgtType;
             return ConvertEach(fileInfoList, tgtName.ToString().ToLower(), row => ConvertOnServer(row, tgtType));
         }

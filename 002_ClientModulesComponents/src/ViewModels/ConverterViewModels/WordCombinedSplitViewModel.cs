@@ -51,7 +51,12 @@ namespace Client.Modules.Components.ViewModels.ConverterViewModels
                         var end = body.Elements<SectionProperties>().LastOrDefault();
                         foreach (var block in new OpenXmlElement[] { new Paragraph(new Run(new Break { Type = BreakValues.Page })) }.Concat(Blocks(source)))
                         {
-                            body.InsertBefore(block.CloneNode(true), end);
+                            var copy = block.CloneNode(true);
+                            foreach (var picture in copy.Descendants<DocumentFormat.OpenXml.Drawing.Blip>())
+                            {
+                                picture.Embed = merged.MainDocumentPart.GetIdOfPart(merged.MainDocumentPart.AddPart(source.MainDocumentPart.GetPartById(picture.Embed)));
+                            }
+                            body.InsertBefore(copy, end);
                         }
                     }
                     return target;

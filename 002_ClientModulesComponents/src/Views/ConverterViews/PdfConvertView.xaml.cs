@@ -28,7 +28,7 @@ namespace Client.Modules.Components.Views.ConverterViews
         /// </summary>
         private void PdfConvertView_Unloaded(object sender, RoutedEventArgs e)
         {
-            Window.GetWindow(this).Unloaded -= PdfConvertView_Unloaded;
+            ((Window)sender).Unloaded -= PdfConvertView_Unloaded;
             PdfConvertViewModel model = DataContext as PdfConvertViewModel;
             model?.UnLoadedAction();
         }

@@ -12,7 +12,7 @@ namespace Client.Modules.Components.Views.ConverterViews
         /// </summary>
         public PdfCryptoView()
         {
-            // The XAML declares no content, so this view renders empty.
+            // The XAML lays out the file list with its passwords and the encrypt/decrypt choice.
             InitializeComponent();
         }
     }

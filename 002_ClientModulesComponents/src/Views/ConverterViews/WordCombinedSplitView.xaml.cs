@@ -12,7 +12,7 @@ namespace Client.Modules.Components.Views.ConverterViews
         /// </summary>
         public WordCombinedSplitView()
         {
-            // The XAML has no content, so this control shows nothing.
+            // The XAML lays out the file list and the merge/split choice.
             InitializeComponent();
         }
     }
