@@ -151,9 +151,15 @@ namespace Client.Modules.LoginV2.Views
 
             });
             // Next leaves the edition or security page for the memory page, where each first run
-            // ends.
-            NextCommand = new RelayCommand(() =>
+            // ends. The edition picked becomes the user's current one, as the main window's Pro
+            // switch makes it.
+            NextCommand = new RelayCommand(async () =>
             {
+                if (FirstSetType == FirstSetType.FirstPro && SelectProVersion != null)
+                {
+                    await this.ExecuteRequestAsync(ClientManager.SetUserCurrentDomainTypeAsync((int)Enum.Parse(typeof(DomainType), SelectProVersion.Code)), "SetUserCurrentDomainTypeAsync");
+                    StaticService.CacheService.Current.LoginVersionType = SelectProVersion.Code;
+                }
                 FirstSetType = FirstSetType.FirstMemory;
                 ShowNext = false;
             });

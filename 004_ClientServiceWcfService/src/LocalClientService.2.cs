@@ -53,11 +53,14 @@ namespace Client.Service.WcfService
         }
 
         /// <summary>
-        /// A flag for every language (LanguageType), in the enum's order.
+        /// The languages GetUserFlags keeps: the stored "AllFlags" list (the server's languages
+        /// for the user, which GetUserFlags stores), or every language (LanguageType) before it is
+        /// stored, less those the edition leaves out.
         /// </summary>
         public Task<List<FlagInfo>> GetAllFlags()
         {
-            return Task.Run(() => HandleSetAllFlags(new List<FlagInfo>(), false));
+            return Task.Run(() => HandleSepicalFlags(CacheService.Current.DomainType,
+                STSHelper.FindRecord<string, List<FlagInfo>>("FlagInfos", (k, v) => k == "AllFlags") ?? HandleSetAllFlags(new List<FlagInfo>(), false)));
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -9,6 +10,7 @@ using Client.Modules.Components.ViewModels;
 using Client.Service.StaticService;
 using Client.Service.WcfService;
 using Core.ClientService.Client;
+using Core.Model;
 using Server;
 using Xunit;
 
@@ -90,6 +92,21 @@ namespace Client.Tests
             Assert.Contains("ug", chosen);
             Assert.True(setLang.IsClose);
             Assert.Equal(chosen, (await new LocalClientService().GetUserFlags()).Select(f => f.LangCode));
+        }
+
+        [Fact]
+        public async Task FavouriteLanguagesOfferedAreTheOnesASaveKeeps()
+        {
+            _user.Languages = new List<LanguageType> { LanguageType.zs, LanguageType.en, LanguageType.ja };
+            await new LocalClientService().GetUserFlags();
+            var setLang = new SetLangViewModel();
+            Assert.Null(await Run(setLang.LoadedAction));
+
+            setLang.FlagLists.ToList().ForEach(f => f.IsSelected = true);
+            Assert.Null(await Run(() => setLang.OKCommand.Execute(null)));
+
+            Assert.Equal(new[] { "zs", "en", "ja" }, setLang.FlagLists.Select(f => f.LangCode));
+            Assert.Equal(new[] { "zs", "en", "ja" }, (await new LocalClientService().GetUserFlags()).Select(f => f.LangCode));
         }
 
         [Fact]

@@ -146,6 +146,33 @@ namespace Client.Tests
             Assert.Equal(new[] { domain.Name }, (await ClientManager.Proxy.GetMemoryLibsAsync()).Select(l => l.Name));
         }
 
+        [Fact]
+        public async Task NextOnTheProPageMakesThePickedEditionTheUsersCurrentOne()
+        {
+            await ClientManager.LoginAsync("test_user01", "", LoginApp.client);
+            var before = (CacheService.Current.IsProVersion, CacheService.Current.LoginVersionType);
+            CacheService.Current.IsProVersion = true;
+            try
+            {
+                var firstSet = new NewFirstSetViewModel(FirstSetType.FirstPro);
+                var loaded = Changed(firstSet, nameof(firstSet.SelectProVersion));
+                if (firstSet.SelectProVersion == null)
+                    await loaded;
+                firstSet.SelectProVersion = firstSet.ProVersions.Single(x => x.Code == nameof(DomainType.GarsaTixWord));
+
+                var next = Changed(firstSet, nameof(firstSet.ShowNext));
+                firstSet.NextCommand.Execute(null);
+                await next;
+
+                Assert.Equal(nameof(DomainType.GarsaTixWord), CacheService.Current.LoginVersionType);
+                Assert.Equal(nameof(DomainType.GarsaTixWord), (await ClientManager.LoginAsync("test_user01", "", LoginApp.client)).CurrentDomainType);
+            }
+            finally
+            {
+                (CacheService.Current.IsProVersion, CacheService.Current.LoginVersionType) = before;
+            }
+        }
+
         /// <summary>
         /// What the caller of a batch sets before it translates the first file.
         /// </summary>

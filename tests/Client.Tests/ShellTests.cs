@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Client.Common.Base;
+using Client.EntityModels.Login;
 using Client.MapModels;
 using Client.Modules.Components.LocalHelper;
 using Client.Service.StaticService;
@@ -36,6 +37,7 @@ namespace Client.Tests
         public void Dispose()
         {
             CacheService.Current.IsProVersion = false;
+            CacheService.Current.DoubleLangEnum = default;
             _server.Dispose();
             if (Directory.Exists(STSHelper.Root))
                 Directory.Delete(STSHelper.Root, true);
@@ -57,6 +59,17 @@ namespace Client.Tests
             Assert.Contains(CacheService.Current.Flags, f => f.IsSourceLang);
             Assert.Equal(new[] { "test_user01", "user01" }, LoginHelper.GetLoginUsers().Select(u => u.Info));
             Assert.Equal(Path.Combine(STSHelper.Root, "Files"), LocalClientService.GetDicStrsTableData("TranslatePath"));
+            Assert.True(Directory.Exists(LocalClientService.GetDicStrsTableData("ExportPath")));
+        }
+
+        [Fact]
+        public async Task SavedBilingualLayoutIsCachedAtTheNextSignIn()
+        {
+            STSHelper.SetRow("UserConfigurations", "user01", new UserConfiguration { DoubleLang = DoubleLangEnum.CrossSentenceAndSourceFirst });
+
+            await LoginHelper.LoginAsync("User01", "user01pass");
+
+            Assert.Equal(DoubleLangEnum.CrossSentenceAndSourceFirst, CacheService.Current.DoubleLangEnum);
         }
 
         [Fact]

@@ -22,8 +22,9 @@ namespace Client.Modules.Components.LocalHelper
 
         /// <summary>
         /// Signs in. The server's answer becomes the user, the edition (DomainType) and the domain
-        /// edition of CacheService.Current, the user's languages are cached (Flags), the output
-        /// folders get their default when unset, and the user name is kept for the next sign-in.
+        /// edition of CacheService.Current, the user's languages (Flags) and saved bilingual layout
+        /// (DoubleLangEnum) are cached, the output folders get their default when unset, and the
+        /// user name is kept for the next sign-in.
         /// A refused account throws the server's fault and changes none of these.
         /// </summary>
         public static async Task<LoginResult> LoginAsync(string userName, string password)
@@ -36,14 +37,15 @@ namespace Client.Modules.Components.LocalHelper
             CacheService.Current.ViewProcess = CurrentViewProcess.Sucess;
             LocalClientService.SetDicStrsTableData("CurrentProVersion", result.CurrentDomainType);
             await new LocalClientService().GetUserFlags();
+            CacheService.Current.DoubleLangEnum = new LocalClientService().GetUserConfiguration((k, v) => k == result.UserName.ToLower()).DoubleLang;
 
             // Translated texts and files go under the program's folder (the default of the folder
-            // picker, SelectFolderViewModel) until the user picks another.
+            // picker, SelectFolderViewModel), created here, until the user picks another.
             foreach (var key in new[] { "TranslatePath", "ExportPath" })
             {
                 if (string.IsNullOrEmpty(LocalClientService.GetDicStrsTableData(key)))
                 {
-                    LocalClientService.SetDicStrsTableData(key, Path.Combine(STSHelper.Root, "Files"));
+                    LocalClientService.SetDicStrsTableData(key, Directory.CreateDirectory(Path.Combine(STSHelper.Root, "Files")).FullName);
                 }
             }
 

@@ -35,7 +35,7 @@ namespace Client.Modules.Components.ViewModels
             TranslateFolder = new SelectFolderViewModel
             {
                 FolderPath = LocalClientService.GetDicStrsTableData("TranslatePath"),
-                ChangePathCommand = new RelayCommand(path => LocalClientService.SetDicStrsTableData("TranslatePath", (string)path)),
+                ChangePathCommand = new RelayCommand(path => LocalClientService.SetDicStrsTableData("TranslatePath", System.IO.Directory.CreateDirectory((string)path).FullName)),
             };
             ShowThemeColorSettingsCommand = new RelayCommand(() =>
             {
@@ -78,7 +78,7 @@ namespace Client.Modules.Components.ViewModels
 
         /// <summary>
         /// The folder translated texts and documents go to, kept under the local key
-        /// "TranslatePath".
+        /// "TranslatePath" and created when it is set.
         /// </summary>
         public SelectFolderViewModel TranslateFolder { get; }
 
