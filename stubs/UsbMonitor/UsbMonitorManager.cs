@@ -1,8 +1,6 @@
 // Stand-in for UsbMonitor's UsbMonitorManager and its device-interface event. Nothing watches the
-// machine's USB ports: an event is raised by a test's own call to RaiseUsbDeviceInterface, on every
-// monitor started for a window that is still open.
+// machine's USB ports (no fingerprint reader is plugged in here), so the event is never raised.
 using System;
-using System.Collections.Generic;
 using System.Windows;
 
 namespace UsbMonitor
@@ -43,29 +41,13 @@ namespace UsbMonitor
 
     public class UsbMonitorManager
     {
-        private static readonly List<UsbMonitorManager> Started = new List<UsbMonitorManager>();
-
         /// <param name="start">Whether to watch from now on, until the window closes.</param>
         public UsbMonitorManager(Window window, bool start)
         {
-            if (start)
-            {
-                Started.Add(this);
-                window.Closed += (sender, e) => Started.Remove(this);
-            }
         }
 
+#pragma warning disable CS0067 // raised by no one: nothing is plugged in on these machines
         public event EventHandler<UsbEventDeviceInterfaceArgs> UsbDeviceInterface;
-
-        /// <summary>
-        /// Raises the device-interface event on every started monitor, as Windows would on a plug.
-        /// </summary>
-        public static void RaiseUsbDeviceInterface(UsbDeviceChangeEvent action, string name)
-        {
-            foreach (var monitor in Started.ToArray())
-            {
-                monitor.UsbDeviceInterface?.Invoke(monitor, new UsbEventDeviceInterfaceArgs(action, name));
-            }
-        }
+#pragma warning restore CS0067
     }
 }

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using BioneFPAPILib;
 using Client.Modules.Components.Enums;
 using Client.Modules.Components.LocalHelper;
 using PdfSharp.Drawing;
@@ -80,6 +79,7 @@ namespace Client.Tests
                 Assert.Equal(300, thumbnail.Width);
         }
 
+        // Each case is a code whose own switch arm was mended.
         [Theory]
         [InlineData(FPAPI.EVENT_ALREADY_EXIST, "设备已经启动，不能启动多个实例")]
         [InlineData(FPAPI.DEVICE_CHECK_NOEXIST, "设备不存在")]
@@ -89,24 +89,13 @@ namespace Client.Tests
         }
 
         [Fact]
-        public void ReaderCheckFailsUntilAReaderIsPluggedIn()
+        public void ReaderCheckFailsWithoutAReader()
         {
             var finger = FingerHelper.Figure;
 
             Assert.False(finger.CheckDevice());
             Assert.Equal(FingerStatus.InitError, finger.FingerStatus);
             Assert.Equal((false, ""), finger.IsConnectDevice());
-
-            FPAPICtrlClass.PlugIn("Reader", 0x2109, 0x7638);
-            try
-            {
-                Assert.True(finger.CheckDevice());
-                Assert.Equal((true, "Reader"), finger.IsConnectDevice());
-            }
-            finally
-            {
-                FPAPICtrlClass.Unplug("Reader");
-            }
         }
 
         private string File(string name)

@@ -19,13 +19,10 @@ namespace Prism.Modularity
 
     public class ModuleInfo
     {
-        public ModuleInfo(string name, string type)
+        public ModuleInfo(string type)
         {
-            ModuleName = name;
             ModuleType = type;
         }
-
-        public string ModuleName { get; private set; }
 
         /// <summary>
         /// Assembly-qualified name of the module's type.
@@ -44,7 +41,7 @@ namespace Prism.Modularity
 
         public ModuleCatalog AddModule(Type moduleType)
         {
-            _modules.Add(new ModuleInfo(moduleType.Name, moduleType.AssemblyQualifiedName));
+            _modules.Add(new ModuleInfo(moduleType.AssemblyQualifiedName));
             return this;
         }
     }

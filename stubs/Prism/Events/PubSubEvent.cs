@@ -1,7 +1,6 @@
 // Stand-in for Prism.Events.PubSubEvent<TPayload>, ThreadOption and SubscriptionToken (Prism.dll, Prism 6).
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace Prism.Events
 {
@@ -21,9 +20,8 @@ namespace Prism.Events
     }
 
     /// <summary>
-    /// An event with a payload, handed to each subscriber on the publisher's thread. Subscribers
-    /// are held weakly unless keepSubscriberReferenceAlive is set, so a collected subscriber drops
-    /// out.
+    /// An event with a payload, handed to each subscriber on the publisher's thread. Every caller
+    /// keeps its subscriber alive, so subscribers are held strongly.
     /// </summary>
     public class PubSubEvent<TPayload> : EventBase
     {
@@ -33,11 +31,7 @@ namespace Prism.Events
         {
             if (action == null)
                 throw new ArgumentNullException(nameof(action));
-            var subscription = new Subscription
-            {
-                Token = new SubscriptionToken(),
-                Action = new DelegateReference(action, keepSubscriberReferenceAlive)
-            };
+            var subscription = new Subscription { Token = new SubscriptionToken(), Action = action };
             lock (_subscriptions)
                 _subscriptions.Add(subscription);
             return subscription.Token;
@@ -55,55 +49,13 @@ namespace Prism.Events
             lock (_subscriptions)
                 subscriptions = new List<Subscription>(_subscriptions);
             foreach (var subscription in subscriptions)
-            {
-                var action = (Action<TPayload>)subscription.Action.Target;
-                if (action == null)
-                {
-                    Unsubscribe(subscription.Token);
-                    continue;
-                }
-                action(payload);
-            }
+                subscription.Action(payload);
         }
 
         private class Subscription
         {
             public SubscriptionToken Token;
-            public DelegateReference Action;
-        }
-
-        /// <summary>
-        /// Holds a delegate strongly, or only its target weakly so the subscriber can be collected.
-        /// </summary>
-        private class DelegateReference
-        {
-            private readonly Delegate _delegate;
-            private readonly WeakReference _target;
-            private readonly MethodInfo _method;
-            private readonly Type _type;
-
-            public DelegateReference(Delegate d, bool keepAlive)
-            {
-                if (keepAlive || d.Target == null)
-                    _delegate = d;
-                else
-                {
-                    _target = new WeakReference(d.Target);
-                    _method = d.Method;
-                    _type = d.GetType();
-                }
-            }
-
-            public Delegate Target
-            {
-                get
-                {
-                    if (_delegate != null)
-                        return _delegate;
-                    var target = _target.Target;
-                    return target == null ? null : Delegate.CreateDelegate(_type, target, _method);
-                }
-            }
+            public Action<TPayload> Action;
         }
     }
 }
