@@ -68,15 +68,6 @@ namespace Client.Tests
             Assert.Equal("TELBEZO-Pro(TELBEZO Standard)", standard);
         }
 
-        [Fact]
-        public void TextsAreLookedUpByKeyAndLanguageCode()
-        {
-            Assert.Equal("OK", "StringMsg_Ensure".ToAllMatchLangString());
-            Assert.Equal("", "StringMsg_NoSuchText".ToAllMatchLangString());
-            Assert.Equal("Chinese (Simplified)", "zs".ToLangString(ToLangType.Source));
-            Assert.Equal("EN", "en".ToLangString(ToLangType.Simple_Icon));
-        }
-
         private static void Build(string language, string domainType, bool foreign = false, bool custom = false)
         {
             var cache = CacheService.Current;

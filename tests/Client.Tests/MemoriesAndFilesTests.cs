@@ -50,6 +50,8 @@ namespace Client.Tests
             _server.Dispose();
             if (Directory.Exists(_dir))
                 Directory.Delete(_dir, true);
+            if (_context.Error != null)
+                throw _context.Error;
         }
 
         [Fact]
@@ -327,13 +329,14 @@ namespace Client.Tests
 
         /// <summary>
         /// The UI thread's context for the view model: runs what is posted to it one at a time, on
-        /// a worker. An error a command ends with (the window opens the export folder after a
-        /// batch, which Mono cannot do) is dropped here rather than ending the test run; the tests
-        /// check what the commands left.
+        /// a worker. Opening the export folder after a batch (no shell here) fails and is dropped;
+        /// any other error is kept and fails the test when it ends.
         /// </summary>
         private sealed class TestContext : SynchronizationContext
         {
             private readonly object _sync = new object();
+
+            public Exception Error;
 
             public override void Post(SendOrPostCallback d, object state)
             {
@@ -346,8 +349,12 @@ namespace Client.Tests
                         {
                             d(state);
                         }
-                        catch (Exception)
+                        catch (System.ComponentModel.Win32Exception)
                         {
+                        }
+                        catch (Exception e)
+                        {
+                            Error = Error ?? e;
                         }
                     }
                 });
