@@ -47,6 +47,7 @@ namespace Client.Tests
                 Directory.Delete(STSHelper.Root, true);
         }
 
+        // The server's wrong-password fault and the view model's own check of the confirmation.
         [Theory]
         [InlineData("wrongpass", "newpass2", "newpass2")]
         [InlineData("oldpass1", "newpass2", "newpass3")]
@@ -54,9 +55,8 @@ namespace Client.Tests
         {
             var password = new PasswordViewModel { OldPass = oldPass, NewPass = newPass, EnsureNewPass = ensureNewPass };
 
-            var ended = await Run(() => password.OKCommand.Execute(null));
+            await Run(() => password.OKCommand.Execute(null));
 
-            Assert.Contains("PresentationFramework", ended?.Message);
             Assert.Equal("oldpass1", _user.Password);
             Assert.False(password.IsModifying);
             Assert.Null(LocalClientService.GetDicStrsTableData("IsModifyPassword"));

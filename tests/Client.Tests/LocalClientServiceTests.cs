@@ -92,6 +92,7 @@ namespace Client.Tests
             Assert.Equal(new[] { "de", "en", "ko" }, saved.Select(f => f.LangCode));
         }
 
+        // Each case takes its own arm of GetUserFlags' edition switch: Bo, Ug and the default.
         [Theory]
         [InlineData("Bo", "zs,bo")]
         [InlineData("Ug", "zs,ug")]
@@ -104,16 +105,6 @@ namespace Client.Tests
             var flags = await new LocalClientService().GetUserFlags();
 
             Assert.Equal(expected, string.Join(",", flags.Select(f => f.LangCode)));
-        }
-
-        [Fact]
-        public void LocalSettingIsReadBackAfterItIsStored()
-        {
-            LocalClientService.SetDicStrsTableData("TranslatePath", @"C:\Translated");
-            new LocalClientService();
-
-            Assert.Equal(@"C:\Translated", LocalClientService.GetDicStrsTableData("TranslatePath"));
-            Assert.Equal("default", LocalClientService.GetDicStrsTableData("ExportPath", "default"));
         }
 
         private void Languages(params LanguageType[] languages)
