@@ -8,6 +8,7 @@ using Client.Base.ModelBase;
 using Client.Common.Base;
 using Client.Service.StaticService;
 using Client.Service.WcfService;
+using Core.ClientService.Client;
 
 namespace Client.Wpf.Shell
 {
@@ -29,6 +30,10 @@ namespace Client.Wpf.Shell
             CacheService.Current.DomainPathUnique = Path.GetFileName(STSHelper.Root) + @"\";
             // The interface language the settings window keeps (the texts of LangHelper are English).
             CacheService.Current.SepicalLang = LocalClientService.GetDicStrsTableData("SepicalLang", "en-US");
+            // The About window's web frame shows the server's own page.
+            var server = new Uri(ClientManager.Configuration.ServerAddress);
+            CacheService.CustomDomain = server.Host;
+            CacheService.CustomPort = server.Port.ToString();
 
             new Bootstrapper().Run();
 

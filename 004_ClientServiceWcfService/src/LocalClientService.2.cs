@@ -9,6 +9,7 @@ using Core.ClientService.Model;
 using Lib.Log;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Diagnostics;
 using System.Linq;
 using System.Threading.Tasks;
@@ -251,12 +252,12 @@ namespace Client.Service.WcfService
         }
 
         /// <summary>
-        /// Opens the chat address stored under "ChatAddress"; failed runs when there is none or it
-        /// cannot be opened.
+        /// Opens the chat address of the "ChatAddress" app setting; failed runs when there is none
+        /// or it cannot be opened.
         /// </summary>
         public void HandleChatAddress(Action failed)
         {
-            var address = GetDicStrsTableData("ChatAddress");
+            var address = ConfigurationManager.AppSettings["ChatAddress"];
             try
             {
                 Process.Start(address);

@@ -15,16 +15,19 @@ namespace NetRpc
 {
     /// <summary>
     /// Listens on an address (such as "http://127.0.0.1:8735/") and runs each posted call on the
-    /// service, one call at a time. An exception the service throws goes back as a fault.
+    /// service, one call at a time. An exception the service throws goes back as a fault. A GET
+    /// is answered with the HTML page that pages gives for its address (none: 404).
     /// </summary>
     public sealed class ServiceHost<TService> : IDisposable
     {
         private readonly HttpListener _listener = new HttpListener();
         private readonly TService _service;
+        private readonly Func<Uri, string> _pages;
 
-        public ServiceHost(TService service, string address)
+        public ServiceHost(TService service, string address, Func<Uri, string> pages = null)
         {
             _service = service;
+            _pages = pages;
             _listener.Prefixes.Add(address);
         }
 
@@ -59,16 +62,27 @@ namespace NetRpc
         private async Task HandleAsync(HttpListenerContext context)
         {
             var status = 200;
+            var type = "application/json";
             string reply;
             try
             {
-                var method = typeof(TService).GetMethod(context.Request.Url.Segments.Last());
-                var args = JArray.Parse(await new StreamReader(context.Request.InputStream).ReadToEndAsync());
-                var values = method.GetParameters().Select((p, i) => args[i].ToObject(p.ParameterType, ServiceContract.Serializer)).ToArray();
-                RpcContext.Headers = context.Request.Headers;
-                var task = (Task)method.Invoke(_service, values);
-                await task;
-                reply = ServiceContract.ToJson(method.ReturnType.IsGenericType ? method.ReturnType.GetProperty("Result").GetValue(task) : null);
+                if (context.Request.HttpMethod == "GET")
+                {
+                    type = "text/html; charset=utf-8";
+                    reply = _pages?.Invoke(context.Request.Url);
+                    status = reply == null ? 404 : 200;
+                    reply = reply ?? "Not found";
+                }
+                else
+                {
+                    var method = typeof(TService).GetMethod(context.Request.Url.Segments.Last());
+                    var args = JArray.Parse(await new StreamReader(context.Request.InputStream).ReadToEndAsync());
+                    var values = method.GetParameters().Select((p, i) => args[i].ToObject(p.ParameterType, ServiceContract.Serializer)).ToArray();
+                    RpcContext.Headers = context.Request.Headers;
+                    var task = (Task)method.Invoke(_service, values);
+                    await task;
+                    reply = ServiceContract.ToJson(method.ReturnType.IsGenericType ? method.ReturnType.GetProperty("Result").GetValue(task) : null);
+                }
             }
             catch (Exception e)
             {
@@ -77,7 +91,7 @@ namespace NetRpc
             }
             var bytes = Encoding.UTF8.GetBytes(reply);
             context.Response.StatusCode = status;
-            context.Response.ContentType = "application/json";
+            context.Response.ContentType = type;
             context.Response.ContentLength64 = bytes.Length;
             await context.Response.OutputStream.WriteAsync(bytes, 0, bytes.Length);
             context.Response.Close();

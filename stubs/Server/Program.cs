@@ -35,7 +35,8 @@ namespace Server
         public StandInServer(ServerSettings settings, string address = null)
         {
             Address = address ?? $"http://127.0.0.1:{FreePort()}/";
-            _host = new ServiceHost<IService>(new Service(settings, Address), Address);
+            var service = new Service(settings, Address);
+            _host = new ServiceHost<IService>(service, Address, service.Page);
             _host.Start();
         }
 

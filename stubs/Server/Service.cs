@@ -6,6 +6,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Net;
+using System.Security;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
@@ -26,6 +28,7 @@ using PdfSharp.Pdf.IO;
 using PdfSharp.Snippets.Font;
 using File = Core.ClientService.Model.File;
 using L = Core.Model.LanguageType;
+using S = DocumentFormat.OpenXml.Spreadsheet;
 using W = DocumentFormat.OpenXml.Wordprocessing;
 
 namespace Server
@@ -34,7 +37,7 @@ namespace Server
     /// Users come from the settings; memory libraries, their pairs, history files and uploaded
     /// files live in memory. A translation is the text marked with the target language
     /// ("[en] text"); a language is detected by the script most of the letters are written in.
-    /// Documents are translated as plain text, line by line.
+    /// Documents are translated paragraph by paragraph (see Read).
     /// </summary>
     public class Service : IService
     {
@@ -51,6 +54,28 @@ namespace Server
         private const double PageMargin = 50;
 
         private static readonly string[] ImageTypes = { ".jpg", ".jpeg", ".png", ".bmp", ".gif" };
+
+        private static readonly string[] OfficeTypes = { ".docx", ".xlsx", ".pptx" };
+
+        /// <summary>
+        /// The namespace prefixes of the Office Open XML written here as text.
+        /// </summary>
+        private const string Ns = "xmlns:a='http://schemas.openxmlformats.org/drawingml/2006/main' xmlns:r='http://schemas.openxmlformats.org/officeDocument/2006/relationships' "
+            + "xmlns:p='http://schemas.openxmlformats.org/presentationml/2006/main' xmlns:w='http://schemas.openxmlformats.org/wordprocessingml/2006/main' "
+            + "xmlns:wp='http://schemas.openxmlformats.org/drawingml/2006/wordprocessingDrawing' xmlns:pic='http://schemas.openxmlformats.org/drawingml/2006/picture' "
+            + "xmlns:xdr='http://schemas.openxmlformats.org/drawingml/2006/spreadsheetDrawing'";
+
+        private const string Fill = "<a:solidFill><a:schemeClr val='phClr'/></a:solidFill>";
+
+        /// <summary>
+        /// The plainest theme a PowerPoint deck's slide master needs: black and white, Arial.
+        /// </summary>
+        private static readonly string Theme = $"<a:theme {Ns} name='Plain'><a:themeElements><a:clrScheme name='Plain'>"
+            + string.Concat("dk1 lt1 dk2 lt2 accent1 accent2 accent3 accent4 accent5 accent6 hlink folHlink".Split(' ').Select(c => $"<a:{c}><a:srgbClr val='{(c.StartsWith("lt") ? "FFFFFF" : "000000")}'/></a:{c}>"))
+            + "</a:clrScheme><a:fontScheme name='Plain'>" + string.Concat(new[] { "major", "minor" }.Select(f => $"<a:{f}Font><a:latin typeface='Arial'/><a:ea typeface=''/><a:cs typeface=''/></a:{f}Font>"))
+            + "</a:fontScheme><a:fmtScheme name='Plain'>" + string.Concat(new[] { "fillStyleLst", "lnStyleLst", "effectStyleLst", "bgFillStyleLst" }.Select(l => $"<a:{l}>"
+                + string.Concat(Enumerable.Repeat(l == "lnStyleLst" ? $"<a:ln>{Fill}</a:ln>" : l == "effectStyleLst" ? "<a:effectStyle><a:effectLst/></a:effectStyle>" : Fill, 3)) + $"</a:{l}>"))
+            + "</a:fmtScheme></a:themeElements></a:theme>";
 
         private static readonly L[] Latin = { L.en, L.fr, L.de, L.es, L.pt, L.it, L.vi, L.fi, L.ms, L.tr, L.id, L.pl, L.nl, L.no, L.cs, L.da };
 
@@ -139,11 +164,12 @@ namespace Server
 
         public async Task<List<Domain>> GetDomainsAsync()
         {
-            return ServerDomains().Select(d => new Domain { Id = (ulong)d, Content = d.GetDescription() }).ToList();
+            return ServerDomains().Select(d => new Domain { Id = (ulong)d + 1, Content = d.GetDescription() }).ToList();
         }
 
         /// <summary>
-        /// The server's domains: DomainType from OffVersion on names the client's own editions.
+        /// The server's domains: DomainType from OffVersion on names the client's own editions. A
+        /// domain's id is its DomainType plus one, as the client takes the id 0 for no choice.
         /// </summary>
         private static IEnumerable<DomainType> ServerDomains()
         {
@@ -153,7 +179,7 @@ namespace Server
         public async Task<List<DomainTypeItem>> GetUserDomainTypesAsync()
         {
             return ServerDomains()
-                .Select(d => new DomainTypeItem { Id = (ulong)d, Code = d.ToString(), Content = d.GetDescription(), EnumValue = (int)d }).ToList();
+                .Select(d => new DomainTypeItem { Id = (ulong)d + 1, Code = d.ToString(), Content = d.GetDescription(), EnumValue = (int)d }).ToList();
         }
 
         public async Task SetUserCurrentDomainTypeAsync(int domainType)
@@ -209,9 +235,11 @@ namespace Server
             _memoryItems.RemoveAll(i => ids.Contains(i.Id) && _memoryLibs.Any(l => l.Id == i.LibId && l.UserId == user.Id));
         }
 
+        /// <param name="domainId">0 (the client chose none) stands for the standard edition.</param>
         public async Task AddOrUpdateMemoryItemsAsync(ulong domainId, ulong fileLibId, List<MemoryItemForAdd> items)
         {
             var user = User;
+            domainId = Math.Max(domainId, (ulong)DomainType.Normal + 1);
             var lib = _memoryLibs.FirstOrDefault(l => l.UserId == user.Id && l.Domain == user.CurrentDomainType && l.DomainId == domainId) ?? AddMemoryLib(user, domainId);
             var file = FileLibOf(fileLibId);
             file.MemoryLibId = (long)lib.Id;
@@ -308,23 +336,27 @@ namespace Server
         public async Task<int> SplitFileAsync(string fileId, TranslateParam param)
         {
             var file = _files[fileId];
-            var text = Text(file);
-            var detected = Detect(text);
+            var lines = Read(file);
+            var detected = Detect(string.Concat(lines));
             if (param.IsDetectSrcLanguage && detected != L.undefined && !Scripts.Any(s => s.Langs.Contains(detected) && s.Langs.Contains(param.SrcLanguageType)))
                 throw new SourceLanguageIsWrongException { DetectedLanguageType = detected };
-            var lines = Lines(text);
             var size = (param.SplitPages ?? AutoSplitPages) * LinesPerPage;
             var parts = Enumerable.Range(0, Math.Max(1, (lines.Count + size - 1) / size)).Select(i => lines.Skip(i * size).Take(size).ToList()).ToList();
-            _jobs[fileId] = new Job { User = User, File = file, Param = param, Parts = parts, Translated = new string[parts.Count] };
+            _jobs[fileId] = new Job { User = User, File = file, Param = param, Parts = parts };
             return parts.Count;
         }
 
+        /// <summary>
+        /// The part's file is the document holding the part's paragraphs translated, and no other.
+        /// </summary>
         public async Task<string> TranslatePartAsync(string fileId, int index)
         {
             var job = _jobs[fileId];
             var tgt = job.Param.TgtLanguageType;
-            job.Translated[index] = string.Join("\n", job.Parts[index].Select(l => Layout(l, Translate(l, tgt), job.Param.BilingualType)));
-            return Store(TargetName(job.File.Name, tgt, $"_{index + 1}"), job.Translated[index]);
+            var part = Enumerable.Range(job.Parts.Take(index).Sum(p => p.Count), job.Parts[index].Count).ToList();
+            var next = 0;
+            return Keep(Write(job.File, TargetName(job.File.Name, tgt, $"_{index + 1}"),
+                l => part.Contains(next++) ? Layout(l, Translate(l, tgt), job.Param.BilingualType) : null, job.Param.TgtFileTypeForPdfOrImage));
         }
 
         /// <summary>
@@ -345,12 +377,13 @@ namespace Server
                 SrcLanguage = job.Param.SrcLanguageType,
                 TgtLanguages = new List<L> { tgt },
                 CreateUser = job.User.Id,
-                Lines = lines,
+                Source = job.File,
+                TgtType = job.Param.TgtFileTypeForPdfOrImage,
                 Items = lines.Where(l => !string.IsNullOrWhiteSpace(l)).Select(l => new FileItem { Id = NextId(), SrcContent = l, TgtContent = Translate(l, tgt), EngineType = TranslateEngineType.Undefined }).ToList()
             });
             job.User.RemainWords = Math.Max(0, job.User.RemainWords - lines.Sum(l => l.Length));
             _jobs.Remove(fileId);
-            return Store(TargetName(job.File.Name, tgt, ""), string.Join("\n", job.Translated));
+            return Keep(Write(job.File, TargetName(job.File.Name, tgt, ""), l => Layout(l, Translate(l, tgt), job.Param.BilingualType), job.Param.TgtFileTypeForPdfOrImage));
         }
 
         public async Task<string> ExportFileLibAsync(ulong fileLibId, bool isBilingual)
@@ -358,25 +391,42 @@ namespace Server
             var file = FileLibOf(fileLibId);
             var type = isBilingual ? EBilingualType.CrossParagraphAndSourceFirst : EBilingualType.None;
             var next = 0;
-            var text = string.Join("\n", file.Lines.Select(l => string.IsNullOrWhiteSpace(l) ? l : Layout(file.Items[next].SrcContent, file.Items[next++].TgtContent, type)));
-            return Store(TargetName(file.Name, file.TgtLanguages[0], ""), text);
+            return Keep(Write(file.Source, TargetName(file.Name, file.TgtLanguages[0], ""),
+                l => string.IsNullOrWhiteSpace(l) ? l : Layout(file.Items[next].SrcContent, file.Items[next++].TgtContent, type), file.TgtType));
         }
 
         /// <summary>
-        /// A PDF becomes a Word document with a paragraph of each page's text; an Office Open XML
-        /// document becomes a PDF of its paragraphs' lines, an image a PDF page holding it.
+        /// An Office Open XML document becomes a PDF of its paragraphs' lines, a picture a PDF page
+        /// holding it. A PDF's pages, or a picture alone, become a Word document, a PowerPoint deck
+        /// or an Excel workbook (see Office); the stand-in reads no text from pictures.
         /// </summary>
         public async Task<string> ConvertFileAsync(string fileId, TgtFileTypeForPdfOrImage tgtType)
         {
             var file = _files[fileId];
+            if (tgtType != TgtFileTypeForPdfOrImage.Pdf)
+            {
+                var picture = ImageTypes.Contains(Path.GetExtension(file.Name).ToLowerInvariant()) ? file : null;
+                return Keep(Office(file.Name, picture == null ? Pages(file) : new List<List<string>> { null }, picture, tgtType));
+            }
             var stream = new MemoryStream();
-            if (tgtType == TgtFileTypeForPdfOrImage.Pdf)
-                ToPdf(file).Save(stream);
-            else if (tgtType == TgtFileTypeForPdfOrImage.Auto || tgtType == TgtFileTypeForPdfOrImage.Docx)
-                ToDocx(file, stream);
-            else
-                throw new NotSupportedException("The stand-in server converts into PDF and Word documents only.");
-            return Keep(new FileData { Name = Path.ChangeExtension(file.Name, tgtType == TgtFileTypeForPdfOrImage.Pdf ? ".pdf" : ".docx"), Content = stream.ToArray() });
+            ToPdf(file).Save(stream);
+            return Keep(new FileData { Name = Path.ChangeExtension(file.Name, ".pdf"), Content = stream.ToArray() });
+        }
+
+        /// <summary>
+        /// The pages a browser opens (the edit link, the About window's web frame and the chat
+        /// address): "/" names the server and its editions, "chat" the users signed in,
+        /// "edit/<id>" a history file and its pairs as stored; null for any other address.
+        /// </summary>
+        public string Page(Uri url)
+        {
+            var path = url.AbsolutePath.Trim('/');
+            if (path == "")
+                return Html($"Translation server stand-in at {_address}", "<h2>Editions</h2><ul>" + string.Concat(ServerDomains().Select(d => $"<li>{WebUtility.HtmlEncode(d.GetDescription())}</li>")) + "</ul>");
+            if (path == "chat")
+                return Html("Chat", "<p>Signed in:</p><ul>" + string.Concat(_sessions.Values.Distinct().Select(a => $"<li>{WebUtility.HtmlEncode(a.UserName)}</li>")) + "</ul>");
+            var file = path.StartsWith("edit/") && ulong.TryParse(path.Substring(5), out var id) ? _fileLibs.FirstOrDefault(f => f.Id == id) : null;
+            return file == null ? null : Html(file.Name, "<table>" + string.Concat(file.Items.Select(i => $"<tr><td>{WebUtility.HtmlEncode(i.SrcContent)}</td><td>{WebUtility.HtmlEncode(i.TgtContent)}</td></tr>")) + "</table>");
         }
 
         private ulong NextId()
@@ -392,7 +442,7 @@ namespace Server
 
         private MemoryLibRecord AddMemoryLib(Account user, ulong domainId)
         {
-            var lib = new MemoryLibRecord { Id = NextId(), Name = ((DomainType)domainId).GetDescription(), UserId = user.Id, Domain = user.CurrentDomainType, DomainId = domainId };
+            var lib = new MemoryLibRecord { Id = NextId(), Name = ((DomainType)(domainId - 1)).GetDescription(), UserId = user.Id, Domain = user.CurrentDomainType, DomainId = domainId };
             _memoryLibs.Add(lib);
             return lib;
         }
@@ -426,35 +476,66 @@ namespace Server
             return id;
         }
 
-        private string Store(string name, string text)
-        {
-            return Keep(new FileData { Name = name, Content = Encoding.UTF8.GetBytes(text) });
-        }
-
         private static string Text(FileData file)
         {
             if (file.Content.Contains((byte)0))
-                throw new NotSupportedException("The stand-in server reads plain-text files only.");
+                throw new NotSupportedException($"{file.Name} is not supported by the stand-in server: it reads no binary file (an old .doc, .xls or .ppt document, a picture) as text.");
             return Encoding.UTF8.GetString(file.Content).TrimStart('\uFEFF');
+        }
+
+        /// <summary>
+        /// The paragraphs a document is translated by, in order: the lines of a plain-text file,
+        /// the paragraphs and strings of an Office Open XML document (see Paragraphs), the lines
+        /// of a PDF's pages (see Pages).
+        /// </summary>
+        private static List<string> Read(FileData file)
+        {
+            var type = Path.GetExtension(file.Name).ToLowerInvariant();
+            return OfficeTypes.Contains(type) ? Paragraphs(file) : type == ".pdf" ? Pages(file).SelectMany(p => p).ToList() : Lines(Text(file));
+        }
+
+        /// <summary>
+        /// The document written again with each paragraph of Read replaced by map's answer (null
+        /// leaves it out): text as text, an Office Open XML document in place, a PDF's pages as
+        /// tgtType asks (Pdf: a PDF, else see Office).
+        /// </summary>
+        private static FileData Write(FileData file, string name, Func<string, string> map, TgtFileTypeForPdfOrImage tgtType)
+        {
+            var type = Path.GetExtension(file.Name).ToLowerInvariant();
+            if (OfficeTypes.Contains(type))
+                return new FileData { Name = name, Content = InPlace(file, map) };
+            if (type != ".pdf")
+                return new FileData { Name = name, Content = Encoding.UTF8.GetBytes(string.Join("\n", Lines(Text(file)).Select(map).Where(l => l != null))) };
+            var pages = Pages(file).Select(p => p.Select(map).Where(l => l != null).SelectMany(Lines).ToList()).ToList();
+            if (tgtType != TgtFileTypeForPdfOrImage.Pdf)
+                return Office(name, pages, null, tgtType);
+            var stream = new MemoryStream();
+            ToPdf(pages.SelectMany(p => p)).Save(stream);
+            return new FileData { Name = Path.ChangeExtension(name, ".pdf"), Content = stream.ToArray() };
         }
 
         private static PdfDocument ToPdf(FileData file)
         {
+            if (!ImageTypes.Contains(Path.GetExtension(file.Name).ToLowerInvariant()))
+                return ToPdf(Paragraphs(file));
             var pdf = new PdfDocument();
             var page = pdf.AddPage();
-            if (ImageTypes.Contains(Path.GetExtension(file.Name).ToLowerInvariant()))
-            {
-                var image = XImage.FromStream(new MemoryStream(file.Content));
-                page.Width = XUnit.FromPoint(image.PointWidth);
-                page.Height = XUnit.FromPoint(image.PointHeight);
-                using (var graphics = XGraphics.FromPdfPage(page))
-                    graphics.DrawImage(image, 0, 0);
-                return pdf;
-            }
+            var image = XImage.FromStream(new MemoryStream(file.Content));
+            page.Width = XUnit.FromPoint(image.PointWidth);
+            page.Height = XUnit.FromPoint(image.PointHeight);
+            using (var graphics = XGraphics.FromPdfPage(page))
+                graphics.DrawImage(image, 0, 0);
+            return pdf;
+        }
+
+        private static PdfDocument ToPdf(IEnumerable<string> paragraphs)
+        {
+            var pdf = new PdfDocument();
+            var page = pdf.AddPage();
             var font = new XFont("Arial", 11);
             var lines = XGraphics.FromPdfPage(page);
             double y = PageMargin;
-            foreach (var paragraph in Paragraphs(file))
+            foreach (var paragraph in paragraphs)
             {
                 if (y > page.Height.Point - PageMargin)
                 {
@@ -470,25 +551,197 @@ namespace Server
         }
 
         /// <summary>
-        /// The text of each paragraph (w:p, a:p) or shared string (si) of an Office Open XML
-        /// document (docx, xlsx, pptx), part after part.
+        /// The text of each paragraph (w:p, a:p) or shared or inline string (si, is) of an Office
+        /// Open XML document (docx, xlsx, pptx), part after part.
         /// </summary>
         private static List<string> Paragraphs(FileData file)
         {
             using (var zip = new ZipArchive(new MemoryStream(file.Content)))
-                return zip.Entries.Where(e => e.FullName.EndsWith(".xml")).SelectMany(e => XDocument.Load(e.Open()).Descendants()
-                    .Where(x => x.Name.LocalName == "p" || x.Name.LocalName == "si")
-                    .Select(p => string.Concat(p.Descendants().Where(t => t.Name.LocalName == "t").Select(t => t.Value)))).ToList();
+                return zip.Entries.Where(e => e.FullName.EndsWith(".xml")).SelectMany(e => ParagraphsOf(XDocument.Load(e.Open()))
+                    .Select(p => string.Concat(TextsOf(p).Select(t => t.Value)))).ToList();
         }
 
-        private static void ToDocx(FileData file, Stream stream)
+        private static IEnumerable<XElement> ParagraphsOf(XDocument part)
+        {
+            return part.Descendants().Where(x => x.Name.LocalName == "p" || x.Name.LocalName == "si" || x.Name.LocalName == "is");
+        }
+
+        private static List<XElement> TextsOf(XElement paragraph)
+        {
+            return paragraph.Descendants().Where(t => t.Name.LocalName == "t").ToList();
+        }
+
+        /// <summary>
+        /// The Office Open XML document with the text of each of its Paragraphs replaced by map's
+        /// answer (null empties it), held in the paragraph's first text; each further line of the
+        /// answer (a bilingual layout's) goes into a copy of the paragraph after it, or stays a
+        /// line of a string.
+        /// </summary>
+        private static byte[] InPlace(FileData file, Func<string, string> map)
+        {
+            var stream = new MemoryStream();
+            stream.Write(file.Content, 0, file.Content.Length);
+            using (var zip = new ZipArchive(stream, ZipArchiveMode.Update, true))
+            {
+                foreach (var entry in zip.Entries.Where(e => e.FullName.EndsWith(".xml")).ToList())
+                {
+                    using (var part = entry.Open())
+                    {
+                        var xml = XDocument.Load(part, LoadOptions.PreserveWhitespace);
+                        foreach (var paragraph in ParagraphsOf(xml).ToList())
+                        {
+                            var text = map(string.Concat(TextsOf(paragraph).Select(t => t.Value))) ?? "";
+                            var lines = paragraph.Name.LocalName == "p" ? text.Split('\n') : new[] { text };
+                            foreach (var line in lines.Skip(1).Reverse())
+                            {
+                                var copy = new XElement(paragraph);
+                                paragraph.AddAfterSelf(copy);
+                                SetText(copy, line);
+                            }
+                            SetText(paragraph, lines[0]);
+                        }
+                        part.SetLength(0);
+                        xml.Save(part, SaveOptions.DisableFormatting);
+                    }
+                }
+            }
+            return stream.ToArray();
+        }
+
+        private static void SetText(XElement paragraph, string text)
+        {
+            var texts = TextsOf(paragraph);
+            texts.ForEach(t => t.Value = t == texts[0] ? text : "");
+        }
+
+        /// <summary>
+        /// The lines of each page of a PDF, a line being the text one operator of the page's
+        /// content shows.
+        /// </summary>
+        private static List<List<string>> Pages(FileData file)
         {
             using (var pdf = PdfReader.Open(new MemoryStream(file.Content), PdfDocumentOpenMode.Import))
+                return pdf.Pages.Cast<PdfPage>().Select(page => ContentReader.ReadContent(page).Select(op => string.Concat(Strings(op))).Where(l => l.Length > 0).ToList()).ToList();
+        }
+
+        /// <summary>
+        /// Pages of lines (a null page holds the picture) as a Word document (Auto, Docx: a
+        /// paragraph of each page, its lines broken), a PowerPoint deck (Pptx: a slide of each page)
+        /// or an Excel workbook (Xlsx: a sheet of each page, a row of each line).
+        /// </summary>
+        private static FileData Office(string name, List<List<string>> pages, FileData picture, TgtFileTypeForPdfOrImage tgtType)
+        {
+            var stream = new MemoryStream();
+            if (tgtType == TgtFileTypeForPdfOrImage.Auto || tgtType == TgtFileTypeForPdfOrImage.Docx)
+                ToDocx(stream, pages, picture);
+            else if (tgtType == TgtFileTypeForPdfOrImage.Pptx)
+                ToPptx(stream, pages, picture);
+            else if (tgtType == TgtFileTypeForPdfOrImage.Xlsx)
+                ToXlsx(stream, pages, picture);
+            else
+                throw new NotSupportedException($"The stand-in server does not convert into {tgtType}.");
+            return new FileData { Name = Path.ChangeExtension(name, tgtType == TgtFileTypeForPdfOrImage.Auto ? ".docx" : "." + tgtType.ToString().ToLowerInvariant()), Content = stream.ToArray() };
+        }
+
+        private static void ToDocx(Stream stream, List<List<string>> pages, FileData picture)
+        {
             using (var docx = WordprocessingDocument.Create(stream, WordprocessingDocumentType.Document))
             {
-                docx.AddMainDocumentPart().Document = new W.Document(new W.Body(pdf.Pages.Cast<PdfPage>()
-                    .Select(page => new W.Paragraph(new W.Run(new W.Text(string.Concat(Strings(ContentReader.ReadContent(page)))))))));
+                var main = docx.AddMainDocumentPart();
+                main.Document = new W.Document(new W.Body(pages.Select(page => page == null
+                    ? new W.Paragraph($"<w:p {Ns}><w:r><w:drawing><wp:inline><wp:extent {Extent(picture)}/><wp:docPr id='1' name='Picture'/><a:graphic>"
+                        + $"<a:graphicData uri='http://schemas.openxmlformats.org/drawingml/2006/picture'>{Pic(main, picture, "pic")}</a:graphicData></a:graphic></wp:inline></w:drawing></w:r></w:p>")
+                    : new W.Paragraph(page.Select((line, i) => new W.Run(new OpenXmlElement[] { new W.Break(), new W.Text(line) }.Skip(i == 0 ? 1 : 0)))))));
             }
+        }
+
+        private static void ToPptx(Stream stream, List<List<string>> pages, FileData picture)
+        {
+            using (var pptx = PresentationDocument.Create(stream, PresentationDocumentType.Presentation))
+            {
+                var presentation = pptx.AddPresentationPart();
+                var master = presentation.AddNewPart<SlideMasterPart>();
+                var layout = master.AddNewPart<SlideLayoutPart>();
+                layout.AddPart(master);
+                Feed(presentation.AddPart(master.AddNewPart<ThemePart>()), Theme);
+                Feed(layout, $"<p:sldLayout {Ns}>{Shapes("")}</p:sldLayout>");
+                Feed(master, $"<p:sldMaster {Ns}>{Shapes("")}<p:clrMap bg1='lt1' tx1='dk1' bg2='lt2' tx2='dk2' accent1='accent1' accent2='accent2' accent3='accent3' accent4='accent4' "
+                    + $"accent5='accent5' accent6='accent6' hlink='hlink' folHlink='folHlink'/><p:sldLayoutIdLst><p:sldLayoutId id='2147483649' r:id='{master.GetIdOfPart(layout)}'/></p:sldLayoutIdLst></p:sldMaster>");
+                var slides = pages.Select((page, i) =>
+                {
+                    var slide = presentation.AddNewPart<SlidePart>();
+                    slide.AddPart(layout);
+                    Feed(slide, $"<p:sld {Ns}>" + Shapes(page == null ? Pic(slide, picture, "p", "<p:nvPr/>")
+                        : "<p:sp><p:nvSpPr><p:cNvPr id='2' name='Text'/><p:cNvSpPr txBox='1'/><p:nvPr/></p:nvSpPr><p:spPr><a:xfrm><a:off x='457200' y='457200'/><a:ext cx='8229600' cy='5943600'/></a:xfrm>"
+                        + "<a:prstGeom prst='rect'><a:avLst/></a:prstGeom></p:spPr><p:txBody><a:bodyPr/><a:lstStyle/>"
+                        + string.Concat(page.DefaultIfEmpty("").Select(line => $"<a:p><a:r><a:t>{SecurityElement.Escape(line)}</a:t></a:r></a:p>")) + "</p:txBody></p:sp>") + "</p:sld>");
+                    return $"<p:sldId id='{256 + i}' r:id='{presentation.GetIdOfPart(slide)}'/>";
+                }).ToList();
+                Feed(presentation, $"<p:presentation {Ns}><p:sldMasterIdLst><p:sldMasterId id='2147483648' r:id='{presentation.GetIdOfPart(master)}'/></p:sldMasterIdLst>"
+                    + $"<p:sldIdLst>{string.Concat(slides)}</p:sldIdLst><p:sldSz cx='9144000' cy='6858000'/><p:notesSz cx='6858000' cy='9144000'/></p:presentation>");
+            }
+        }
+
+        private static void ToXlsx(Stream stream, List<List<string>> pages, FileData picture)
+        {
+            using (var xlsx = SpreadsheetDocument.Create(stream, SpreadsheetDocumentType.Workbook))
+            {
+                var book = xlsx.AddWorkbookPart();
+                book.Workbook = new S.Workbook(new S.Sheets(pages.Select((page, i) =>
+                {
+                    var sheet = book.AddNewPart<WorksheetPart>();
+                    sheet.Worksheet = new S.Worksheet(new S.SheetData((page ?? new List<string>()).Select(line =>
+                        new S.Row(new S.Cell { DataType = S.CellValues.InlineString, InlineString = new S.InlineString(new S.Text(line)) }))));
+                    if (page == null)
+                    {
+                        var drawing = sheet.AddNewPart<DrawingsPart>();
+                        Feed(drawing, $"<xdr:wsDr {Ns}><xdr:oneCellAnchor><xdr:from><xdr:col>0</xdr:col><xdr:colOff>0</xdr:colOff><xdr:row>0</xdr:row><xdr:rowOff>0</xdr:rowOff></xdr:from>"
+                            + $"<xdr:ext {Extent(picture)}/>{Pic(drawing, picture, "xdr")}<xdr:clientData/></xdr:oneCellAnchor></xdr:wsDr>");
+                        sheet.Worksheet.Append(new S.Drawing { Id = sheet.GetIdOfPart(drawing) });
+                    }
+                    return new S.Sheet { Name = $"Page {i + 1}", SheetId = (uint)i + 1, Id = book.GetIdOfPart(sheet) };
+                })));
+            }
+        }
+
+        /// <summary>
+        /// A picture element (prefix pic, p or xdr) showing the picture at its size, whose image is
+        /// added to the part that holds it.
+        /// </summary>
+        private static string Pic(OpenXmlPart part, FileData picture, string prefix, string nvPr = "")
+        {
+            var type = Path.GetExtension(picture.Name).ToLowerInvariant().Substring(1);
+            var image = part.AddNewPart<ImagePart>("image/" + (type == "jpg" ? "jpeg" : type), null);
+            image.FeedData(new MemoryStream(picture.Content));
+            return $"<{prefix}:pic><{prefix}:nvPicPr><{prefix}:cNvPr id='2' name='Picture'/><{prefix}:cNvPicPr/>{nvPr}</{prefix}:nvPicPr><{prefix}:blipFill><a:blip r:embed='{part.GetIdOfPart(image)}'/>"
+                + $"<a:stretch><a:fillRect/></a:stretch></{prefix}:blipFill><{prefix}:spPr><a:xfrm><a:off x='0' y='0'/><a:ext {Extent(picture)}/></a:xfrm><a:prstGeom prst='rect'><a:avLst/></a:prstGeom></{prefix}:spPr></{prefix}:pic>";
+        }
+
+        /// <summary>
+        /// The picture's size in EMU (12700 a point), as the attributes cx and cy.
+        /// </summary>
+        private static string Extent(FileData picture)
+        {
+            var image = XImage.FromStream(new MemoryStream(picture.Content));
+            return $"cx='{(long)(image.PointWidth * 12700)}' cy='{(long)(image.PointHeight * 12700)}'";
+        }
+
+        /// <summary>
+        /// A slide's (or its master's or layout's) shape tree holding the shapes.
+        /// </summary>
+        private static string Shapes(string shapes)
+        {
+            return $"<p:cSld><p:spTree><p:nvGrpSpPr><p:cNvPr id='1' name=''/><p:cNvGrpSpPr/><p:nvPr/></p:nvGrpSpPr><p:grpSpPr/>{shapes}</p:spTree></p:cSld>";
+        }
+
+        private static void Feed(OpenXmlPart part, string xml)
+        {
+            part.FeedData(new MemoryStream(Encoding.UTF8.GetBytes(xml)));
+        }
+
+        private static string Html(string title, string body)
+        {
+            return $"<!DOCTYPE html><html><head><meta charset='utf-8'><title>{WebUtility.HtmlEncode(title)}</title></head><body><h1>{WebUtility.HtmlEncode(title)}</h1>{body}</body></html>";
         }
 
         /// <summary>
@@ -559,9 +812,13 @@ namespace Server
             internal ulong LibId;
         }
 
+        /// <summary>
+        /// A history file: its source document, what a PDF was written as, and its pairs.
+        /// </summary>
         private class FileRecord : File
         {
-            internal List<string> Lines;
+            internal FileData Source;
+            internal TgtFileTypeForPdfOrImage TgtType;
             internal List<FileItem> Items;
         }
 
@@ -574,7 +831,6 @@ namespace Server
             public FileData File;
             public TranslateParam Param;
             public List<List<string>> Parts;
-            public string[] Translated;
         }
     }
 }

@@ -1,13 +1,18 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Core.ClientService.Client;
 using Core.Model;
+using DocumentFormat.OpenXml;
+using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Validation;
 using NetRpc.Contract;
 using Server;
 using Xunit;
+using W = DocumentFormat.OpenXml.Wordprocessing;
 
 namespace Client.Tests
 {
@@ -49,6 +54,23 @@ namespace Client.Tests
             Assert.Equal(100, percent);
             Assert.Equal(Path.Combine(_dir, "out", "doc_en.txt"), path);
             Assert.Equal("[en] 你好世界\n\n[en] 第二行", File.ReadAllText(path));
+        }
+
+        [Fact]
+        public async Task WordDocumentIsTranslatedIntoAWordDocumentOfTheTranslations()
+        {
+            var param = Param("", LanguageType.zs);
+            param.SrcFullPath = Path.ChangeExtension(param.SrcFullPath, ".docx");
+            using (var document = WordprocessingDocument.Create(param.SrcFullPath, WordprocessingDocumentType.Document))
+                document.AddMainDocumentPart().Document = new W.Document(new W.Body(new W.Paragraph(new W.Run(new W.Text("你好"))), new W.Paragraph(new W.Run(new W.Text("世")), new W.Run(new W.Text("界")))));
+
+            var path = await ClientManager.MergeTranslateFileAsync(param, null, null, null, CancellationToken.None);
+
+            using (var document = WordprocessingDocument.Open(path, false))
+            {
+                Assert.Empty(new OpenXmlValidator().Validate(document));
+                Assert.Equal(new[] { "[en] 你好", "[en] 世界" }, document.MainDocumentPart.Document.Body.Elements<W.Paragraph>().Select(p => p.InnerText));
+            }
         }
 
         [Fact]

@@ -17,6 +17,7 @@ using PdfSharp.Pdf;
 using PdfSharp.Pdf.IO;
 using Server;
 using Xunit;
+using S = DocumentFormat.OpenXml.Spreadsheet;
 using W = DocumentFormat.OpenXml.Wordprocessing;
 
 namespace Client.Tests
@@ -157,6 +158,19 @@ namespace Client.Tests
         }
 
         [Fact]
+        public async Task PdfBecomesAWorkbookOfASheetPerPageAndARowPerLine()
+        {
+            var page = Page(new PdfConvertViewModel());
+            var rows = Rows<PdfModel>(Pdf("lines.pdf", new[] { "first", "second" }, new[] { "third" }));
+
+            await page.ConvertTo(rows, TgtFileTypeForPdfOrImage.Xlsx);
+
+            using (var book = SpreadsheetDocument.Open(rows[0].TgtPath, false))
+                Assert.Equal(new[] { new[] { "first", "second" }, new[] { "third" } }, book.WorkbookPart.Workbook.Descendants<S.Sheet>()
+                    .Select(s => ((WorksheetPart)book.WorkbookPart.GetPartById(s.Id)).Worksheet.Descendants<S.Row>().Select(r => r.InnerText)));
+        }
+
+        [Fact]
         public async Task PdfToImageWritesAPicturePerPage()
         {
             var page = Page(new PdfConvertViewModel());
@@ -252,6 +266,25 @@ namespace Client.Tests
                 {
                     using (var graphics = XGraphics.FromPdfPage(document.AddPage()))
                         graphics.DrawRectangle(XBrushes.Black, 50, 50 + 100 * i, 100, 100);
+                }
+                document.Save(path);
+            }
+            return path;
+        }
+
+        /// <summary>
+        /// A PDF of the pages, each showing its lines one under another.
+        /// </summary>
+        private string Pdf(string name, params string[][] pages)
+        {
+            var path = Path.Combine(_dir, name);
+            using (var document = new PdfDocument())
+            {
+                foreach (var lines in pages)
+                {
+                    using (var graphics = XGraphics.FromPdfPage(document.AddPage()))
+                        for (var i = 0; i < lines.Length; i++)
+                            graphics.DrawString(lines[i], new XFont("Arial", 12), XBrushes.Black, 50, 50 + 20 * i);
                 }
                 document.Save(path);
             }

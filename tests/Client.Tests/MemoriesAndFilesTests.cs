@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Threading;
 using System.Threading.Tasks;
 using Client.Common.Base;
@@ -136,7 +137,7 @@ namespace Client.Tests
             var vm = await Loaded();
             var dialog = new NewAddMemoryViewModel();
             await dialog.InitData();
-            dialog.DomainCBModel = dialog.DomainModels.Single(x => x.ID == (int)DomainType.Patent);
+            dialog.DomainCBModel = dialog.DomainModels.Single(x => x.Name == DomainType.Patent.GetDescription());
 
             dialog.OKCommand.Execute(null);
             await Until(() => dialog.IsClose);
@@ -200,10 +201,21 @@ namespace Client.Tests
         }
 
         [Fact]
+        public async Task EditLinkOfAFileOpensAPageOfItsPairs()
+        {
+            await HistoryFiles("first line\nsecond <line>");
+            var row = (await Loaded()).FileMenuLists.Single();
+
+            var page = await new WebClient().DownloadStringTaskAsync(await ClientManager.CreateTranslatedEditUrlAsync(row.ID, row.Name));
+
+            Assert.Contains("<tr><td>first line</td><td>[en] first line</td></tr><tr><td>second &lt;line&gt;</td><td>[en] second &lt;line&gt;</td></tr>", page);
+        }
+
+        [Fact]
         public async Task SavedFilePairIsLearntIntoTheDomainVersionInUse()
         {
             await HistoryFiles("hello");
-            CacheService.Current.DVersionID = (int)DomainType.Financial;
+            CacheService.Current.DVersionID = (int)(await ClientManager.Proxy.GetDomainsAsync()).Single(d => d.Content == DomainType.Financial.GetDescription()).Id;
             var vm = await Loaded();
             vm.HandleFileToDisplayCommand.Execute(vm.FileMenuLists[0]);
             await Until(() => vm.MainListsFile?.Count == 1);
@@ -285,7 +297,7 @@ namespace Client.Tests
         /// </summary>
         private async Task<ulong> MemoryWithPairs(params string[] files)
         {
-            await ClientManager.Proxy.AddMemoryLibAsync((ulong)DomainType.Normal);
+            await ClientManager.Proxy.AddMemoryLibAsync((await ClientManager.Proxy.GetDomainsAsync())[0].Id);
             var libId = (await ClientManager.Proxy.GetMemoryLibsAsync()).Single().Id;
             var path = Path.Combine(_dir, "pairs.txt");
             Directory.CreateDirectory(_dir);
