@@ -92,7 +92,7 @@ namespace Client.Tests
             Assert.Equal(new[] { "de", "en", "ko" }, saved.Select(f => f.LangCode));
         }
 
-        // Each case takes its own arm of GetUserFlags' edition switch: Bo, Ug and the default.
+        // Each case takes its own arm of HandleSepicalFlags' edition switch: Bo, Ug and the default.
         [Theory]
         [InlineData("Bo", "zs,bo")]
         [InlineData("Ug", "zs,ug")]
