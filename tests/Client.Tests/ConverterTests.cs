@@ -135,27 +135,33 @@ namespace Client.Tests
         public async Task WordMergeStartsEachFileOnANewPageAndSplitCutsAtPageBreaks()
         {
             var merge = Page(new WordCombinedSplitViewModel());
-            var rows = Rows<PdfModel>(Docx("a.docx", "a1", null, "a2"), Docx("b.docx", "b1"));
+            var rows = Rows<PdfModel>(Docx("a.docx", "a1", null, "a2", "\fa3"), Docx("b.docx", "b1"));
 
             await merge.Convert(rows);
             var split = Page(new WordCombinedSplitViewModel { CombinedAndSplitEnum = CombinedAndSplitEnum.Split });
             var parts = Rows<PdfModel>(rows[0].TgtPath);
             await split.Convert(parts);
 
-            Assert.Equal(new[] { "a1", "a2", "b1" }, Directory.GetFiles(parts[0].TgtPath).OrderBy(f => f).Select(DocxText));
+            var files = Directory.GetFiles(parts[0].TgtPath).OrderBy(f => f).ToList();
+            Assert.Equal(new[] { "a1", "a2", "a3", "b1" }, files.Select(DocxText));
+            Assert.All(files, f => Assert.Empty(DocxBreaks(f)));
         }
 
         [Fact]
-        public async Task WordMergeBringsTheLaterFilesPicturesOver()
+        public async Task WordMergeBringsTheLaterFilesPicturesAndLinksOver()
         {
             var merge = Page(new WordCombinedSplitViewModel());
-            var rows = Rows<PdfModel>(Docx("a.docx", "a1"), WithPicture(Docx("b.docx", "b1")));
+            var rows = Rows<PdfModel>(WithPicture(Docx("a.docx", "a1")), WithPicture(Docx("b.docx", "b1"), "http://localhost/"));
 
             await merge.Convert(rows);
 
             using (var merged = WordprocessingDocument.Open(rows[0].TgtPath, false))
+            {
                 Assert.Empty(new OpenXmlValidator().Validate(merged));
-            Assert.Equal(Picture(rows[1].FilePath), Picture(rows[0].TgtPath));
+                var main = merged.MainDocumentPart;
+                Assert.Equal("http://localhost/", main.GetReferenceRelationship(main.Document.Body.Descendants<W.Hyperlink>().Single().Id).Uri.ToString());
+            }
+            Assert.Equal(Pictures(rows[0].FilePath).Concat(Pictures(rows[1].FilePath)), Pictures(rows[0].TgtPath));
         }
 
         [Fact]
@@ -303,23 +309,23 @@ namespace Client.Tests
         }
 
         /// <summary>
-        /// A Word document of the paragraphs; null stands for a page break.
+        /// A Word document of the paragraphs; null stands for a page break, and a leading \f for a page break opening the paragraph.
         /// </summary>
         private string Docx(string name, params string[] paragraphs)
         {
             var path = Path.Combine(_dir, name);
             using (var document = WordprocessingDocument.Create(path, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
             {
-                document.AddMainDocumentPart().Document = new W.Document(new W.Body(paragraphs.Select(p =>
-                    new W.Paragraph(new W.Run(p == null ? (DocumentFormat.OpenXml.OpenXmlElement)new W.Break { Type = W.BreakValues.Page } : new W.Text(p))))));
+                document.AddMainDocumentPart().Document = new W.Document(new W.Body(paragraphs.Select(p => new W.Paragraph(new W.Run(
+                    (p ?? "\f").StartsWith("\f") ? new W.Break { Type = W.BreakValues.Page } : null, p == null ? null : new W.Text(p.TrimStart('\f')))))));
             }
             return path;
         }
 
         /// <summary>
-        /// Adds a paragraph showing a small PNG to the Word document.
+        /// Adds a paragraph showing a small PNG to the Word document, and one linking to the address if given.
         /// </summary>
-        private static string WithPicture(string path)
+        private static string WithPicture(string path, string link = null)
         {
             using (var document = WordprocessingDocument.Open(path, true))
             using (var bitmap = new Bitmap(4, 4))
@@ -336,27 +342,38 @@ namespace Client.Tests
                         new PIC.NonVisualPictureProperties(new PIC.NonVisualDrawingProperties { Id = 0U, Name = "picture.png" }, new PIC.NonVisualPictureDrawingProperties()),
                         new PIC.BlipFill(new A.Blip { Embed = main.GetIdOfPart(image) }, new A.Stretch(new A.FillRectangle())),
                         new PIC.ShapeProperties())) { Uri = "http://schemas.openxmlformats.org/drawingml/2006/picture" }))))));
+                if (link != null)
+                    main.Document.Body.AppendChild(new W.Paragraph(new W.Hyperlink(new W.Run(new W.Text(link))) { Id = main.AddHyperlinkRelationship(new Uri(link), true).Id }));
             }
             return path;
         }
 
         /// <summary>
-        /// The bytes of the one picture the Word document shows.
+        /// The bytes of each picture the Word document shows.
         /// </summary>
-        private static byte[] Picture(string path)
+        private static List<byte[]> Pictures(string path)
         {
             using (var document = WordprocessingDocument.Open(path, false))
-            using (var bytes = new MemoryStream())
-            {
-                document.MainDocumentPart.GetPartById(document.MainDocumentPart.Document.Body.Descendants<A.Blip>().Single().Embed).GetStream().CopyTo(bytes);
-                return bytes.ToArray();
-            }
+                return document.MainDocumentPart.Document.Body.Descendants<A.Blip>().Select(blip =>
+                {
+                    using (var bytes = new MemoryStream())
+                    {
+                        document.MainDocumentPart.GetPartById(blip.Embed).GetStream().CopyTo(bytes);
+                        return bytes.ToArray();
+                    }
+                }).ToList();
         }
 
         private static string DocxText(string path)
         {
             using (var document = WordprocessingDocument.Open(path, false))
                 return string.Concat(document.MainDocumentPart.Document.Body.Descendants<W.Text>().Select(t => t.Text));
+        }
+
+        private static List<W.Break> DocxBreaks(string path)
+        {
+            using (var document = WordprocessingDocument.Open(path, false))
+                return document.MainDocumentPart.Document.Body.Descendants<W.Break>().ToList();
         }
     }
 }

@@ -3,6 +3,7 @@ using Client.Modules.Components.Models;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Wordprocessing;
+using DocProperties = DocumentFormat.OpenXml.Drawing.Wordprocessing.DocProperties;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -49,12 +50,20 @@ namespace Client.Modules.Components.ViewModels.ConverterViewModels
                     {
                         var body = merged.MainDocumentPart.Document.Body;
                         var end = body.Elements<SectionProperties>().LastOrDefault();
+                        var drawings = body.Descendants<DocProperties>().Select(drawing => (uint)drawing.Id).DefaultIfEmpty().Max();
                         foreach (var block in new OpenXmlElement[] { new Paragraph(new Run(new Break { Type = BreakValues.Page })) }.Concat(Blocks(source)))
                         {
                             var copy = block.CloneNode(true);
-                            foreach (var picture in copy.Descendants<DocumentFormat.OpenXml.Drawing.Blip>())
+                            foreach (var element in copy.Descendants().Prepend(copy))
                             {
-                                picture.Embed = merged.MainDocumentPart.GetIdOfPart(merged.MainDocumentPart.AddPart(source.MainDocumentPart.GetPartById(picture.Embed)));
+                                foreach (var attribute in element.GetAttributes().Where(attribute => attribute.NamespaceUri == Relationships))
+                                {
+                                    element.SetAttribute(new OpenXmlAttribute(attribute.Prefix, attribute.LocalName, attribute.NamespaceUri, Related(source.MainDocumentPart, merged.MainDocumentPart, attribute.Value)));
+                                }
+                            }
+                            foreach (var drawing in copy.Descendants<DocProperties>())
+                            {
+                                drawing.Id = ++drawings;
                             }
                             body.InsertBefore(copy, end);
                         }
@@ -87,6 +96,11 @@ namespace Client.Modules.Components.ViewModels.ConverterViewModels
                             blocks[index].Remove();
                         }
                     }
+                    var kept = Blocks(document);
+                    foreach (var pageBreak in kept.Take(1).SelectMany(block => Edge(block, false)).Concat(kept.Skip(kept.Count - 1).SelectMany(block => Edge(block, true))).Distinct().ToList())
+                    {
+                        pageBreak.Remove();
+                    }
                 }
             }
             return folder;
@@ -101,17 +115,49 @@ namespace Client.Modules.Components.ViewModels.ConverterViewModels
         }
 
         /// <summary>
-        /// The page (from 0) of each block: a page break ends the page of the block holding it.
+        /// The page (from 0) on which each block's text begins: page breaks before its first text
+        /// open its page, later ones end it.
         /// </summary>
         private static List<int> Pages(List<OpenXmlElement> blocks)
         {
             var page = 0;
             return blocks.Select(block =>
             {
-                var current = page;
-                page += block.Descendants<Break>().Count(pageBreak => pageBreak.Type != null && pageBreak.Type.Value == BreakValues.Page);
+                var current = page + Edge(block, false).Count();
+                page += block.Descendants().Count(IsPageBreak);
                 return current;
             }).ToList();
+        }
+
+        /// <summary>
+        /// The page breaks (pageBreakBefore included) before the block's first text, or after its last.
+        /// </summary>
+        private static IEnumerable<OpenXmlElement> Edge(OpenXmlElement block, bool last)
+        {
+            var content = block.Descendants().Where(element => element is Text || IsPageBreak(element));
+            return (last ? content.Reverse() : content).TakeWhile(element => !(element is Text));
+        }
+
+        private static bool IsPageBreak(OpenXmlElement element)
+        {
+            return element is Break pageBreak ? pageBreak.Type != null && pageBreak.Type.Value == BreakValues.Page
+                : element is PageBreakBefore before && (before.Val == null || before.Val.Value);
+        }
+
+        private const string Relationships = "http://schemas.openxmlformats.org/officeDocument/2006/relationships";
+
+        /// <summary>
+        /// The id, in the merged file, of the part or external target that the id names in the source.
+        /// </summary>
+        private static string Related(OpenXmlPart source, OpenXmlPart merged, string id)
+        {
+            if (source.TryGetPartById(id, out var part))
+            {
+                return merged.GetIdOfPart(merged.AddPart(part));
+            }
+            var reference = source.GetReferenceRelationship(id);
+            return reference is HyperlinkRelationship ? merged.AddHyperlinkRelationship(reference.Uri, reference.IsExternal).Id
+                : merged.AddExternalRelationship(reference.RelationshipType, reference.Uri).Id;
         }
     }
 }
