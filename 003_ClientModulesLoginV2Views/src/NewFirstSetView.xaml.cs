@@ -151,14 +151,16 @@ namespace Client.Modules.LoginV2.Views
 
             });
             // Next leaves the edition or security page for the memory page, where each first run
-            // ends. The edition picked becomes the user's current one, as the main window's Pro
-            // switch makes it.
+            // ends. The edition picked becomes the user's current one, stored locally and themed,
+            // as the main window's Pro switch makes it.
             NextCommand = new RelayCommand(async () =>
             {
                 if (FirstSetType == FirstSetType.FirstPro && SelectProVersion != null)
                 {
+                    Client.Service.WcfService.LocalClientService.SetDicStrsTableData("CurrentProVersion", SelectProVersion.Code);
                     await this.ExecuteRequestAsync(ClientManager.SetUserCurrentDomainTypeAsync((int)Enum.Parse(typeof(DomainType), SelectProVersion.Code)), "SetUserCurrentDomainTypeAsync");
                     StaticService.CacheService.Current.LoginVersionType = SelectProVersion.Code;
+                    MessageBase.NotifyCallBack("SetThemeColor", () => MessageBase.Notify("UpdateColorFromProChanged", ""), ("Normal", SelectProVersion.Code, false));
                 }
                 FirstSetType = FirstSetType.FirstMemory;
                 ShowNext = false;

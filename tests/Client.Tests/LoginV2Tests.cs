@@ -220,6 +220,7 @@ namespace Client.Tests
                 await next;
 
                 Assert.Equal(nameof(DomainType.GarsaTixWord), CacheService.Current.LoginVersionType);
+                Assert.Equal(nameof(DomainType.GarsaTixWord), LocalClientService.GetDicStrsTableData("CurrentProVersion"));
                 Assert.Equal(nameof(DomainType.GarsaTixWord), (await ClientManager.LoginAsync("test_user01", "", LoginApp.client)).CurrentDomainType);
             }
             finally
