@@ -24,7 +24,7 @@ namespace NetRpc
         private readonly TService _service;
         private readonly Func<Uri, string> _pages;
 
-        public ServiceHost(TService service, string address, Func<Uri, string> pages = null)
+        public ServiceHost(TService service, string address, Func<Uri, string> pages)
         {
             _service = service;
             _pages = pages;
@@ -69,7 +69,7 @@ namespace NetRpc
                 if (context.Request.HttpMethod == "GET")
                 {
                     type = "text/html; charset=utf-8";
-                    reply = _pages?.Invoke(context.Request.Url);
+                    reply = _pages(context.Request.Url);
                     status = reply == null ? 404 : 200;
                     reply = reply ?? "Not found";
                 }

@@ -3,6 +3,8 @@
 // their input.
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -53,7 +55,7 @@ namespace Server
         /// </summary>
         private const double PageMargin = 50;
 
-        private static readonly string[] ImageTypes = { ".jpg", ".jpeg", ".png", ".bmp", ".gif" };
+        private static readonly string[] ImageTypes = { ".jpg", ".jpeg", ".jfif", ".png", ".bmp", ".gif", ".tif", ".tiff" };
 
         private static readonly string[] OfficeTypes = { ".docx", ".xlsx", ".pptx" };
 
@@ -403,13 +405,13 @@ namespace Server
         public async Task<string> ConvertFileAsync(string fileId, TgtFileTypeForPdfOrImage tgtType)
         {
             var file = _files[fileId];
+            var picture = Picture(file);
             if (tgtType != TgtFileTypeForPdfOrImage.Pdf)
             {
-                var picture = ImageTypes.Contains(Path.GetExtension(file.Name).ToLowerInvariant()) ? file : null;
                 return Keep(Office(file.Name, picture == null ? Pages(file) : new List<List<string>> { null }, picture, tgtType));
             }
             var stream = new MemoryStream();
-            ToPdf(file).Save(stream);
+            ToPdf(picture ?? file).Save(stream);
             return Keep(new FileData { Name = Path.ChangeExtension(file.Name, ".pdf"), Content = stream.ToArray() });
         }
 
@@ -497,7 +499,7 @@ namespace Server
         /// <summary>
         /// The document written again with each paragraph of Read replaced by map's answer (null
         /// leaves it out): text as text, an Office Open XML document in place, a PDF's pages as
-        /// tgtType asks (Pdf: a PDF, else see Office).
+        /// tgtType asks (see Office).
         /// </summary>
         private static FileData Write(FileData file, string name, Func<string, string> map, TgtFileTypeForPdfOrImage tgtType)
         {
@@ -507,11 +509,24 @@ namespace Server
             if (type != ".pdf")
                 return new FileData { Name = name, Content = Encoding.UTF8.GetBytes(string.Join("\n", Lines(Text(file)).Select(map).Where(l => l != null))) };
             var pages = Pages(file).Select(p => p.Select(map).Where(l => l != null).SelectMany(Lines).ToList()).ToList();
-            if (tgtType != TgtFileTypeForPdfOrImage.Pdf)
-                return Office(name, pages, null, tgtType);
-            var stream = new MemoryStream();
-            ToPdf(pages.SelectMany(p => p)).Save(stream);
-            return new FileData { Name = Path.ChangeExtension(name, ".pdf"), Content = stream.ToArray() };
+            return Office(name, pages, null, tgtType);
+        }
+
+        /// <summary>
+        /// The file if it is a picture, a TIFF or GIF one re-encoded as PNG (PDFsharp reads neither);
+        /// null for any other file.
+        /// </summary>
+        private static FileData Picture(FileData file)
+        {
+            var type = Path.GetExtension(file.Name).ToLowerInvariant();
+            if (!type.StartsWith(".tif") && type != ".gif")
+                return ImageTypes.Contains(type) ? file : null;
+            using (var image = Image.FromStream(new MemoryStream(file.Content)))
+            using (var png = new MemoryStream())
+            {
+                image.Save(png, ImageFormat.Png);
+                return new FileData { Name = Path.ChangeExtension(file.Name, ".png"), Content = png.ToArray() };
+            }
         }
 
         private static PdfDocument ToPdf(FileData file)
@@ -563,12 +578,20 @@ namespace Server
 
         private static IEnumerable<XElement> ParagraphsOf(XDocument part)
         {
-            return part.Descendants().Where(x => x.Name.LocalName == "p" || x.Name.LocalName == "si" || x.Name.LocalName == "is");
+            return part.Descendants().Where(IsParagraph);
         }
 
+        private static bool IsParagraph(XElement element)
+        {
+            return element.Name.LocalName == "p" || element.Name.LocalName == "si" || element.Name.LocalName == "is";
+        }
+
+        /// <summary>
+        /// The paragraph's own texts, not those of the paragraphs nested in it (a Word text box's).
+        /// </summary>
         private static List<XElement> TextsOf(XElement paragraph)
         {
-            return paragraph.Descendants().Where(t => t.Name.LocalName == "t").ToList();
+            return paragraph.Descendants().Where(t => t.Name.LocalName == "t" && t.Ancestors().First(IsParagraph) == paragraph).ToList();
         }
 
         /// <summary>
@@ -626,8 +649,9 @@ namespace Server
 
         /// <summary>
         /// Pages of lines (a null page holds the picture) as a Word document (Auto, Docx: a
-        /// paragraph of each page, its lines broken), a PowerPoint deck (Pptx: a slide of each page)
-        /// or an Excel workbook (Xlsx: a sheet of each page, a row of each line).
+        /// paragraph of each page, its lines broken), a PowerPoint deck (Pptx: a slide of each page),
+        /// an Excel workbook (Xlsx: a sheet of each page, a row of each line) or a PNG picture
+        /// (Image: the lines of each page below those of the page before).
         /// </summary>
         private static FileData Office(string name, List<List<string>> pages, FileData picture, TgtFileTypeForPdfOrImage tgtType)
         {
@@ -638,9 +662,34 @@ namespace Server
                 ToPptx(stream, pages, picture);
             else if (tgtType == TgtFileTypeForPdfOrImage.Xlsx)
                 ToXlsx(stream, pages, picture);
+            else if (tgtType == TgtFileTypeForPdfOrImage.Image)
+                ToPng(stream, pages);
             else
                 throw new NotSupportedException($"The stand-in server does not convert into {tgtType}.");
-            return new FileData { Name = Path.ChangeExtension(name, tgtType == TgtFileTypeForPdfOrImage.Auto ? ".docx" : "." + tgtType.ToString().ToLowerInvariant()), Content = stream.ToArray() };
+            var type = tgtType == TgtFileTypeForPdfOrImage.Auto ? "docx" : tgtType == TgtFileTypeForPdfOrImage.Image ? "png" : tgtType.ToString().ToLowerInvariant();
+            return new FileData { Name = Path.ChangeExtension(name, "." + type), Content = stream.ToArray() };
+        }
+
+        /// <summary>
+        /// The pages of lines as one picture: each page an A4 page at 72 dpi (taller when its lines
+        /// need it), its lines drawn from its top margin down.
+        /// </summary>
+        private static void ToPng(Stream stream, List<List<string>> pages)
+        {
+            using (var font = new Font("Arial", 11))
+            {
+                var line = font.Height * 1.5;
+                var heights = pages.Select(page => Math.Max(842, (int)(2 * PageMargin + page.Count * line))).ToList();
+                using (var picture = new Bitmap(595, heights.Sum()))
+                using (var graphics = Graphics.FromImage(picture))
+                {
+                    graphics.Clear(Color.White);
+                    for (int i = 0, top = 0; i < pages.Count; top += heights[i++])
+                        for (var j = 0; j < pages[i].Count; j++)
+                            graphics.DrawString(pages[i][j], font, Brushes.Black, (float)PageMargin, (float)(top + PageMargin + j * line));
+                    picture.Save(stream, ImageFormat.Png);
+                }
+            }
         }
 
         private static void ToDocx(Stream stream, List<List<string>> pages, FileData picture)
@@ -711,7 +760,7 @@ namespace Server
         private static string Pic(OpenXmlPart part, FileData picture, string prefix, string nvPr = "")
         {
             var type = Path.GetExtension(picture.Name).ToLowerInvariant().Substring(1);
-            var image = part.AddNewPart<ImagePart>("image/" + (type == "jpg" ? "jpeg" : type), null);
+            var image = part.AddNewPart<ImagePart>("image/" + (type == "jpg" || type == "jfif" ? "jpeg" : type), null);
             image.FeedData(new MemoryStream(picture.Content));
             return $"<{prefix}:pic><{prefix}:nvPicPr><{prefix}:cNvPr id='2' name='Picture'/><{prefix}:cNvPicPr/>{nvPr}</{prefix}:nvPicPr><{prefix}:blipFill><a:blip r:embed='{part.GetIdOfPart(image)}'/>"
                 + $"<a:stretch><a:fillRect/></a:stretch></{prefix}:blipFill><{prefix}:spPr><a:xfrm><a:off x='0' y='0'/><a:ext {Extent(picture)}/></a:xfrm><a:prstGeom prst='rect'><a:avLst/></a:prstGeom></{prefix}:spPr></{prefix}:pic>";

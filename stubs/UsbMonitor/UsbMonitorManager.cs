@@ -25,12 +25,6 @@ namespace UsbMonitor
 
     public class UsbEventDeviceInterfaceArgs : EventArgs
     {
-        public UsbEventDeviceInterfaceArgs(UsbDeviceChangeEvent action, string name)
-        {
-            Action = action;
-            Name = name;
-        }
-
         public UsbDeviceChangeEvent Action { get; }
 
         /// <summary>
@@ -41,7 +35,6 @@ namespace UsbMonitor
 
     public class UsbMonitorManager
     {
-        /// <param name="start">Whether to watch from now on, until the window closes.</param>
         public UsbMonitorManager(Window window, bool start)
         {
         }

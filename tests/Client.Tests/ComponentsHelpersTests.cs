@@ -79,7 +79,7 @@ namespace Client.Tests
                 Assert.Equal(300, thumbnail.Width);
         }
 
-        // Each case is a code whose own switch arm was mended.
+        // Each case takes its own arm of GetResult's switch: -2000 and -2003.
         [Theory]
         [InlineData(FPAPI.EVENT_ALREADY_EXIST, "设备已经启动，不能启动多个实例")]
         [InlineData(FPAPI.DEVICE_CHECK_NOEXIST, "设备不存在")]

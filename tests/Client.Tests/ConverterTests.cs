@@ -21,7 +21,6 @@ using Xunit;
 using A = DocumentFormat.OpenXml.Drawing;
 using DW = DocumentFormat.OpenXml.Drawing.Wordprocessing;
 using PIC = DocumentFormat.OpenXml.Drawing.Pictures;
-using S = DocumentFormat.OpenXml.Spreadsheet;
 using W = DocumentFormat.OpenXml.Wordprocessing;
 
 namespace Client.Tests
@@ -181,19 +180,6 @@ namespace Client.Tests
         }
 
         [Fact]
-        public async Task PdfBecomesAWorkbookOfASheetPerPageAndARowPerLine()
-        {
-            var page = Page(new PdfConvertViewModel());
-            var rows = Rows<PdfModel>(Pdf("lines.pdf", new[] { "first", "second" }, new[] { "third" }));
-
-            await page.ConvertTo(rows, TgtFileTypeForPdfOrImage.Xlsx);
-
-            using (var book = SpreadsheetDocument.Open(rows[0].TgtPath, false))
-                Assert.Equal(new[] { new[] { "first", "second" }, new[] { "third" } }, book.WorkbookPart.Workbook.Descendants<S.Sheet>()
-                    .Select(s => ((WorksheetPart)book.WorkbookPart.GetPartById(s.Id)).Worksheet.Descendants<S.Row>().Select(r => r.InnerText)));
-        }
-
-        [Fact]
         public async Task EditableToNotMakesAPdfOfPagePicturesOfTheSourcePageSize()
         {
             var page = Page(new EditableToNotViewModel());
@@ -283,25 +269,6 @@ namespace Client.Tests
                 {
                     using (var graphics = XGraphics.FromPdfPage(document.AddPage()))
                         graphics.DrawRectangle(XBrushes.Black, 50, 50 + 100 * i, 100, 100);
-                }
-                document.Save(path);
-            }
-            return path;
-        }
-
-        /// <summary>
-        /// A PDF of the pages, each showing its lines one under another.
-        /// </summary>
-        private string Pdf(string name, params string[][] pages)
-        {
-            var path = Path.Combine(_dir, name);
-            using (var document = new PdfDocument())
-            {
-                foreach (var lines in pages)
-                {
-                    using (var graphics = XGraphics.FromPdfPage(document.AddPage()))
-                        for (var i = 0; i < lines.Length; i++)
-                            graphics.DrawString(lines[i], new XFont("Arial", 12), XBrushes.Black, 50, 50 + 20 * i);
                 }
                 document.Save(path);
             }

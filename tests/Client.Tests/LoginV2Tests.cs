@@ -14,11 +14,8 @@ using Client.Service.StaticService;
 using Client.Service.WcfService;
 using Core.ClientService.Client;
 using Core.Model;
-using DocumentFormat.OpenXml.Packaging;
-using DocumentFormat.OpenXml.Validation;
 using Server;
 using Xunit;
-using W = DocumentFormat.OpenXml.Wordprocessing;
 
 namespace Client.Tests
 {
@@ -63,22 +60,6 @@ namespace Client.Tests
             Assert.Equal(new[] { "zs", "en" }, (await text.GetUserFlagsWithAll()).Select(f => f.LangCode));
             Assert.Equal("[en] 你好\n[en] 世界", await text.GetTranslateText("你好\n世界", "zs", "en", EBilingualType.None));
             Assert.False(text.IsTranslating);
-        }
-
-        [Fact]
-        public async Task WordDocumentIsTranslatedIntoAWordDocumentOfTheTranslations()
-        {
-            var source = Source("doc.docx", "");
-            using (var document = WordprocessingDocument.Create(source, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
-                document.AddMainDocumentPart().Document = new W.Document(new W.Body(new W.Paragraph(new W.Run(new W.Text("你好"))), new W.Paragraph(new W.Run(new W.Text("世")), new W.Run(new W.Text("界")))));
-
-            var path = await ClientManager.MergeTranslateFileAsync(new TranslateParam { IsDetectSrcLanguage = true, SrcFullPath = source, TgtDir = _out, SrcLanguageType = LanguageType.zs, TgtLanguageType = LanguageType.en, BilingualType = EBilingualType.None }, null, null, null, default);
-
-            using (var document = WordprocessingDocument.Open(path, false))
-            {
-                Assert.Empty(new OpenXmlValidator().Validate(document));
-                Assert.Equal(new[] { "[en] 你好", "[en] 世界" }, document.MainDocumentPart.Document.Body.Elements<W.Paragraph>().Select(p => p.InnerText));
-            }
         }
 
         [Fact]

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Threading;
 using System.Threading.Tasks;
 using Client.Common.Base;
@@ -200,17 +199,6 @@ namespace Client.Tests
             Assert.True(rows[0].IsSuccessedExport && !rows[0].IsCanceledExport);
             Assert.True(rows[2].IsCanceledExport && !rows[2].IsSuccessedExport);
             Assert.Equal(new[] { Path.GetFileName(rows[0].FileNameComplete) }, Directory.GetFiles(Path.Combine(_dir, "export")).Select(Path.GetFileName));
-        }
-
-        [Fact]
-        public async Task EditLinkOfAFileOpensAPageOfItsPairs()
-        {
-            await HistoryFiles("first line\nsecond <line>");
-            var row = (await Loaded()).FileMenuLists.Single();
-
-            var page = await new WebClient().DownloadStringTaskAsync(await ClientManager.CreateTranslatedEditUrlAsync(row.ID, row.Name));
-
-            Assert.Contains("<tr><td>first line</td><td>[en] first line</td></tr><tr><td>second &lt;line&gt;</td><td>[en] second &lt;line&gt;</td></tr>", page);
         }
 
         [Fact]

@@ -46,6 +46,7 @@ namespace Client.Tests
         [Fact]
         public async Task SignInCachesTheUserTheEditionAndTheLanguagesAndKeepsTheName()
         {
+            STSHelper.SetRow("UserConfigurations", "test_user01", new UserConfiguration { DoubleLang = DoubleLangEnum.CrossSentenceAndSourceFirst });
             await LoginHelper.LoginAsync("test_user01", "");
             await LoginHelper.LoginAsync("USER01", "user01pass");
             var result = await LoginHelper.LoginAsync("Test_User01", "");
@@ -60,15 +61,6 @@ namespace Client.Tests
             Assert.Equal(new[] { "test_user01", "user01" }, LoginHelper.GetLoginUsers().Select(u => u.Info));
             Assert.Equal(Path.Combine(STSHelper.Root, "Files"), LocalClientService.GetDicStrsTableData("TranslatePath"));
             Assert.True(Directory.Exists(LocalClientService.GetDicStrsTableData("ExportPath")));
-        }
-
-        [Fact]
-        public async Task SavedBilingualLayoutIsCachedAtTheNextSignIn()
-        {
-            STSHelper.SetRow("UserConfigurations", "user01", new UserConfiguration { DoubleLang = DoubleLangEnum.CrossSentenceAndSourceFirst });
-
-            await LoginHelper.LoginAsync("User01", "user01pass");
-
             Assert.Equal(DoubleLangEnum.CrossSentenceAndSourceFirst, CacheService.Current.DoubleLangEnum);
         }
 
