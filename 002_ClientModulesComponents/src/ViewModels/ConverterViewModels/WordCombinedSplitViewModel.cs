@@ -50,7 +50,7 @@ namespace Client.Modules.Components.ViewModels.ConverterViewModels
                     {
                         var body = merged.MainDocumentPart.Document.Body;
                         var end = body.Elements<SectionProperties>().LastOrDefault();
-                        var drawings = body.Descendants<DocProperties>().Select(drawing => (uint)drawing.Id).DefaultIfEmpty().Max();
+                        var drawingId = body.Descendants<DocProperties>().Select(drawing => (uint)drawing.Id).DefaultIfEmpty().Max();
                         foreach (var block in new OpenXmlElement[] { new Paragraph(new Run(new Break { Type = BreakValues.Page })) }.Concat(Blocks(source)))
                         {
                             var copy = block.CloneNode(true);
@@ -63,7 +63,7 @@ namespace Client.Modules.Components.ViewModels.ConverterViewModels
                             }
                             foreach (var drawing in copy.Descendants<DocProperties>())
                             {
-                                drawing.Id = ++drawings;
+                                drawing.Id = ++drawingId;
                             }
                             body.InsertBefore(copy, end);
                         }
