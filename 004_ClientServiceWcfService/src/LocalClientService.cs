@@ -336,12 +336,15 @@ namespace Client.Service.WcfService
             {
                 var rets = Client.Common.Base.STSHelper.FindRecord<string, List<FlagInfo>>("FlagInfos", (Y, K) => { return "DefaultFlags" == Y; });
                 // The defaults are created on first use and then read back. If creation fails,
-                // rets stays null and the Select below throws.
+                // null is returned and the cached flags stay as they were.
                 if (rets == null && this.SetDefaultFlags().Result)
                 {
                     rets = Client.Common.Base.STSHelper.FindRecord<string, List<FlagInfo>>("FlagInfos", (Y, K) => { return "DefaultFlags" == Y; });
                 }
-                CacheService.Current.Flags = rets.Select(T => FlagInfoMapper.MapEntityToVModel(T)).ToList();
+                if (rets != null)
+                {
+                    CacheService.Current.Flags = rets.Select(T => FlagInfoMapper.MapEntityToVModel(T)).ToList();
+                }
                 return rets;
             });
         }

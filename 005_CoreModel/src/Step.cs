@@ -111,7 +111,7 @@ namespace Core.Model
         {
             var step = new Step(_children.Count, name, rate);
             Add(step);
-            return step;
+            return _children[step.Index];
         }
 
         public void Merge(Step step)

@@ -38,9 +38,10 @@ namespace ZipLogs
                 return;
             }
 
-            // Clearing the flag bit alone is not enough; ENABLE_EXTENDED_FLAGS must be cleared too
+            // Clearing the flag bit alone is not enough; ENABLE_EXTENDED_FLAGS must be set too
             // or the console keeps Quick Edit on.
-            mode &= ~(QuickEditMode | ExtendedFlags);
+            mode &= ~QuickEditMode;
+            mode |= ExtendedFlags;
 
             SetConsoleMode(conHandle, mode);
         }
@@ -115,40 +116,40 @@ namespace ZipLogs
                 Environment.Exit(-1);
             }
 
-            // Each log folder keeps its own name under the staging folder, so the archive has one
-            // top-level folder per match.
-            paths.ForEach(path =>
-            {
-                var tmp = Path.Combine(copytmp, Path.GetFileName(path));
-                //临时目录
-                if (!Directory.Exists(tmp))
-                {
-                    Directory.CreateDirectory(tmp);
-                }
-
-                CopyEntireDir(path, tmp);
-                WriteLine("Copy Log Paths..." + Path.GetFileName(path));
-            });
-
-            //Waiting For COPY
-            while (true)
-            {
-                // This spins until every staging subfolder exists; the copies above are
-                // synchronous, so it normally passes on the first check.
-                var he = paths.All(path => Directory.Exists(Path.Combine(copytmp, Path.GetFileName(path))));
-                if (he)
-                {
-                    break;
-                }
-            }
-
-            if (Directory.Exists(toDesktop))
-            {
-                File.Delete(toDesktop);
-            }
-
             try
             {
+                // Each log folder keeps its own name under the staging folder, so the archive has one
+                // top-level folder per match.
+                paths.ForEach(path =>
+                {
+                    var tmp = Path.Combine(copytmp, Path.GetFileName(path));
+                    //临时目录
+                    if (!Directory.Exists(tmp))
+                    {
+                        Directory.CreateDirectory(tmp);
+                    }
+
+                    CopyEntireDir(path, tmp);
+                    WriteLine("Copy Log Paths..." + Path.GetFileName(path));
+                });
+
+                //Waiting For COPY
+                while (true)
+                {
+                    // This spins until every staging subfolder exists; the copies above are
+                    // synchronous, so it normally passes on the first check.
+                    var he = paths.All(path => Directory.Exists(Path.Combine(copytmp, Path.GetFileName(path))));
+                    if (he)
+                    {
+                        break;
+                    }
+                }
+
+                if (Directory.Exists(toDesktop))
+                {
+                    File.Delete(toDesktop);
+                }
+
                 // CreateFromDirectory throws if the target file exists, so any earlier archive
                 // must be deleted first.
                 if (File.Exists(toDesktop))
@@ -167,8 +168,8 @@ namespace ZipLogs
             }
             catch (Exception e)
             {
-                // Any copy-free failure here, such as a locked file or denied access, is reported
-                // with the exception message.
+                // Any failure here, such as a locked log file or denied access, is reported with
+                // the exception message.
                 WriteLine("Failed! Please turn off the anti-virus software or upgrade the user authorization level and try again！" + e.Message, forecolor: ConsoleColor.Red);
                 Console.ReadKey();
             }

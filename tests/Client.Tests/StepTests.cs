@@ -32,6 +32,18 @@ namespace Client.Tests
         }
 
         [Fact]
+        public void StepAddedByNameMovesItsParent()
+        {
+            var root = new Step();
+            var first = root.Add("First", 40);
+            root.Add("Second", null);
+
+            first.Set(50);
+
+            Assert.Equal(20, root.Percent, 6);
+        }
+
+        [Fact]
         public async Task SetAsyncHandsTheCallbackTheChosenChildAsStepInfoOfT()
         {
             var root = NewMergeSteps();
