@@ -369,9 +369,7 @@ namespace Client.Modules.LoginV2.Views
                     {
                       
                         SetAutoCheckLang(_SourceLang);
-                    }
-                    else
-                    {
+                        // A source detected in the target language moves the target away from it.
                         if (TargetLang!=null && _SourceLang.LangCode == TargetLang.LangCode)
                         {
                             if (_SourceLang.LangCode != "en")

@@ -37,22 +37,23 @@ namespace Client.Modules.LoginV2.Views
             }
 
             var element = new BottomView() { Display = _fileName, Index = this.MinIndex };
+            // The slot is taken at once, so a notice added before this one has loaded gets the
+            // next slot.
+            var removeItems = RemoveIndexs.Where(x => x == element.Index);
+            removeItems.ToList().ForEach(x => RemoveIndexs.Remove(x));
+
+
+            if (CurrentIndexs.Contains(element.Index) == false)
+            {
+                CurrentIndexs.Add(element.Index);
+            }
+
             element.Loaded += (sender, e) =>
             {
                 // Slots stack upward from the bottom using the notice's own height: slot 2 with a
                 // 60-high notice sits 120 above the bottom.
                 var height = element.Index * element.ActualHeight;
                 Canvas.SetBottom(element, height);
-
-                var removeItems = RemoveIndexs.Where(x => x == element.Index);
-                removeItems.ToList().ForEach(x => RemoveIndexs.Remove(x));
-
-
-                if (CurrentIndexs.Contains(element.Index) == false)
-                {
-                    CurrentIndexs.Add(element.Index);
-                }
-
 
                 // Slides in from the right edge by animating Canvas.Right from minus the width to
                 // 0.
@@ -70,9 +71,6 @@ namespace Client.Modules.LoginV2.Views
                 Storyboard.SetTarget(storyOutLeft, element);
                 Storyboard.SetTargetProperty(storyOutLeft, new PropertyPath("(Canvas.Right)"));
                 endsb.Children.Add(storyOutLeft);
-                // Stored where BottomView's IsOver callback finds it to replay the slide-out when
-                // the pointer leaves.
-                element.Resources["EndSB"] = endsb;
 
                 EventHandler startCompleted = null;
                 // After the slide-in, waits DelayRemoveSeconds and then slides out unless the
@@ -83,14 +81,19 @@ namespace Client.Modules.LoginV2.Views
                     sb.Completed -= startCompleted;
                     if (element.IsOver == false)
                         endsb.Begin(element);
+                    else
+                        // Held by the pointer: stored where BottomView's IsOver callback finds it
+                        // to start the slide-out when the pointer leaves.
+                        element.Resources["EndSB"] = endsb;
                 };
                 sb.Completed += startCompleted;
                 // The slot is freed only after the slide-out ends, so a new notice never takes the
-                // place of one still on screen.
+                // place of one still on screen; the notice then leaves the canvas.
                 endsb.Completed += (se3nder, E43e) =>
                 {
                     RemoveIndexs.Add(element.Index);
                     CurrentIndexs.Remove(element.Index);
+                    canvas.Children.Remove(element);
                 };
                 sb.Begin(element);
 

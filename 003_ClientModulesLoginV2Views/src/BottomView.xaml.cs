@@ -39,8 +39,8 @@ namespace Client.Modules.LoginV2.Views
 
 
         /// <summary>
-        /// Hovering holds the notice on screen; leaving starts the EndSB slide-out stored by
-        /// BottomRightCanvas.
+        /// Hovering holds the notice on screen; leaving starts the EndSB slide-out that
+        /// BottomRightCanvas stores once the display time has passed with the pointer over it.
         /// </summary>
         public bool IsOver
         {
@@ -64,7 +64,7 @@ namespace Client.Modules.LoginV2.Views
                          }
                          else
                          {
-                             (view.Resources["EndSB"] as Storyboard).Begin();
+                             (view.Resources["EndSB"] as Storyboard)?.Begin();
                          }
                      }
 

@@ -158,6 +158,12 @@ namespace Client.Tests
             Assert.Equal(Path.Combine(_out, "a_en.txt"), translated);
             Assert.StartsWith("[en] 你好", File.ReadAllText(translated));
             Assert.False(CacheService.Current.IsTranslating);
+
+            // A translated file of a type the completion does not know completes as well.
+            await _circle.HandleTransAction(Source("b.csv", "世界"), _out, LanguageType.zs, LanguageType.en);
+
+            Assert.Equal(Path.Combine(_out, "b_en.csv"), translated);
+            Assert.False(CacheService.Current.IsTranslating);
         }
 
         [Fact]

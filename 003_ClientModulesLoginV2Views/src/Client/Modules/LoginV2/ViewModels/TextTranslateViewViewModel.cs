@@ -419,7 +419,7 @@ namespace Client.Modules.LoginV2.ViewModels
                 .Throttle(TimeSpan.FromSeconds(0.5))
                 .DistinctUntilChanged().ObserveOn(SynchronizationContext.Current).Subscribe((t) =>
                 {
-                    IsVaildEmail = Regex.IsMatch(t, @"^[a-zA-Z0-9_-]+@[a-zA-Z0-9_-]+(\.[a-zA-Z0-9_-]+)+$");
+                    IsVaildEmail = Regex.IsMatch(t, @"^[a-zA-Z0-9_.+-]+@[a-zA-Z0-9_-]+(\.[a-zA-Z0-9_-]+)+$");
                     SendEmailStatus = SendEmailStatus.Ready;
                     // Asks WPF to query the send command's CanExecute again with the new validity.
                     CommandManager.InvalidateRequerySuggested();

@@ -255,7 +255,8 @@ namespace Client.Modules.LoginV2.ViewModels
             {
                 IsStartTrans = false;
                 IsHasFile = true;
-                UIModel = new UILogedMenuModel() { FileType = (TransFileType)obj };
+                // An unknown file type (null) leaves FileType at its default, as ToMenuCommand does.
+                UIModel = new UILogedMenuModel() { FileType = (obj as TransFileType?).GetValueOrDefault() };
             });
             ToMenuCommand = new RelayCommand(() =>
             {
