@@ -110,6 +110,19 @@ namespace Client.Tests
         }
 
         [Fact]
+        public async Task FavouriteLanguagesOpenWhenTheEditionDropsTheSourceLanguage()
+        {
+            CacheService.Current.DomainType = "Ug";
+            _user.Languages = new List<LanguageType> { LanguageType.en, LanguageType.zs, LanguageType.ug };
+            var setLang = new SetLangViewModel();
+
+            Assert.Null(await Run(setLang.LoadedAction));
+
+            Assert.Equal(new[] { "zs", "ug" }, setLang.FlagLists.Select(f => f.LangCode));
+            Assert.Equal(new[] { "zs" }, setLang.FlagLists.Where(f => f.IsTargetLang).Select(f => f.LangCode));
+        }
+
+        [Fact]
         public async Task AboutShowsTheWordsLeftAndTheDueDate()
         {
             _user.RemainWords = 1234;

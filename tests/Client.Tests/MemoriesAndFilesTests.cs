@@ -270,6 +270,23 @@ namespace Client.Tests
             Assert.Same(chosen, vm.DoubleLangItem);
         }
 
+        [Fact]
+        public async Task EditionClickedWhenTheStoredOneMatchesNoneIsSwitchedToAndChecked()
+        {
+            CacheService.Current.DomainType = "Pro";
+            await ClientManager.SetUserCurrentDomainTypeAsync((int)DomainType.Patent);
+            await MemoryWithPairs();
+            var vm = await Loaded();
+            await Until(() => vm.DomainModels2 != null);
+            var patent = vm.DomainModels2.Single(x => x.ID == (int)DomainType.Patent);
+
+            patent.ActionCommand.Execute(patent);
+            await Until(() => patent.IsChecked && vm.MemoryMenus?.Count == 1);
+
+            Assert.Equal(new[] { patent }, vm.DomainModels2.Where(x => x.IsChecked));
+            Assert.Equal(nameof(DomainType.Patent), LocalClientService.GetDicStrsTableData("CurrentProVersion"));
+        }
+
         /// <summary>
         /// A view model loaded as its window loads it, once its last step (the domains) is done.
         /// </summary>

@@ -636,10 +636,9 @@ namespace Client.Modules.Components.ViewModels
                     IsChangedProVersionFromAddMemory = false;
 
                     DomainCBModel2 =obj as MenuInfoVModel;
-                    // Single expects exactly one checked item; it throws when none is checked,
-                    // which happens when the stored CurrentProVersion matched no domain at
+                    // None is checked when the stored CurrentProVersion matched no domain at
                     // startup.
-                    DomainModels2.Single(X => X.IsChecked).IsChecked = false;
+                    DomainModels2.Where(X => X.IsChecked).ToList().ForEach(X => X.IsChecked = false);
                     DomainCBModel2.IsChecked = true;
 
                     await UpdateDomainTypeLocal(DomainCBModel2.Tag.ToString()

@@ -126,10 +126,10 @@ namespace Client.Modules.Components.ViewModels
                 {
                 }
             });
-            // Throws if the saved flags have no source or target language, or if its code is not
-            // in the full list.
-            allLangs.FirstOrDefault(T => T.LangCode == sourceLang.LangCode).IsSourceLang = true;
-            allLangs.FirstOrDefault(T => T.LangCode == targetLang.LangCode).IsTargetLang = true;
+            // A source or target language that the saved flags lack, or whose code is not in the
+            // full list, leaves no flag marked.
+            allLangs.Where(T => T.LangCode == sourceLang?.LangCode).ToList().ForEach(T => T.IsSourceLang = true);
+            allLangs.Where(T => T.LangCode == targetLang?.LangCode).ToList().ForEach(T => T.IsTargetLang = true);
             this.FlagLists = new ObservableCollection<FlagInfoVModel>(LocalClientService.FlagInfo4Lang(allLangs, str => str.ToLangString(ToLangType.Source)).Select(t => FlagInfoMapper.MapEntityToVModel(t)));
             var debugstr = string.Join(",", FlagLists.Select(X => X.LangCode));
             Console.WriteLine("FlagLists->" + debugstr);

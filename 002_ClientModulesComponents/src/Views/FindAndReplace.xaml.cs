@@ -22,6 +22,11 @@ namespace Client.Modules.Components.Views
         /// </summary>
         private IDisposable replaceClickChanged;
 
+        /// <summary>
+        /// Handle to the replace-text subscription, disposed when the control unloads.
+        /// </summary>
+        private IDisposable replaceTextChanged;
+
         public FindAndReplace()
         {
             InitializeComponent();
@@ -64,7 +69,7 @@ namespace Client.Modules.Components.Views
                     });
 
             //替换文本改变后，采样至全局变量
-            Observable.FromEventPattern<TextChangedEventArgs>(ReplaceText, "TextChanged")
+            replaceTextChanged = Observable.FromEventPattern<TextChangedEventArgs>(ReplaceText, "TextChanged")
                     .Select(pattern => ReplaceText.Text)
                     .Throttle(TimeSpan.FromMilliseconds(0))
                     .DistinctUntilChanged()
@@ -93,9 +98,9 @@ namespace Client.Modules.Components.Views
         /// <param name="e"></param>
         private void FindReplace_UnLoaded(object sender, RoutedEventArgs e)
         {
-            // The replace-text subscription is not kept here, so it is not disposed on unload.
             nextClickChanged?.Dispose();
             replaceClickChanged?.Dispose();
+            replaceTextChanged?.Dispose();
         }
     }
 }

@@ -36,7 +36,7 @@ namespace Client.Modules.Components.Views
 
             // A selector already set on the presenter is kept, so this behavior never overrides
             // one given elsewhere.
-            if (Selector != null && AssociatedObject.TransitionSelector == null)
+            if (Selector != null && AssociatedObject != null && AssociatedObject.TransitionSelector == null)
             {
                 AssociatedObject.TransitionSelector = Selector;
             }
@@ -44,6 +44,7 @@ namespace Client.Modules.Components.Views
 
         protected override void OnDetaching()
         {
+            AssociatedObject.Loaded -= AssociatedObject_Loaded;
             base.OnDetaching();
         }
 

@@ -35,7 +35,10 @@ namespace Client.Modules.Components.Views
             System.Windows.Resources.StreamResourceInfo info = System.Windows.Application.GetResourceStream(uri);
             // The resource is loaded as a XamlPackage into the whole document, replacing any
             // existing content.
-            range.Load(info.Stream, System.Windows.DataFormats.XamlPackage);
+            using (info.Stream)
+            {
+                range.Load(info.Stream, System.Windows.DataFormats.XamlPackage);
+            }
         }
 
         /// <summary>

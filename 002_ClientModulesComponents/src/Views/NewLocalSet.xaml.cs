@@ -181,8 +181,8 @@ namespace Client.Modules.Components.Views
                 // Enum.Parse throws if the parameter is not a name of FileTranslateMode.
                 return (LocalHelper.LocalHelper.FileTranslateMode)Enum.Parse(typeof(LocalHelper.LocalHelper.FileTranslateMode), parameter.ToString());
             }
-            // An unchecked button gives Basic back to the source.
-            return LocalHelper.LocalHelper.FileTranslateMode.Basic;
+            // An unchecked button leaves the source as the checked one set it.
+            return Binding.DoNothing;
         }
     }
 
@@ -211,8 +211,8 @@ namespace Client.Modules.Components.Views
             {
                 return (LocalHelper.LocalHelper.LocalSetType)Enum.Parse(typeof(LocalHelper.LocalHelper.LocalSetType), parameter.ToString());
             }
-            // An unchecked button gives Basic back to the source.
-            return LocalHelper.LocalHelper.LocalSetType.Basic;
+            // An unchecked button leaves the source as the checked one set it.
+            return Binding.DoNothing;
         }
     }
 }

@@ -29,6 +29,8 @@ namespace Client.Modules.Components.Views
         private void Settings_Loaded(object sender, RoutedEventArgs e)
         {
             (this.DataContext as SettingsViewModel).IsCustomColor = false;
+            // Unhooked first, so a view loaded again in the same window is hooked once.
+            Window.GetWindow(this).Closing -= Settings_Closing;
             Window.GetWindow(this).Closing += Settings_Closing;
         }
 

@@ -19,6 +19,8 @@ namespace Client.Modules.Components.Views.ConverterViews
 
         private void PdfConvertView_Loaded(object sender, RoutedEventArgs e)
         {
+            // Unhooked first, so a view loaded again is hooked once.
+            Window.GetWindow(this).Unloaded -= PdfConvertView_Unloaded;
             Window.GetWindow(this).Unloaded += PdfConvertView_Unloaded;
         }
 
