@@ -140,7 +140,8 @@ namespace Client.Controls.Base
                 // UI thread, otherwise it may be null.
                 CombinedLastedDisposed = CombinedLasted.ObserveOn(SynchronizationContext.Current).Subscribe(token =>
                 {
-                    if (observableWithTimeout == null)
+                    // A lock time of zero means locking is off, so no timer is armed.
+                    if (observableWithTimeout == null && LockHelper.LockInfo.LockTimeinMinutes > 0)
                     {
                         // LockTimeinMinutes is read only when the timer is armed, so a changed
                         // setting takes effect after the next lock or rebuild. Timeout ends with

@@ -81,10 +81,11 @@ namespace Client.Controls.Behaviors
         public string ParaString { get; set; }
         /// <summary>
         /// The LostFocus subscription is made on Loaded. If Loaded fires more than once, the
-        /// earlier subscription is replaced without being disposed.
+        /// earlier subscription is disposed before it is replaced.
         /// </summary>
         private void AssociatedObject_Loaded(object sender, RoutedEventArgs e)
         {
+            lostChanged?.Dispose();
             lostChanged = Observable.FromEventPattern<RoutedEventArgs>(AssociatedObject, "LostFocus")
           .Select(t =>
           {

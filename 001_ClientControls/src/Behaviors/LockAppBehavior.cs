@@ -80,11 +80,14 @@ namespace Client.Controls.Behaviors
 
 
         /// <summary>
-        /// Loaded and Unloaded handlers are not removed here.
+        /// Removes the Loaded and Unloaded handlers and stops watching this element's input.
         /// </summary>
         protected override void OnDetaching()
         {
             base.OnDetaching();
+            AssociatedObject.Loaded -= AssociatedObject_Loaded;
+            AssociatedObject.Unloaded -= AssociatedObject_Unloaded;
+            LockAppHelper.DetachedObservableKeyMouse(AssociatedObject);
         }
     }
 
@@ -132,8 +135,8 @@ namespace Client.Controls.Behaviors
         protected override void OnAttached()
         {
             base.OnAttached();
-            // The window is looked up once during attach. If the element is not yet in a window,
-            // window is null and nothing is hooked.
+            // The window is looked up during attach. If the element is not yet in a window, it is
+            // looked up again once the element loads.
             var window = Window.GetWindow(AssociatedObject);
             // A Window is excluded because AlwaysUnLockCurrentBehavior handles that case.
             if (AssociatedObject != null && !(AssociatedObject is Window) && window is Window)
@@ -141,7 +144,24 @@ namespace Client.Controls.Behaviors
                 window.Loaded += AssociatedObject_Loaded;
                 window.Unloaded += AssociatedObject_Unloaded;
             }
+            else if (AssociatedObject != null && !(AssociatedObject is Window))
+                AssociatedObject.Loaded += Element_Loaded;
 
+        }
+
+        /// <summary>
+        /// The element loads together with its window, so the window's Loaded step runs here and
+        /// only its Unloaded is hooked.
+        /// </summary>
+        private void Element_Loaded(object sender, RoutedEventArgs e)
+        {
+            var window = Window.GetWindow(AssociatedObject);
+            if (window != null)
+            {
+                AssociatedObject.Loaded -= Element_Loaded;
+                window.Unloaded += AssociatedObject_Unloaded;
+                AssociatedObject_Loaded(window, e);
+            }
         }
 
         private void AssociatedObject_Unloaded(object sender, RoutedEventArgs e)

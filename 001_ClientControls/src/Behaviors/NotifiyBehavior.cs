@@ -44,6 +44,7 @@ namespace Client.Controls.Behaviors
             }));
 
         private System.Windows.Forms.NotifyIcon notifyIcon;
+        private Prism.Events.SubscriptionToken disposeNotifyToken;
 
         public static readonly RoutedEvent MouseClickEvent =
              EventManager.RegisterRoutedEvent(
@@ -127,11 +128,12 @@ namespace Client.Controls.Behaviors
             notifyIcon.ContextMenu = new System.Windows.Forms.ContextMenu();
             notifyIcon.MouseDoubleClick += OnMouseDoubleClick;
             notifyIcon.MouseClick += NotifyIcon_MouseClick;
+            notifyIcon.MouseClick += OnMouseClick;
             Dispatcher.ShutdownStarted += OnDispatcherShutdownStarted;
             // Shutdown order is: close the current file through the service, remove the tray icon,
             // then delete the domain DB for that file. The finally block always exits the process,
             // even if cleanup throws.
-            EventAggregatorHelper.EventAggregator.GetEvent<MessageEvent>().Subscribe("DisposeNotify", (Arg) =>
+            disposeNotifyToken = EventAggregatorHelper.EventAggregator.GetEvent<MessageEvent>().Subscribe("DisposeNotify", (Arg) =>
               {
                   try
                   {
@@ -157,6 +159,18 @@ namespace Client.Controls.Behaviors
                       Environment.Exit(Environment.ExitCode);
                   }
               }, true);
+        }
+
+        /// <summary>
+        /// Removes the tray icon and releases the shutdown handler and the "DisposeNotify"
+        /// subscription.
+        /// </summary>
+        protected override void OnDetaching()
+        {
+            base.OnDetaching();
+            Dispatcher.ShutdownStarted -= OnDispatcherShutdownStarted;
+            EventAggregatorHelper.EventAggregator.GetEvent<MessageEvent>().Unsubscribe("DisposeNotify", disposeNotifyToken);
+            notifyIcon.Dispose();
         }
 
         public bool HasLogin
@@ -220,6 +234,7 @@ namespace Client.Controls.Behaviors
             {
                 return;
             }
+            OnRaiseEvent(MouseDoubleClickEvent, new MouseButtonEventArgs(InputManager.Current.PrimaryMouseDevice, 0, ToMouseButton(e.Button)));
             // In ShowMemory mode a double-click only restores a minimised main window, maximised.
             // It does not open the memories view.
             if (CacheService.Current.ViewProcess == CurrentViewProcess.ShowMemory)//如果是忆

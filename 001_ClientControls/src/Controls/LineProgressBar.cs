@@ -52,6 +52,7 @@ namespace Client.Controls.Controls
         }
         protected override void OnValueChanged(double oldValue, double newValue)
         {
+            base.OnValueChanged(oldValue, newValue);
             if (Track != null)
             {
                 GetBigSB();
@@ -59,9 +60,9 @@ namespace Client.Controls.Controls
         }
         private void GetBigSB()
         {
-            double percent = this.Value / 100;
+            double percent = this.Maximum <= this.Minimum ? 1.0 : (this.Value - this.Minimum) / (this.Maximum - this.Minimum);
 
-            // A track 300 wide with Value 40 gives 300 × 0.4 = 120, reached over 0.2 s.
+            // A track 300 wide with Value 40 of 0 to 100 gives 300 × 0.4 = 120, reached over 0.2 s.
             double value = this.Track.ActualWidth * percent;
             Storyboard sb = new Storyboard();
             DoubleAnimationUsingKeyFrames animation = new DoubleAnimationUsingKeyFrames();

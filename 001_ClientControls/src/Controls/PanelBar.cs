@@ -50,6 +50,7 @@ namespace Client.Controls.Controls
 
         protected override Size MeasureOverride(Size constraint)
         {
+            Size desired = new Size();
             foreach (UIElement element in base.Children)
             {
                 CustomExpander expander = element as CustomExpander;
@@ -58,10 +59,10 @@ namespace Client.Controls.Controls
                     if (expander.IsExpanded)
                     {
                         double value = 0.0;
-                        // If the constraint is smaller than the reserved headers, the open section
-                        // keeps its previous height.
+                        // If the constraint is smaller than the reserved headers, or unbounded, the
+                        // open section keeps its previous height.
                         value = constraint.Height - this.stayHeight;
-                        if (value > 0.0)
+                        if (value > 0.0 && !double.IsInfinity(value))
                         {
                             expander.Height = value;
                         }
@@ -72,10 +73,12 @@ namespace Client.Controls.Controls
                     }
                 }
                 element.Measure(constraint);
+                desired.Width = Math.Max(desired.Width, element.DesiredSize.Width);
+                desired.Height += element.DesiredSize.Height;
             }
             // The panel reports the full space it is offered as its desired size, not the size of
-            // its children.
-            return constraint;
+            // its children; in an unbounded direction it reports what its children need.
+            return new Size(double.IsInfinity(constraint.Width) ? desired.Width : constraint.Width, double.IsInfinity(constraint.Height) ? desired.Height : constraint.Height);
         }
 
         private void OnExpanded_Event(object sender, RoutedEventArgs e)

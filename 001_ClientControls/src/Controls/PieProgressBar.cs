@@ -40,6 +40,7 @@ namespace Client.Controls.Controls
         }
         protected override void OnValueChanged(double oldValue, double newValue)
         {
+            base.OnValueChanged(oldValue, newValue);
             // Value changes before the template supplies PART_Arc are skipped. The call in
             // OnApplyTemplate catches up to the current Value.
             if (Arc != null)

@@ -44,6 +44,7 @@ namespace Client.Controls.Controls
         }
         protected override void OnValueChanged(double oldValue, double newValue)
         {
+            base.OnValueChanged(oldValue, newValue);
             // Nothing is animated until the template has supplied PART_Track.
             if (Track != null)
             {

@@ -16,8 +16,9 @@ namespace Client.Controls.Triggers
 
         /// <summary>
         /// Looks up the target's method by name through reflection. With Para set, it first tries
-        /// an overload matched on parameter types, otherwise it falls back to the first method with
-        /// that name and passes Para as the only argument.
+        /// an overload taking Para's exact type, otherwise it falls back to the first overload with
+        /// one parameter that accepts Para, then to a parameterless one called without Para.
+        /// Without Para it calls the parameterless overload; a missing method is not called.
         /// </summary>
         protected override void Invoke(object parameter)
         {
@@ -38,17 +39,16 @@ namespace Client.Controls.Triggers
                 }
                 else
                 {
-                    method = typeInfo.GetMethods().FirstOrDefault(t => t.Name == this.MethodName);
+                    method = typeInfo.GetMethods().FirstOrDefault(t => t.Name == this.MethodName && t.GetParameters().Length == 1 && t.GetParameters()[0].ParameterType.IsInstanceOfType(Para))
+                        ?? typeInfo.GetMethods().FirstOrDefault(t => t.Name == this.MethodName && t.GetParameters().Length == 0);
                     if (method != null)
-                        method.Invoke(this.TargetObject, new object[] { Para });
+                        method.Invoke(this.TargetObject, method.GetParameters().Length == 0 ? null : new object[] { Para });
                 }
             }
             else
             {
-                // With no Para set, a missing method name gives null here and the Invoke below
-                // throws.
-                method = typeInfo.GetMethods().FirstOrDefault(t => t.Name == this.MethodName);
-                method.Invoke(this.TargetObject, null);
+                method = typeInfo.GetMethods().FirstOrDefault(t => t.Name == this.MethodName && t.GetParameters().Length == 0);
+                method?.Invoke(this.TargetObject, null);
             }
 
         }

@@ -28,8 +28,8 @@ namespace Client.Controls.Triggers
         public static readonly DependencyProperty WindowTitleProperty =
             DependencyProperty.Register("WindowTitle", typeof(string), typeof(PopWindowTrigger), new PropertyMetadata(null));
         /// <summary>
-        /// Static list that only grows; it holds every confirm data context assigned below for the
-        /// life of the process.
+        /// Static list of the confirm data contexts assigned below; each is removed when its window
+        /// closes.
         /// </summary>
         public static List<object> Objs = new List<object>();
 
@@ -51,7 +51,7 @@ namespace Client.Controls.Triggers
                 var contentControl = this.WindowContent as System.Windows.Controls.ContentControl;
                 // A hosted child's own DataContext wins over the request content, so the view
                 // model check below runs against the child's view model.
-                if (contentControl != null&& contentControl.Content!=null)
+                if (contentControl != null&& contentControl.Content is FrameworkElement)
                 {
                     contentControl.DataContext = (contentControl.Content as FrameworkElement).DataContext;
                 }
@@ -86,7 +86,11 @@ namespace Client.Controls.Triggers
 
                 // Activated again once the content loads, because Activate before Show has no
                 // visible window to focus.
-                this.WindowContent.Loaded += (sender,e) => { window.Activate(); };
+                RoutedEventHandler activate = (sender,e) => { window.Activate(); };
+                this.WindowContent.Loaded += activate;
+                // On close the shared content leaves the window and drops this handler, so the
+                // next request can host it again.
+                window.Closed += (sender, e) => { this.WindowContent.Loaded -= activate; window.Content = null; Objs.Remove(window.DataContext); };
                
                 window.Activate();
                 window.Loaded += Window_Loaded;
@@ -120,6 +124,8 @@ namespace Client.Controls.Triggers
 
                     window.Loaded += Window_Loaded;
                     window.Unloaded += Window_Unloaded;
+                    // On close the child goes back into the template window for the next request.
+                    window.Closed += (sender, e) => { window.Content = null; (contentWindow.Content as System.Windows.Controls.Grid).Children.Insert(0, co); };
 
                     window.Show();
                     window.Activate();
@@ -129,6 +135,8 @@ namespace Client.Controls.Triggers
                 else
                 {
                   var win=  Window.GetWindow(this.WindowContent);
+                    this.WindowContent.Loaded -= Window_Loaded;
+                    this.WindowContent.Unloaded -= Window_Unloaded;
                     this.WindowContent.Loaded += Window_Loaded;
                     this.WindowContent.Unloaded += Window_Unloaded;
                     // Base Prism action builds and shows the window; the handlers are attached to

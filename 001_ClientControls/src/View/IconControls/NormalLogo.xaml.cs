@@ -119,7 +119,7 @@ namespace Client.Controls.View.IconControls
         }
         /// <summary>
         /// Default "zh-CN". The same selection is repeated in gpath_Loaded, so the two must be kept
-        /// in step.
+        /// in step. A non-English culture shows gpath only while IsCN is true.
         /// </summary>
         public static readonly DependencyProperty CulNameProperty =
             DependencyProperty.Register("CulName", typeof(string), typeof(NormalLogo), new PropertyMetadata("zh-CN", new PropertyChangedCallback((sender, e) =>
@@ -131,7 +131,7 @@ namespace Client.Controls.View.IconControls
                     thissender.PGrid.Visibility = Visibility.Visible;
                     thissender.gpath.Visibility = Visibility.Collapsed;
                 }
-                else if (e.NewValue.ToString().Contains("en-") == !true)
+                else if (e.NewValue.ToString().Contains("en-") == !true && (sender as NormalLogo).IsCN)
                 {
                     NormalLogo thissender = sender as NormalLogo;
                     thissender.PGrid.Visibility = Visibility.Collapsed;
@@ -167,7 +167,7 @@ namespace Client.Controls.View.IconControls
                 PGrid.Visibility = Visibility.Visible;
                 gpath.Visibility = Visibility.Collapsed;
             }
-            else if (CulName.Contains("en-") == !true)
+            else if (CulName.Contains("en-") == !true && IsCN)
             {
                 PGrid.Visibility = Visibility.Collapsed;
                 gpath.Visibility = Visibility.Visible;
