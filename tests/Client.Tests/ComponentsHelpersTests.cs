@@ -75,8 +75,13 @@ namespace Client.Tests
             Assert.True(PdfHelper.CanOpenPdfWithPassword(path, "secret"));
             Assert.False(PdfHelper.CanOpenPdfWithPassword(path, "wrong"));
             Assert.Equal(2, PdfHelper.GetPdfPagesCount(path, "secret"));
-            using (var thumbnail = Image.FromFile(PdfHelper.GetPdfFirstPageThumbnailPath(path, "secret")))
+            var before = Directory.GetFiles(Path.GetTempPath(), "*.tmp");
+            var thumbnailPath = PdfHelper.GetPdfFirstPageThumbnailPath(path, "secret");
+            // The full-size page image is not left behind beside the thumbnail.
+            Assert.Equal(new[] { thumbnailPath }, Directory.GetFiles(Path.GetTempPath(), "*.tmp").Except(before));
+            using (var thumbnail = Image.FromFile(thumbnailPath))
                 Assert.Equal(300, thumbnail.Width);
+            System.IO.File.Delete(thumbnailPath);
         }
 
         // Each case takes its own arm of GetResult's switch: -2000 and -2003.

@@ -246,6 +246,7 @@ namespace Client.Modules.Components.LocalHelper
             else
             {
                 // Without a working reader the server steps are left for the next Init.
+                DisposedDevice();
                 ChangeStatus(FingerStatus.InitError);
                 return false;
             }
@@ -366,7 +367,6 @@ namespace Client.Modules.Components.LocalHelper
                 {
                     ChangeStatus(start);
                     int ret = func();
-                    ret = 0;
                     if (ret != FPAPI.F_OK)
                     {
                         ChangeStatus(failed);

@@ -91,8 +91,10 @@ namespace Client.Modules.Components.LocalHelper
                         ret = DLD_XDesign.wsGetAgentInfo(fingerMain.appSoap, fingerMain.AppId, fingerMain.AuthenId, fingerMain.AuthenPwd,
                          fingerMain.lstrUsrMsg, ref liRet);
                     }
-                    catch
-                    {                        
+                    catch (Exception ex)
+                    {
+                        Exception?.Invoke(ex);
+                        return;
                     }
                     // A zero pointer gives a null string here, which is only logged.
                     string AgentInfo = Marshal.PtrToStringAnsi(ret);

@@ -117,6 +117,8 @@ namespace Client.Modules.Components.LocalHelper
             var imgstreamlist = Pdf2JpgFile(pdfPath, pageNumList, password);
 
             var imgbytelist = GetImageThumbnailsFile(imgstreamlist);
+            // The full-size page images are only a step towards the thumbnails.
+            imgstreamlist?.ForEach(File.Delete);
 
             return imgbytelist;
         }
@@ -182,9 +184,9 @@ namespace Client.Modules.Components.LocalHelper
                     catch (Aspose.Pdf.Exceptions.InvalidPasswordException ipe)
                     {
                         Lib.Log.Log.Error(ipe.Message, ipe);
-                        // On a password error the message text is added in place of a path, so the
-                        // list keeps one entry per requested page.
-                        imgstreams.Add(ipe.Message);
+                        // A password error on a page gives null, as it does when opening the
+                        // document.
+                        return null;
                     }
 
                 }

@@ -60,16 +60,16 @@ namespace Client.Modules.Components.LocalHelper
                Console.WriteLine(X.EventArgs.Name.ToString());
                string str = X.EventArgs.Name;
 
-               // Only device names containing USB# are parsed, and VID and PID are read from the
-               // segment after it.
-               string patternsleq = @"USB#";
+               // Only device names with a USB#VID_xxxx&PID_xxxx segment are parsed (a root hub has
+               // none), and VID and PID are read from it.
+               string patternsleq = @"USB#VID_[0-9A-Fa-f]+&PID_[0-9A-Fa-f]+[^#]*#";
                var matches = Regex.IsMatch(str, patternsleq);
                if (matches)
                {
                    patternsleq = @"(?<=\#VID_)(.*)(?=\&)";
                    string _VID = Regex.Match(str, patternsleq).Value.Split('&').First().Split('#').First();
                    // The hex ID is stored as a decimal string, e.g. hex 1A2B becomes "6699", to
-                   // compare with FingerHelper values; a non-hex value throws here.
+                   // compare with FingerHelper values.
                    _VID = Convert.ToInt32(_VID, 16).ToString();
 
                    patternsleq = @"(?<=\&PID_)(.*)(?=\#)";

@@ -71,9 +71,9 @@ namespace Client.Modules.Components.Views
                                 Console.WriteLine(X.EventArgs.Action.ToString());
                                 Console.WriteLine(X.EventArgs.Name.ToString());
                                 var r = X.EventArgs.Name;
-                                string par = @"USB#";
-                                // Only device names containing "USB#" are parsed; other interface
-                                // names are ignored.
+                                string par = @"USB#VID_[0-9A-Fa-f]+&PID_[0-9A-Fa-f]+[^#]*#";
+                                // Only device names with a "USB#VID_xxxx&PID_xxxx" segment are
+                                // parsed; other interface names, such as a root hub, are ignored.
                                 bool result = Regex.IsMatch(r, par);
                                 if (result == true)
                                 {
@@ -108,9 +108,9 @@ namespace Client.Modules.Components.Views
                                         string _device = LocalHelper.FingerHelper.Figure._Device.GetDeviceName(LocalHelper.FingerHelper.Figure._Device.GetDeviceCode());
                                         string _devselect = LocalHelper.FingerHelper.Figure._Device.GetDeviceList();
 
-                                        // Unlike the arrival branch, an empty device list also
-                                        // leads to disposing the device.
-                                        if (string.IsNullOrEmpty(_devselect) || _devselect.Contains(_device))
+                                        // The device is disposed when the device list is empty or
+                                        // no longer contains the current device name.
+                                        if (string.IsNullOrEmpty(_devselect) || !_devselect.Contains(_device))
                                         {
                                             Console.WriteLine("Not Finger Device!");
                                             LocalHelper.FingerHelper.Figure.DisposedDevice();

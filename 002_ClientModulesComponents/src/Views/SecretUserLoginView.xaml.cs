@@ -88,9 +88,9 @@ namespace Client.Modules.Components.Views
                 Console.WriteLine(X.EventArgs.Name.ToString());
 
                 var name = X.EventArgs.Name;
-                var pattern = @"USB#";
-                // Only names with a "USB#" segment carry VID and PID parts. Other device
-                // interfaces are ignored.
+                var pattern = @"USB#VID_[0-9A-Fa-f]+&PID_[0-9A-Fa-f]+[^#]*#";
+                // Only names with a "USB#VID_xxxx&PID_xxxx" segment are parsed. Other device
+                // interfaces, such as a root hub, are ignored.
                 bool iscontain = Regex.IsMatch(name, pattern);
                 if (iscontain)
                 {
@@ -151,10 +151,10 @@ namespace Client.Modules.Components.Views
 
                         var result = FingerHelper.Figure._Device.GetDeviceList();
 
-                        // The device is disposed when the device list is empty or still contains
-                        // the current device name. The UI is then forced into the init-error
-                        // state.
-                        if (string.IsNullOrEmpty(result) || result.Contains(name0))
+                        // The device is disposed when the device list is empty or no longer
+                        // contains the current device name. The UI is then forced into the
+                        // init-error state.
+                        if (string.IsNullOrEmpty(result) || !result.Contains(name0))
                         {
                             Console.WriteLine("Not Finger Device!");
 
@@ -437,14 +437,22 @@ namespace Client.Modules.Components.Views
 
         private void SecretUserLoginView_Unloaded(object sender, RoutedEventArgs e)
         {
+            // The USB watch ends with the view; Loaded starts it again.
+            MonitorUSB?.Dispose();
+            MonitorUSB = null;
         }
 
         /// <summary>
         /// Switches straight to fingerprint mode when the offline finger type is configured, unless
         /// an earlier fingerprint login has failed. In that case the view stays on password entry.
+        /// A USB watch that Unloaded ended is started again.
         /// </summary>
         private void SecretUserLoginView_Loaded(object sender, RoutedEventArgs e)
         {
+            if (MonitorUSB == null)
+            {
+                InitUSBMonitor();
+            }
             if (CacheService.Current.IsOffVersion && CacheService.Current.OffType == OffType.Finger && !CacheService.Current.IsFingerLoginFailed)
             {
                 IsFigureLogin = true;
