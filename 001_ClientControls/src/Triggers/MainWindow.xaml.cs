@@ -17,8 +17,8 @@ namespace Client.Controls.Triggers
         /// <summary>
         /// Looks up the target's method by name through reflection. With Para set, it first tries
         /// an overload taking Para's exact type, otherwise it falls back to the first overload with
-        /// one parameter that accepts Para, then to a parameterless one called without Para.
-        /// Without Para it calls the parameterless overload; a missing method is not called.
+        /// one parameter that accepts Para. Without Para it calls the parameterless overload; a
+        /// missing method is not called.
         /// </summary>
         protected override void Invoke(object parameter)
         {
@@ -39,10 +39,9 @@ namespace Client.Controls.Triggers
                 }
                 else
                 {
-                    method = typeInfo.GetMethods().FirstOrDefault(t => t.Name == this.MethodName && t.GetParameters().Length == 1 && t.GetParameters()[0].ParameterType.IsInstanceOfType(Para))
-                        ?? typeInfo.GetMethods().FirstOrDefault(t => t.Name == this.MethodName && t.GetParameters().Length == 0);
+                    method = typeInfo.GetMethods().FirstOrDefault(t => t.Name == this.MethodName && t.GetParameters().Length == 1 && t.GetParameters()[0].ParameterType.IsInstanceOfType(Para));
                     if (method != null)
-                        method.Invoke(this.TargetObject, method.GetParameters().Length == 0 ? null : new object[] { Para });
+                        method.Invoke(this.TargetObject, new object[] { Para });
                 }
             }
             else

@@ -437,22 +437,14 @@ namespace Client.Modules.Components.Views
 
         private void SecretUserLoginView_Unloaded(object sender, RoutedEventArgs e)
         {
-            // The USB watch ends with the view; Loaded starts it again.
-            MonitorUSB?.Dispose();
-            MonitorUSB = null;
         }
 
         /// <summary>
         /// Switches straight to fingerprint mode when the offline finger type is configured, unless
         /// an earlier fingerprint login has failed. In that case the view stays on password entry.
-        /// A USB watch that Unloaded ended is started again.
         /// </summary>
         private void SecretUserLoginView_Loaded(object sender, RoutedEventArgs e)
         {
-            if (MonitorUSB == null)
-            {
-                InitUSBMonitor();
-            }
             if (CacheService.Current.IsOffVersion && CacheService.Current.OffType == OffType.Finger && !CacheService.Current.IsFingerLoginFailed)
             {
                 IsFigureLogin = true;
