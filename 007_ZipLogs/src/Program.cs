@@ -118,8 +118,8 @@ namespace ZipLogs
 
             try
             {
-                // Each log folder keeps its own name under the staging folder, so the archive has one
-                // top-level folder per match.
+                // Each log folder keeps its own name under the staging folder, so the archive has
+                // one top-level folder per match.
                 paths.ForEach(path =>
                 {
                     var tmp = Path.Combine(copytmp, Path.GetFileName(path));
