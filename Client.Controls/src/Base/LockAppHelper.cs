@@ -78,7 +78,7 @@ namespace Client.Controls.Base
                 .Throttle(TimeSpan.FromSeconds(DelaySeconds))
                 .DistinctUntilChanged();
 
-            ObservableKeyMouseEvents keyMouseMonitor = new ObservableKeyMouseEvents()
+            return new ObservableKeyMouseEvents()
             {
                 PreviewMouseMove = PreviewMouseMove,
                 PreviewKeyDown = PreviewKeyDown,
@@ -86,8 +86,6 @@ namespace Client.Controls.Base
                 PreviewMouseDown = PreviewMouseDown,
                 PreviewMouseUp = PreviewMouseUp
             };
-
-            return keyMouseMonitor;
         }
 
         public static List<DependencyObject> AttchedElements { get; set; } = new List<DependencyObject>();

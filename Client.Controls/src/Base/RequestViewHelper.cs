@@ -239,7 +239,7 @@ namespace Client.Controls.Base
             window.Style = style;
             window.WindowStartupLocation = WindowStartupLocation.CenterScreen;
             window.Topmost = true;
-            RoutedEventHandler loadedHandler = (sender0, e0) =>
+            RoutedEventHandler loadedHandler = (sender, e) =>
             {
                 // Loading the view pauses the start timer, in the same way as Window_Loaded.
                 LockHelper.LockInfo.IsLockApp = false;
@@ -271,7 +271,7 @@ namespace Client.Controls.Base
             window.Loaded += loadedHandler;
             window.Unloaded += Window_Unloaded;
             // Each resize re-centres the window on the main window.
-            window.SizeChanged += (sender2, e4) =>
+            window.SizeChanged += (sender, e) =>
             {
                 window.Left = Application.Current.MainWindow.Left + (Application.Current.MainWindow.ActualWidth - window.ActualWidth) / 2;
                 window.Top = Application.Current.MainWindow.Top + (Application.Current.MainWindow.ActualHeight - window.ActualHeight) / 2;

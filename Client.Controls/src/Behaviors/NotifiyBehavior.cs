@@ -33,13 +33,13 @@ namespace Client.Controls.Behaviors
             }));
 
         public static readonly DependencyProperty NotifyMenuItemsProperty =
-            DependencyProperty.Register("NotifyMenuItems", typeof(ObservableCollection<MenuInfoVModel>), typeof(NotifiyBehavior), new PropertyMetadata(null, (S, E) =>
+            DependencyProperty.Register("NotifyMenuItems", typeof(ObservableCollection<MenuInfoVModel>), typeof(NotifiyBehavior), new PropertyMetadata(null, (d, e) =>
             {
                 // NotifyMenus must be set before the items, or this line throws on a null menu.
-                if (E.NewValue != null)
+                if (e.NewValue != null)
                 {
-                    var menus = (S as NotifiyBehavior).NotifyMenus;
-                    menus.ItemsSource = E.NewValue as ObservableCollection<MenuInfoVModel>;
+                    var menus = (d as NotifiyBehavior).NotifyMenus;
+                    menus.ItemsSource = e.NewValue as ObservableCollection<MenuInfoVModel>;
                 }
             }));
 
@@ -60,12 +60,12 @@ namespace Client.Controls.Behaviors
 
         public static readonly DependencyProperty TextProperty =
             DependencyProperty.Register("Text", typeof(string), typeof(NotifiyBehavior),
-                new PropertyMetadata("", (send, e) =>
+                new PropertyMetadata("", (d, e) =>
                 {
                     // Before attach, notifyIcon is null. OnAttached copies Text across then.
-                    if (e.NewValue != null && (send as NotifiyBehavior).notifyIcon != null)
+                    if (e.NewValue != null && (d as NotifiyBehavior).notifyIcon != null)
                     {
-                        (send as NotifiyBehavior).notifyIcon.Text = e.NewValue.ToString();
+                        (d as NotifiyBehavior).notifyIcon.Text = e.NewValue.ToString();
                     }
                 }));
 
@@ -147,9 +147,9 @@ namespace Client.Controls.Behaviors
                           STSHelper.DeleteDomainDB(currentFile);
                       }                      
                   }
-                  catch (Exception eee)
+                  catch (Exception ex)
                   {
-                      Log.Info("Close Error->", eee);
+                      Log.Info("Close Error->", ex);
                   }
                   finally
                   {
@@ -195,22 +195,20 @@ namespace Client.Controls.Behaviors
             {
                 return;
             }
-            var arg = e;
-            if (arg != null && arg.Button == System.Windows.Forms.MouseButtons.Left)
+            if (e != null && e.Button == System.Windows.Forms.MouseButtons.Left)
             {
                 Log.Info("NotifyIcon_MouseClick->ShowOrHideFloatWindow");
                 MessageBase.NotifyObject("ShowOrHideFloatWindow", true); //left click
             }
 
-            if (arg != null && arg.Button == System.Windows.Forms.MouseButtons.Right)
+            if (e != null && e.Button == System.Windows.Forms.MouseButtons.Right)
             {
-                var ccc = NotifyMenus;
-                var aaa = NotifyMenus?.ItemsSource;
-                if (ccc != null)
+                var menu = NotifyMenus;
+                if (menu != null)
                 {
                     // StaysOpen false lets the menu close when the user clicks elsewhere.
-                    ccc.IsOpen = true;
-                    ccc.StaysOpen = false;
+                    menu.IsOpen = true;
+                    menu.StaysOpen = false;
                 }
             }
         }

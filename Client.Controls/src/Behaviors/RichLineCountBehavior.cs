@@ -25,7 +25,6 @@ namespace Client.Controls.Behaviors
 
             this.AssociatedObject.Loaded += AssociatedObject_Loaded;
 
-            MFModel model = AssociatedObject.DataContext as MFModel;
             // Only size changes are observed. Text that grows the box triggers a resize, so it is
             // still covered.
             sizeChanged = Observable.FromEventPattern<SizeChangedEventArgs>(AssociatedObject, "SizeChanged")

@@ -38,9 +38,9 @@ namespace Client.Controls.Controls
             this.Track = this.Template.FindName("PART_Track", this) as FrameworkElement;
             this.PART_tb = this.Template.FindName("PART_tb", this) as FrameworkElement;
             // Each template application adds another Loaded handler.
-            this.Loaded += RocketProgressBar_Loaded;
+            this.Loaded += LineProgressBar_Loaded;
         }
-        void RocketProgressBar_Loaded(object sender, RoutedEventArgs e)
+        void LineProgressBar_Loaded(object sender, RoutedEventArgs e)
         {
             if (!ShowPercent)
             {

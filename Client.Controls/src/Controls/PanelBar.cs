@@ -84,12 +84,12 @@ namespace Client.Controls.Controls
         private void OnExpanded_Event(object sender, RoutedEventArgs e)
         {
             CustomExpander expander = sender as CustomExpander;
-            foreach (object obj2 in base.Children)
+            foreach (object child in base.Children)
             {
-                CustomExpander expander2 = obj2 as CustomExpander;
-                if ((expander2 != null) && (expander2 != expander))
+                CustomExpander other = child as CustomExpander;
+                if ((other != null) && (other != expander))
                 {
-                    expander2.IsExpanded = false;
+                    other.IsExpanded = false;
                 }
             }
             // Reapplies the section heights straight away, using the panel's last desired size as

@@ -34,7 +34,7 @@ namespace Client.Controls.Controls
             // Animates to the current Value as soon as the template is applied.
             GetBigSB();
         }
-        void RocketProgressBar_Loaded(object sender, RoutedEventArgs e)
+        void PieProgressBar_Loaded(object sender, RoutedEventArgs e)
         {
             GetBigSB();
         }

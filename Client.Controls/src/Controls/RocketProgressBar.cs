@@ -80,7 +80,7 @@ namespace Client.Controls.Controls
             Storyboard StoryboardFillBack = new Storyboard();
             // Fill height is 200 × percent, so 45 gives 90, reached over 0.5 s. This storyboard
             // only starts when the rocket storyboard completes.
-            var animationFillBack = BuildDouleKeyFrames(StoryboardFillBack, FillBack, new PropertyPath("(FrameworkElement.Height)"), BuildKeyFrame(percent * 200, 0.5));
+            BuildDouleKeyFrames(StoryboardFillBack, FillBack, new PropertyPath("(FrameworkElement.Height)"), BuildKeyFrame(percent * 200, 0.5));
 
             #endregion
             #region Storyboard Storyboard
@@ -88,15 +88,15 @@ namespace Client.Controls.Controls
             Storyboard Storyboard = new Storyboard();
             // The path start fraction equals percent, so at 45 the rocket sits 45% of the way
             // along the path.
-            var animationPath = BuildDouleKeyFrames(Storyboard, PathListBox, new PropertyPath("(ec:PathListBox.LayoutPaths)[0].(ec:LayoutPath.Start)"), BuildKeyFrame(percent, 0.5));
+            BuildDouleKeyFrames(Storyboard, PathListBox, new PropertyPath("(ec:PathListBox.LayoutPaths)[0].(ec:LayoutPath.Start)"), BuildKeyFrame(percent, 0.5));
 
             // From 70 upward the rocket shrinks, using scale (1 − percent) × 3. That gives 0.9 at
             // 70, 0.3 at 90 and 0 at 100.
             if (this.Value >= 70)
             {
-                var animationScaleY = BuildDouleKeyFrames(Storyboard, PathListBox, new PropertyPath("(UIElement.RenderTransform).(TransformGroup.Children)[0].(ScaleTransform.ScaleY)"), BuildKeyFrame((1 - percent) * 3, 0.5));
+                BuildDouleKeyFrames(Storyboard, PathListBox, new PropertyPath("(UIElement.RenderTransform).(TransformGroup.Children)[0].(ScaleTransform.ScaleY)"), BuildKeyFrame((1 - percent) * 3, 0.5));
 
-                var animationScaleX = BuildDouleKeyFrames(Storyboard, PathListBox, new PropertyPath("(UIElement.RenderTransform).(TransformGroup.Children)[0].(ScaleTransform.ScaleX)"), BuildKeyFrame((1 - percent) * 3, 0.5));
+                BuildDouleKeyFrames(Storyboard, PathListBox, new PropertyPath("(UIElement.RenderTransform).(TransformGroup.Children)[0].(ScaleTransform.ScaleX)"), BuildKeyFrame((1 - percent) * 3, 0.5));
             }
             // New storyboards and a new handler are built on every value change.
             Storyboard.Completed += new EventHandler((sender, e) =>
@@ -109,8 +109,7 @@ namespace Client.Controls.Controls
                 {
                     if (CompletedEvent != null)
                     {
-                        RoutedEventArgs args = new RoutedEventArgs(CompletedEvent, this);
-                        RaiseEvent(args);
+                        RaiseEvent(new RoutedEventArgs(CompletedEvent, this));
                     }
 
                 }

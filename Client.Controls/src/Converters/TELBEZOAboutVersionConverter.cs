@@ -18,19 +18,11 @@ namespace Client.Controls.Converters
                     return "";
                 }
 
-                // isWebsite is set but never read; only a parameter equal to "website" changes the
-                // result.
-                bool isWebsite = false;
-                if (parameter != null)
-                {
-                    isWebsite = true;
-                }
-                string str = value.ToString();
                 if (parameter != null && parameter.ToString() == "website")
                 {
                     return Base.LangHelperExtessions.ToAllMatchLangString("StringLabel_AboutCompanyWebSiteKR");
                 }
-                str= Base.LangHelperExtessions.ToAllMatchLangString("StringLabel_" + value.ToString() + "Version");
+                string str = Base.LangHelperExtessions.ToAllMatchLangString("StringLabel_" + value.ToString() + "Version");
                 switch (Client.Service.StaticService.CacheService.Current.SepicalLang)
                 {
                     case "ko-KR":
@@ -117,8 +109,7 @@ namespace Client.Controls.Converters
                 {
                     return "";
                 }
-                string str = value.ToString();
-                str= Base.LangHelperExtessions.ToAllMatchLangString("StringLabel_" + value.ToString() + "Version");
+                string str = Base.LangHelperExtessions.ToAllMatchLangString("StringLabel_" + value.ToString() + "Version");
                 switch (Client.Service.StaticService.CacheService.Current.SepicalLang)
                 {
                     case "ko-KR":

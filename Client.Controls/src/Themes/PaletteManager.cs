@@ -21,8 +21,8 @@ namespace Client.Controls.Themes
             {
                 // Single throws if there is no merged dictionary, or more than one, whose source
                 // contains GenericV2.xaml, and X.Source must not be null.
-                var mergeddictionaries = Application.Current.Resources.MergedDictionaries.Single(X => X.Source.OriginalString.ToLower().Contains("GenericV2.xaml".ToLower()));
-                var defaultItem = mergeddictionaries["paletteManager"]  as PaletteManager;
+                var genericV2Dictionary = Application.Current.Resources.MergedDictionaries.Single(X => X.Source.OriginalString.ToLower().Contains("GenericV2.xaml".ToLower()));
+                var defaultItem = genericV2Dictionary["paletteManager"]  as PaletteManager;
                 // The colour name maps to a file name, e.g. "Dark" gives
                 // .../PallettedColors/Normal/Dark.xaml.
                 _Pallette = new Pallette() { Source = new Uri("/Client.Controls;component/Themes/PallettedColors/Normal/" + colorName+".xaml", UriKind.RelativeOrAbsolute) };
@@ -32,7 +32,7 @@ namespace Client.Controls.Themes
                     // static field above, and takes the old one's place in GenericV2.xaml, so the
                     // brushes change everywhere.
                     defaultItem.Pallette = _Pallette;
-                    mergeddictionaries.MergedDictionaries[0] = _Pallette;
+                    genericV2Dictionary.MergedDictionaries[0] = _Pallette;
                 }
             }));
 
@@ -91,9 +91,9 @@ namespace Client.Controls.Themes
                 }
                 // Only a change from disconnected to connected (false) triggers a refresh, and
                 // only when the current view has finished loading successfully.
-                var flag = bool.Parse(e.NewValue.ToString());
+                var isDisConnected = bool.Parse(e.NewValue.ToString());
                 
-                if(!flag )
+                if(!isDisConnected )
                 {
                     //重连后刷新当前页面数据
                     if(Client.Service.StaticService.CacheService.Current.ViewProcess== Service.StaticService.CurrentViewProcess.Sucess)

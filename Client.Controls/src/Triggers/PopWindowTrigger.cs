@@ -72,14 +72,13 @@ namespace Client.Controls.Triggers
                     this.WindowContent.DataContext = args.Context.Content;
                     Objs.Add(this.WindowContent.DataContext);
                 }
-                var style = this.WindowStyle;
                 var window = new Window() { Title = WindowTitle };
                     // Owned by the main window so the popup stays above it and closes with it.
                     window.Owner = Application.Current.MainWindow;
                     window.DataContext = this.WindowContent.DataContext;
                     window.Content = this.WindowContent;
                     window.WindowStyle = System.Windows.WindowStyle.None;
-                    window.Style = style;
+                    window.Style = this.WindowStyle;
                     window.WindowStartupLocation = WindowStartupLocation.CenterScreen;
                     window.Topmost = true;
                 
@@ -109,23 +108,22 @@ namespace Client.Controls.Triggers
                 var contentWindow = this.WindowContent as Window;
                 if (contentWindow != null)
                 {
-                    var style= contentWindow.Style;
                     var window = new Window() { Title = WindowTitle };
                     window.WindowStyle = System.Windows.WindowStyle.None;
                     // Assumes the content window's root is a Grid whose first child is a Grid. The
                     // child is taken out of the template window because one element can have only
                     // one visual parent.
-                    var co = (contentWindow.Content as System.Windows.Controls.Grid).Children[0] as System.Windows.Controls.Grid;
+                    var innerGrid = (contentWindow.Content as System.Windows.Controls.Grid).Children[0] as System.Windows.Controls.Grid;
                     (contentWindow.Content as System.Windows.Controls.Grid).Children.Remove((contentWindow.Content as System.Windows.Controls.Grid).Children[0]);
-                    window.Content = co;
-                    window.Style = style;
+                    window.Content = innerGrid;
+                    window.Style = contentWindow.Style;
                    window.WindowStartupLocation = WindowStartupLocation.CenterScreen;
                     window.InvalidateVisual();
 
                     window.Loaded += Window_Loaded;
                     window.Unloaded += Window_Unloaded;
                     // On close the child goes back into the template window for the next request.
-                    window.Closed += (sender, e) => { window.Content = null; (contentWindow.Content as System.Windows.Controls.Grid).Children.Insert(0, co); };
+                    window.Closed += (sender, e) => { window.Content = null; (contentWindow.Content as System.Windows.Controls.Grid).Children.Insert(0, innerGrid); };
 
                     window.Show();
                     window.Activate();
@@ -134,7 +132,6 @@ namespace Client.Controls.Triggers
                 }
                 else
                 {
-                  var win=  Window.GetWindow(this.WindowContent);
                     this.WindowContent.Loaded -= Window_Loaded;
                     this.WindowContent.Unloaded -= Window_Unloaded;
                     this.WindowContent.Loaded += Window_Loaded;
@@ -195,14 +192,11 @@ namespace Client.Controls.Triggers
         public static readonly DependencyProperty WindowModeProperty =
             DependencyProperty.Register("WindowMode", typeof(WindowMode), typeof(PopWindowTrigger), new PropertyMetadata(WindowMode.All, (s, e) =>
             {
-                // Checks for null and reads the old and new values, but no other action is taken
-                // when the mode changes.
+                // Checks for null; no action is taken when the mode changes.
                 if(e.NewValue==null)
                 {
                     return;
                 }
-                var newvalue = e.NewValue;;
-                var old = e.OldValue;
                 
 
             }));

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Interactivity;
-using Prism.Interactivity.InteractionRequest;
 using System.ComponentModel;
 
 namespace Client.Controls.Triggers
@@ -19,11 +18,8 @@ namespace Client.Controls.Triggers
 
         protected override void Invoke(object parameter)
         {
-            InteractionRequestedEventArgs args = parameter as InteractionRequestedEventArgs;
-
             if (this.WindowContent is Window)
             {
-                var style = (this.WindowContent as Window).Style;
                 (this.WindowContent as Window).ShowInTaskbar = false;
                 (this.WindowContent as Window).Closing += Window_Closing;
                 (this.WindowContent as Window).Loaded += Window_Loaded;

@@ -48,8 +48,8 @@ namespace Client.Controls.ViewModel
                 {
                     if (r.Confirmed)
                     {
-                        var svm = r.Content as SelectFolderViewModel;
-                        FolderPath = svm.FolderPath;
+                        var dialogViewModel = r.Content as SelectFolderViewModel;
+                        FolderPath = dialogViewModel.FolderPath;
 
                         // ChangePathCommand is optional, so FolderPath is updated even when no one
                         // is listening for the change.
@@ -60,14 +60,14 @@ namespace Client.Controls.ViewModel
             });
 
 
-            OpenCurrentFolderCommand = new RelayCommand((obj) =>
+            OpenCurrentFolderCommand = new RelayCommand((parameter) =>
             {
                 // The parameter must be non-null; ToString is called on it before any check.
-                var path = obj.ToString();
+                var path = parameter.ToString();
                 // Both branches open the same path, because in the else branch path already equals
                 // FolderPath.
                 if (path != FolderPath)
-                    Process.Start(obj.ToString());
+                    Process.Start(parameter.ToString());
                 else
                     Process.Start(FolderPath);
             });

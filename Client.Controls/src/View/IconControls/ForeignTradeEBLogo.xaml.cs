@@ -21,16 +21,16 @@ namespace Client.Controls.View.IconControls
         private void TextBlock_Loaded(object sender, RoutedEventArgs e)
         {
             // The sender is the TextBlock whose Loaded event is wired in the markup.
-            var f = sender as FrameworkElement;
+            var label = sender as FrameworkElement;
             // Any view process other than direct always collapses the debug label, whatever
             // IsDebug holds.
             if (StaticService.CacheService.Current.ViewProcess != StaticService.CurrentViewProcess.direct)
             {
-                f.Visibility = Visibility.Collapsed;
+                label.Visibility = Visibility.Collapsed;
             }
             else
             {
-                f.Visibility = StaticService.CacheService.Current.IsDebug ? Visibility.Visible : Visibility.Collapsed;
+                label.Visibility = StaticService.CacheService.Current.IsDebug ? Visibility.Visible : Visibility.Collapsed;
             }
         }
     }

@@ -14,8 +14,7 @@ namespace Client.Controls.View.IconControls {
                     // Only elements that implement IInverseColor react. Other elements just store
                     // the value.
                     if(s is UIElement element) {
-                        var newValue = e.NewValue;
-                        if(newValue is bool isInverse) {
+                        if(e.NewValue is bool isInverse) {
                             if(element is IInverseColor inverseColorIcon) {
                                 // This always passes Checked, so on PdfRotateViewIcon changing the
                                 // flag resets opacity to 1.0.
@@ -47,8 +46,7 @@ namespace Client.Controls.View.IconControls {
             DependencyProperty.RegisterAttached("IsInverseColor2", typeof(bool), typeof(IconChnageColorAttched), new PropertyMetadata(false,
                 new PropertyChangedCallback((s, e) => {
                     if (s is UIElement element) {
-                        var newValue = e.NewValue;
-                        if (newValue is bool isInverse) {
+                        if (e.NewValue is bool isInverse) {
                             if(element is IInverseColor inverseColorIcon) {
                                 inverseColorIcon.InverseColor(isInverse, ItemMouseType.MouseOver);
                             }

@@ -20,16 +20,16 @@ namespace Client.Controls.View.IconControls
         /// </summary>
         private void TextBlock_Loaded(object sender, RoutedEventArgs e)
         {
-            var f = sender as FrameworkElement;
+            var label = sender as FrameworkElement;
             // Collapsed unless the view process is direct; in direct mode the IsDebug flag
             // decides.
             if (StaticService.CacheService.Current.ViewProcess != StaticService.CurrentViewProcess.direct)
             {
-                f.Visibility = Visibility.Collapsed;
+                label.Visibility = Visibility.Collapsed;
             }
             else
             {
-                f.Visibility = StaticService.CacheService.Current.IsDebug ? Visibility.Visible : Visibility.Collapsed;
+                label.Visibility = StaticService.CacheService.Current.IsDebug ? Visibility.Visible : Visibility.Collapsed;
             }
         }
     }

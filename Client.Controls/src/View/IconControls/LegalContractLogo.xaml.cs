@@ -20,15 +20,15 @@ namespace Client.Controls.View.IconControls
         /// </summary>
         private void TextBlock_Loaded(object sender, RoutedEventArgs e)
         {
-            var f = sender as FrameworkElement;
+            var label = sender as FrameworkElement;
             // Outside the direct view process the debug label is always collapsed.
             if (StaticService.CacheService.Current.ViewProcess != StaticService.CurrentViewProcess.direct)
             {
-                f.Visibility = Visibility.Collapsed;
+                label.Visibility = Visibility.Collapsed;
             }
             else
             {
-                f.Visibility = StaticService.CacheService.Current.IsDebug ? Visibility.Visible : Visibility.Collapsed;
+                label.Visibility = StaticService.CacheService.Current.IsDebug ? Visibility.Visible : Visibility.Collapsed;
             }
         }
     }

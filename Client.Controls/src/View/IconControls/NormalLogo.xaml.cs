@@ -39,15 +39,14 @@ namespace Client.Controls.View.IconControls
             });
         }
         /// <summary>
-        /// Backed by a property registered as IsBigProperty; the CLR name and the registered name
-        /// "IsSmall" differ.
+        /// Backed by IsSmallProperty, registered as "IsSmall".
         /// </summary>
         public bool IsSmall
         {
-            get { return (bool)GetValue(IsBigProperty); }
-            set { SetValue(IsBigProperty, value); }
+            get { return (bool)GetValue(IsSmallProperty); }
+            set { SetValue(IsSmallProperty, value); }
         }
-        public static readonly DependencyProperty IsBigProperty =
+        public static readonly DependencyProperty IsSmallProperty =
              DependencyProperty.Register("IsSmall", typeof(bool), typeof(NormalLogo), new PropertyMetadata(false, (sender, e) =>
              {
                  // Only a change to true acts: the second column collapses to zero width and the
@@ -103,13 +102,13 @@ namespace Client.Controls.View.IconControls
         /// </summary>
         private void TextBlock_Loaded(object sender, RoutedEventArgs e)
         {
-            var img = sender as FrameworkElement;
+            var label = sender as FrameworkElement;
             if (Service.StaticService.CacheService.Current.ViewProcess!= CurrentViewProcess.PService)
             {
-                img.Visibility = Visibility.Collapsed;
+                label.Visibility = Visibility.Collapsed;
                 return;
             }
-            img.Visibility = Service.StaticService.CacheService.Current.IsDebug ? Visibility.Visible : Visibility.Collapsed;
+            label.Visibility = Service.StaticService.CacheService.Current.IsDebug ? Visibility.Visible : Visibility.Collapsed;
         }
 
         public string CulName

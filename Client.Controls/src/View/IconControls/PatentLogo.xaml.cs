@@ -20,13 +20,13 @@ namespace Client.Controls.View.IconControls
         /// </summary>
         private void TextBlock_Loaded(object sender, RoutedEventArgs e)
         {
-            var img = sender as FrameworkElement;
+            var label = sender as FrameworkElement;
             if (CacheService.Current.ViewProcess != CurrentViewProcess.PService)
             {
-                img.Visibility = Visibility.Collapsed;
+                label.Visibility = Visibility.Collapsed;
                 return;
             }
-            img.Visibility = CacheService.Current.IsDebug ? Visibility.Visible : Visibility.Collapsed;
+            label.Visibility = CacheService.Current.IsDebug ? Visibility.Visible : Visibility.Collapsed;
         }
 
         /// <summary>

@@ -21,8 +21,7 @@ namespace Client.Controls.View.IconControls
         private void TextBlock_Loaded(object sender, RoutedEventArgs e)
         {
             FrameworkElement fe = sender as FrameworkElement;
-            var vp = CacheService.Current.ViewProcess;
-            if (vp == Service.StaticService.CurrentViewProcess.ProcessView)
+            if (CacheService.Current.ViewProcess == Service.StaticService.CurrentViewProcess.ProcessView)
                 fe.Visibility = CacheService.Current.IsDebug ? Visibility.Visible : Visibility.Collapsed;
             else
                 fe.Visibility = Visibility.Collapsed;

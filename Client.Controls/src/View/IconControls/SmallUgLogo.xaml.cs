@@ -18,8 +18,7 @@ namespace Client.Controls.View.IconControls
             // Same rule as the patent logo: the marker is visible only in ProcessView with debug
             // mode on, and collapsed in every other case.
             FrameworkElement fe = sender as FrameworkElement;
-            var vp = CacheService.Current.ViewProcess;
-            if (vp == Service.StaticService.CurrentViewProcess.ProcessView)
+            if (CacheService.Current.ViewProcess == Service.StaticService.CurrentViewProcess.ProcessView)
                 fe.Visibility = CacheService.Current.IsDebug ? Visibility.Visible : Visibility.Collapsed;
             else
                 fe.Visibility = Visibility.Collapsed;
