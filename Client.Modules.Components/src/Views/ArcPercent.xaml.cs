@@ -44,7 +44,6 @@ namespace Client.Modules.Components.Views
             if (arc != null)
                 if (e.NewValue is double)
                 {
-                    double val = (double)e.NewValue;
                     arc.GetBigSB();
                 }
         }));

@@ -17,8 +17,7 @@ namespace Client.Modules.Components.Views
             {
                 try
                 {
-                    var r = ("StringLabel_" + val).ToAllMatchLangString();
-                    return r;
+                    return ("StringLabel_" + val).ToAllMatchLangString();
                 }
                 catch
                 {

@@ -66,26 +66,25 @@ namespace Client.Modules.Components.Views
                             .Where(a => (int)a.EventArgs.Action == DeviceArrival || (int)a.EventArgs.Action == DeviceRemoveComplete)
                             .Select(a => a)
                             .Throttle(TimeSpan.FromSeconds(0.2))
-                            .Subscribe(async (X) =>
+                            .Subscribe(async (args) =>
                             {
-                                Console.WriteLine(X.EventArgs.Action.ToString());
-                                Console.WriteLine(X.EventArgs.Name.ToString());
-                                var r = X.EventArgs.Name;
+                                Console.WriteLine(args.EventArgs.Action.ToString());
+                                Console.WriteLine(args.EventArgs.Name.ToString());
+                                var name = args.EventArgs.Name;
                                 string par = @"USB#VID_[0-9A-Fa-f]+&PID_[0-9A-Fa-f]+[^#]*#";
                                 // Only device names with a "USB#VID_xxxx&PID_xxxx" segment are
                                 // parsed; other interface names, such as a root hub, are ignored.
-                                bool result = Regex.IsMatch(r, par);
-                                if (result == true)
+                                if (Regex.IsMatch(name, par) == true)
                                 {
                                     par = @"(?<=\#VID_)(.*)(?=\&)";
                                     //拿到VID16进制数字，ToString把16进制数转10进制数
-                                    string _VID = Regex.Match(r, par).Value.Split('&').First().Split('#').First();//VID
+                                    string _VID = Regex.Match(name, par).Value.Split('&').First().Split('#').First();//VID
                                     _VID = Convert.ToInt32(_VID, 16).ToString();
                                     //拿到PID16进制数字，ToString把16进制数转10进制数
                                     par = @"(?<=\&PID_)(.*)(?=\#)";
-                                    string _PID = Regex.Match(r, par).Value.Split('#').First().Split('&').First();//PID
+                                    string _PID = Regex.Match(name, par).Value.Split('#').First().Split('&').First();//PID
                                     _PID = Convert.ToInt32(_PID, 16).ToString();
-                                    if ((int)X.EventArgs.Action == DeviceArrival)
+                                    if ((int)args.EventArgs.Action == DeviceArrival)
                                     {
                                         //设备插入了，重新连接设备
                                         Console.WriteLine("Start Figure");
@@ -103,7 +102,7 @@ namespace Client.Modules.Components.Views
                                         }
                                     }
 
-                                    if ((int)X.EventArgs.Action == DeviceRemoveComplete)
+                                    if ((int)args.EventArgs.Action == DeviceRemoveComplete)
                                     {
                                         string _device = LocalHelper.FingerHelper.Figure._Device.GetDeviceName(LocalHelper.FingerHelper.Figure._Device.GetDeviceCode());
                                         string _devselect = LocalHelper.FingerHelper.Figure._Device.GetDeviceList();

@@ -22,10 +22,10 @@ namespace Client.Modules.Components.Views
         /// </summary>
         void AssociatedObject_Loaded(object sender, RoutedEventArgs e)
         {
-            this.HandleTranslations();
+            this.HandleTransitions();
         }
 
-        private void HandleTranslations()
+        private void HandleTransitions()
         {
             // The selector is built once; later changes to Items, ForwardTransition or
             // BackwardTransition do not rebuild it.
@@ -85,7 +85,7 @@ namespace Client.Modules.Components.Views
                     LeftRightTransitionBehavior behavior = s as LeftRightTransitionBehavior;
                     if (behavior != null)
                     {
-                        behavior.HandleTranslations();
+                        behavior.HandleTransitions();
                     }
                 }
             }));

@@ -121,10 +121,10 @@ namespace Client.Modules.Components.Views
         /// </summary>
         private void TitleGrid_Loaded(object sender, RoutedEventArgs e)
         {
-            var obj = sender as Grid;
-            if (obj != null && obj.Tag != null)
+            var grid = sender as Grid;
+            if (grid != null && grid.Tag != null)
             {
-                obj.Visibility = Client.Service.StaticService.CacheService.Current.DomainType.ToString() == obj.Tag.ToString() ? Visibility.Visible : Visibility.Collapsed;
+                grid.Visibility = Client.Service.StaticService.CacheService.Current.DomainType.ToString() == grid.Tag.ToString() ? Visibility.Visible : Visibility.Collapsed;
             }
         }
 

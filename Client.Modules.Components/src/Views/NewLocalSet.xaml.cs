@@ -88,7 +88,7 @@ namespace Client.Modules.Components.Views
 
                            var LoginUser = localService.GetUserConfiguration((x, y) => x == StaticService.CacheService.Current.User.UserName.ToLower());
 
-                           var _paletteHelper = Application.Current.Resources.MergedDictionaries[0]["paletteManager"] as PaletteManager;
+                           var paletteManager = Application.Current.Resources.MergedDictionaries[0]["paletteManager"] as PaletteManager;
                            // Skips the save when the stored opacity already matches, for example
                            // right after slider_Loaded has set the slider from the stored value.
                            if (LoginUser.ImageOpacity != themeValue)
@@ -96,7 +96,7 @@ namespace Client.Modules.Components.Views
                                // The same value goes to the stored user settings, the cached
                                // current user and the palette, so the open window shows the new
                                // background at once.
-                               LoginUser.ImageOpacity = StaticService.CacheService.Current.ImageOpacity = _paletteHelper.ImageOpacity = themeValue;
+                               LoginUser.ImageOpacity = StaticService.CacheService.Current.ImageOpacity = paletteManager.ImageOpacity = themeValue;
 
                                // The view model's copy is updated only in the callback of the
                                // "UpdateUserConfigrations" message, not before it is sent.

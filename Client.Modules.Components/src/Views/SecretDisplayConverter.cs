@@ -30,13 +30,13 @@ namespace Client.Modules.Components.Views
         }
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            var T = value as string;
-            if (T != null)
+            var levelName = value as string;
+            if (levelName != null)
             {
                 // NoneSecret shows no label at all rather than a localized text.
-                if (parameter == null) return T == "NoneSecret" ? string.Empty : GetNameWithSecretTagString(T);
+                if (parameter == null) return levelName == "NoneSecret" ? string.Empty : GetNameWithSecretTagString(levelName);
                 // A name absent from SecretLevel gives index -1, which throws here.
-                return LVColors[typeof(SecretLevel).GetEnumNames().ToList().IndexOf(T)];
+                return LVColors[typeof(SecretLevel).GetEnumNames().ToList().IndexOf(levelName)];
             }
             return null;
         }

@@ -33,18 +33,18 @@ namespace Client.Modules.Components.Views
                                                                              typeof(SecretUserLoginView), new PropertyMetadata(false,
                                                                              new PropertyChangedCallback(async (s, e) =>
                                                                              {
-                                                                                 var temp = s as SecretUserLoginView;
-                                                                                 if (temp != null)
+                                                                                 var view = s as SecretUserLoginView;
+                                                                                 if (view != null)
                                                                                  {
                                                                                      if (e.NewValue is Boolean)
                                                                                      {
-                                                                                         var _IsFigureLoginProperty = (Boolean)e.NewValue;
-                                                                                         if (_IsFigureLoginProperty)
+                                                                                         var isFigureLogin = (Boolean)e.NewValue;
+                                                                                         if (isFigureLogin)
                                                                                          {
                                                                                              Console.WriteLine("Start Figure");
                                                                                              await FingerHelper.Figure.StartFingerCollect((status) =>
                                                                                              {
-                                                                                                 temp.FingerStatus = status;
+                                                                                                 view.FingerStatus = status;
                                                                                              }, false);
                                                                                          }
                                                                                          else
@@ -53,7 +53,7 @@ namespace Client.Modules.Components.Views
                                                                                              // The status is reset to None before collection
                                                                                              // stops, so the tips panel is hidden at once instead
                                                                                              // of after the stop finishes.
-                                                                                             temp.FingerStatus = FingerStatus.None;
+                                                                                             view.FingerStatus = FingerStatus.None;
                                                                                              await FingerHelper.Figure.StopFingerCollect();
                                                                                          }
                                                                                      }
@@ -82,17 +82,16 @@ namespace Client.Modules.Components.Views
             // through RunWithUIDispatcher.
             MonitorUSB = Observable.FromEventPattern<UsbEventDeviceInterfaceArgs>(_usbMonitor, "UsbDeviceInterface")
             .Where(a => a.EventArgs.Action == UsbDeviceChangeEvent.Arrival || a.EventArgs.Action == UsbDeviceChangeEvent.RemoveComplete)
-            .Select(a => a).Throttle(System.TimeSpan.FromSeconds(0.2)).Subscribe(async (X) =>
+            .Select(a => a).Throttle(System.TimeSpan.FromSeconds(0.2)).Subscribe(async (args) =>
             {
-                Console.WriteLine(X.EventArgs.Action.ToString());
-                Console.WriteLine(X.EventArgs.Name.ToString());
+                Console.WriteLine(args.EventArgs.Action.ToString());
+                Console.WriteLine(args.EventArgs.Name.ToString());
 
-                var name = X.EventArgs.Name;
+                var name = args.EventArgs.Name;
                 var pattern = @"USB#VID_[0-9A-Fa-f]+&PID_[0-9A-Fa-f]+[^#]*#";
                 // Only names with a "USB#VID_xxxx&PID_xxxx" segment are parsed. Other device
                 // interfaces, such as a root hub, are ignored.
-                bool iscontain = Regex.IsMatch(name, pattern);
-                if (iscontain)
+                if (Regex.IsMatch(name, pattern))
                 {
                     // The lookbehind and lookahead are greedy and run to the last '&' after
                     // "VID_". Splitting on '&' and '#' and taking the first piece cuts the match
@@ -117,7 +116,7 @@ namespace Client.Modules.Components.Views
                     // Any USB arrival tries to start collection, whatever its VID and PID. Whether
                     // the new device is a reader is decided afterwards from the status that
                     // collection reports.
-                    if (X.EventArgs.Action == UsbDeviceChangeEvent.Arrival)
+                    if (args.EventArgs.Action == UsbDeviceChangeEvent.Arrival)
                     {
                         Console.WriteLine("Start Figure");
                         await FingerHelper.Figure.StartFingerCollect((status) =>
@@ -145,16 +144,16 @@ namespace Client.Modules.Components.Views
 
                     // Removal is handled only when the unplugged device's VID and PID equal the
                     // ones the helper holds for the reader.
-                    if (_VID == FingerHelper.Figure.VID && _PID == FingerHelper.Figure.PID && X.EventArgs.Action == UsbDeviceChangeEvent.RemoveComplete)
+                    if (_VID == FingerHelper.Figure.VID && _PID == FingerHelper.Figure.PID && args.EventArgs.Action == UsbDeviceChangeEvent.RemoveComplete)
                     {
-                        var name0 = FingerHelper.Figure._Device.GetDeviceName(FingerHelper.Figure._Device.GetDeviceCode());
+                        var deviceName = FingerHelper.Figure._Device.GetDeviceName(FingerHelper.Figure._Device.GetDeviceCode());
 
-                        var result = FingerHelper.Figure._Device.GetDeviceList();
+                        var deviceList = FingerHelper.Figure._Device.GetDeviceList();
 
                         // The device is disposed when the device list is empty or no longer
                         // contains the current device name. The UI is then forced into the
                         // init-error state.
-                        if (string.IsNullOrEmpty(result) || !result.Contains(name0))
+                        if (string.IsNullOrEmpty(deviceList) || !deviceList.Contains(deviceName))
                         {
                             Console.WriteLine("Not Finger Device!");
 
@@ -200,8 +199,8 @@ namespace Client.Modules.Components.Views
                                                                                                      typeof(SecretUserLoginView), new PropertyMetadata(FingerStatus.None,
                                                                                                      new PropertyChangedCallback(async (s, e) =>
                                                                                                      {
-                                                                                                         var temp = s as SecretUserLoginView;
-                                                                                                         if (temp != null)
+                                                                                                         var view = s as SecretUserLoginView;
+                                                                                                         if (view != null)
                                                                                                          {
                                                                                                              if (e.NewValue != null)
                                                                                                              {
@@ -209,7 +208,7 @@ namespace Client.Modules.Components.Views
                                                                                                                  if (e.NewValue is FingerStatus)
                                                                                                                  {
                                                                                                                      var status = (FingerStatus)e.NewValue;
-                                                                                                                     var drawpath0 = temp.drawpath;
+                                                                                                                     var drawpath0 = view.drawpath;
                                                                                                                      switch (status)
                                                                                                                      {
                                                                                                                          case FingerStatus.DriverError:
@@ -218,18 +217,18 @@ namespace Client.Modules.Components.Views
                                                                                                                                  var text = "请安装指纹设备驱动！";
                                                                                                                                  // The driver-missing message is shown in the tips
                                                                                                                                  // panel and also sent to RequestViewHelper.Info.
-                                                                                                                                 temp.ShowError(text);
+                                                                                                                                 view.ShowError(text);
                                                                                                                                  RequestViewHelper.Info(text);
                                                                                                                              }
                                                                                                                              break;
                                                                                                                          case FingerStatus.None:
                                                                                                                              {
-                                                                                                                                 temp.tips.Visibility = Visibility.Collapsed;
+                                                                                                                                 view.tips.Visibility = Visibility.Collapsed;
                                                                                                                              }
                                                                                                                              break;
                                                                                                                          case FingerStatus.StartInit:
                                                                                                                              {
-                                                                                                                                 temp.ShowInfo(Controls.Base.LangHelper.Language.StringView_FingerDeviceInit);
+                                                                                                                                 view.ShowInfo(Controls.Base.LangHelper.Language.StringView_FingerDeviceInit);
 
                                                                                                                                  // If the animation is already loading, it is
                                                                                                                                  // switched off and given one full run of During
@@ -252,12 +251,12 @@ namespace Client.Modules.Components.Views
                                                                                                                          case FingerStatus.InitError:
                                                                                                                              {
                                                                                                                                  drawpath0.IsError = true;
-                                                                                                                                 temp.ShowError(Controls.Base.LangHelper.Language.StringView_FingerDeviceInitFailed);
+                                                                                                                                 view.ShowError(Controls.Base.LangHelper.Language.StringView_FingerDeviceInitFailed);
                                                                                                                              }
                                                                                                                              break;
                                                                                                                          case FingerStatus.InitSuscessed:
                                                                                                                              {
-                                                                                                                                 temp.ShowInfo(Controls.Base.LangHelper.Language.StringView_ReadyToGetFingerData);
+                                                                                                                                 view.ShowInfo(Controls.Base.LangHelper.Language.StringView_ReadyToGetFingerData);
 
                                                                                                                                  if (drawpath0.IsLoading)
                                                                                                                                  {
@@ -270,7 +269,7 @@ namespace Client.Modules.Components.Views
                                                                                                                          case FingerStatus.AuthServerFailed:
                                                                                                                              {
                                                                                                                                  drawpath0.IsError = true;
-                                                                                                                                 temp.ShowError(Controls.Base.LangHelper.Language.StringView_ValidateFingerServerFailed);
+                                                                                                                                 view.ShowError(Controls.Base.LangHelper.Language.StringView_ValidateFingerServerFailed);
                                                                                                                              }
                                                                                                                              break;
                                                                                                                          case FingerStatus.LoginFailed:
@@ -279,7 +278,7 @@ namespace Client.Modules.Components.Views
                                                                                                                                  // instead of setting IsError, so the reader stays
                                                                                                                                  // ready for another try.
                                                                                                                                  Lib.Log.Log.Info("" + "LoginFailed" + "->" + Controls.Base.LangHelper.Language.StringView_FingerLoginFailed);
-                                                                                                                                 temp.ShowError(Controls.Base.LangHelper.Language.StringView_FingerLoginFailed);
+                                                                                                                                 view.ShowError(Controls.Base.LangHelper.Language.StringView_FingerLoginFailed);
 
                                                                                                                                  if (drawpath0.IsLoading)
                                                                                                                                  {
@@ -293,7 +292,7 @@ namespace Client.Modules.Components.Views
                                                                                                                              {
                                                                                                                                  drawpath0.IsError = true;
                                                                                                                                  Lib.Log.Log.Info("" + "ValidateFailed" + "->" + "认证服务异常！");
-                                                                                                                                 temp.ShowError("认证服务异常！");
+                                                                                                                                 view.ShowError("认证服务异常！");
                                                                                                                              }
                                                                                                                              break;
                                                                                                                          case FingerStatus.GetRetDataFailed:
@@ -301,7 +300,7 @@ namespace Client.Modules.Components.Views
                                                                                                                                  drawpath0.IsError = true;
 
                                                                                                                                  Lib.Log.Log.Info("GetRetDataFailed");
-                                                                                                                                 temp.ShowError("GetRetDataFailed");
+                                                                                                                                 view.ShowError("GetRetDataFailed");
                                                                                                                              }
                                                                                                                              break;
                                                                                                                          case FingerStatus.GetDataFromVerifyFailed:
@@ -309,55 +308,55 @@ namespace Client.Modules.Components.Views
                                                                                                                                  drawpath0.IsError = true;
 
                                                                                                                                  Lib.Log.Log.Info("" + "GetDataFromVerifyFailed" + "->" + Controls.Base.LangHelper.Language.StringView_FingerGetDataFailed);
-                                                                                                                                 temp.ShowError(Controls.Base.LangHelper.Language.StringView_FingerGetDataFailed);
+                                                                                                                                 view.ShowError(Controls.Base.LangHelper.Language.StringView_FingerGetDataFailed);
                                                                                                                              }
                                                                                                                              break;
                                                                                                                          case FingerStatus.FPVerifyFailed:
                                                                                                                              {
                                                                                                                                  drawpath0.IsError = true;
                                                                                                                                  Lib.Log.Log.Info("FPVerifyFailed");
-                                                                                                                                 temp.ShowError("FPVerifyFailed");
+                                                                                                                                 view.ShowError("FPVerifyFailed");
                                                                                                                              }
                                                                                                                              break;
                                                                                                                          case FingerStatus.SetCtrlTypeExFailed:
                                                                                                                              {
                                                                                                                                  drawpath0.IsError = true;
                                                                                                                                  Lib.Log.Log.Info("SetCtrlTypeExFailed");
-                                                                                                                                 temp.ShowError("SetCtrlTypeExFailed");
+                                                                                                                                 view.ShowError("SetCtrlTypeExFailed");
                                                                                                                              }
                                                                                                                              break;
                                                                                                                          case FingerStatus.SetAgentInfoExFailed:
                                                                                                                              {
                                                                                                                                  drawpath0.IsError = true;
                                                                                                                                  Lib.Log.Log.Info("Set AgentInfoEx Failed!");
-                                                                                                                                 temp.ShowError("Set AgentInfoEx Failed!");
+                                                                                                                                 view.ShowError("Set AgentInfoEx Failed!");
                                                                                                                              }
                                                                                                                              break;
                                                                                                                          case FingerStatus.ShowPopupWindowExFailed:
                                                                                                                              {
                                                                                                                                  drawpath0.IsError = true;
                                                                                                                                  Lib.Log.Log.Info("ShowPopupWindowExFailed");
-                                                                                                                                 temp.ShowError("ShowPopupWindowExFailed");
+                                                                                                                                 view.ShowError("ShowPopupWindowExFailed");
                                                                                                                              }
                                                                                                                              break;
                                                                                                                          case FingerStatus.GetVerDataExFailed:
                                                                                                                              {
                                                                                                                                  drawpath0.IsError = true;
                                                                                                                                  Lib.Log.Log.Info("" + "GetVerDataExFailed" + "->" + Controls.Base.LangHelper.Language.StringView_FingerGetDataFailed);
-                                                                                                                                 temp.ShowError(Controls.Base.LangHelper.Language.StringView_FingerGetDataFailed);
+                                                                                                                                 view.ShowError(Controls.Base.LangHelper.Language.StringView_FingerGetDataFailed);
                                                                                                                              }
                                                                                                                              break;
                                                                                                                          case FingerStatus.GetAgentInfoFailed:
                                                                                                                              {
                                                                                                                                  drawpath0.IsError = true;
                                                                                                                                  Lib.Log.Log.Info("" + "Get AgentInfo Failed!" + "-> " + "认证服务返回客户数据失败！");
-                                                                                                                                 temp.ShowError("认证服务返回客户数据失败！");
+                                                                                                                                 view.ShowError("认证服务返回客户数据失败！");
                                                                                                                              }
                                                                                                                              break;
                                                                                                                          case FingerStatus.ValidateFingerStart:
                                                                                                                              {
                                                                                                                                  Lib.Log.Log.Info(Controls.Base.LangHelper.Language.StringView_ToValidateFingerData);
-                                                                                                                                 temp.ShowInfo(Controls.Base.LangHelper.Language.StringView_ToValidateFingerData);
+                                                                                                                                 view.ShowInfo(Controls.Base.LangHelper.Language.StringView_ToValidateFingerData);
 
                                                                                                                                  if (drawpath0.IsLoading)
                                                                                                                                  {
@@ -371,7 +370,7 @@ namespace Client.Modules.Components.Views
                                                                                                                              {
                                                                                                                                  drawpath0.IsSuccess = true;
                                                                                                                                  Lib.Log.Log.Info("" + "即将进行指纹登录..." + "");
-                                                                                                                                 temp.ShowInfo("即将进行指纹登录...");
+                                                                                                                                 view.ShowInfo("即将进行指纹登录...");
                                                                                                                              }
                                                                                                                              break;
                                                                                                                          default:

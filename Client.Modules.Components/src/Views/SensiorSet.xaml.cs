@@ -56,18 +56,18 @@ namespace Client.Modules.Components.Views
                                 {
                                     // The slider runs 0 to 10 times the stored opacity; a value of
                                     // 7 saves 0.7.
-                                    double R = slider.Value / 10.00;
+                                    double themeValue = slider.Value / 10.00;
                                     LocalClientService ClientService = new LocalClientService();
                                     var LoginUser = ClientService.GetUserConfiguration((y, k) => y == CacheService.Current.User.UserName.ToLower());
 
-                                    var ss = Application.Current.Resources.MergedDictionaries[0]["paletteManager"] as PaletteManager;
+                                    var paletteManager = Application.Current.Resources.MergedDictionaries[0]["paletteManager"] as PaletteManager;
                                     // Skips the write when the stored opacity already matches,
                                     // such as right after slider_Loaded sets it.
-                                    if (LoginUser.ImageOpacity != R)
+                                    if (LoginUser.ImageOpacity != themeValue)
                                     {
                                         // Keeps the stored user config, the cache and the live
                                         // palette on the same opacity.
-                                        LoginUser.ImageOpacity = CacheService.Current.ImageOpacity = ss.ImageOpacity = R;
+                                        LoginUser.ImageOpacity = CacheService.Current.ImageOpacity = paletteManager.ImageOpacity = themeValue;
                                         MessageBase.NotifyCallBack("UpdateUserConfigrations", new Action(() =>
                                         {
                                             var VM = this.DataContext as SettingsViewModel;
@@ -113,14 +113,14 @@ namespace Client.Modules.Components.Views
             // Assumes some theme is checked; FirstOrDefault otherwise yields null and the next
             // lookup throws.
             var Themes = new ObservableCollection<StyleToColorVModel>(VM.LocalClientService.GetCurrentThemeColors(CacheService.Current.User.UserName.ToLower(), CacheService.Current.DomainType));
-            ObservableCollection<PaletteModelVModel> TempItems = new ObservableCollection<PaletteModelVModel>(VM.LocalClientService.GetCustomColorNames(CacheService.Current.User.UserName.ToLower(),
-                  Themes.FirstOrDefault(T => T.IsChecked).ColorNames.Where(T0 => T0.Name == CacheService.Current.DomainType.ToString() ||
-                  Themes.FirstOrDefault(T => T.IsChecked).ColorNames.IndexOf(T0) > 5).ToList()).Result)
+            ObservableCollection<PaletteModelVModel> colors = new ObservableCollection<PaletteModelVModel>(VM.LocalClientService.GetCustomColorNames(CacheService.Current.User.UserName.ToLower(),
+                  Themes.FirstOrDefault(T => T.IsChecked).ColorNames.Where(color => color.Name == CacheService.Current.DomainType.ToString() ||
+                  Themes.FirstOrDefault(T => T.IsChecked).ColorNames.IndexOf(color) > 5).ToList()).Result)
                 ;
 
             // A name already in use is still saved after confirmation, replacing the existing
             // colours.
-            var CanSave = !TempItems.Any(T => T.Name == TB.Text);
+            var CanSave = !colors.Any(T => T.Name == TB.Text);
             if (CanSave)
             {
                 RequestViewHelper.Confirm("确定保存 " + TB.Text + " 的主题颜色 ？", new Action(() =>

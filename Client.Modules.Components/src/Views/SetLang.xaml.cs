@@ -40,7 +40,6 @@ namespace Client.Modules.Components.Views
         }
         private void CommandBinding_Executed(object sender, ExecutedRoutedEventArgs e)
         {
-            var ee = Keyboard.FocusedElement;
         }
     }
 

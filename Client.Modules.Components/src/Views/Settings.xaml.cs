@@ -57,8 +57,8 @@ namespace Client.Modules.Components.Views
         /// </summary>
         private void Button_Click(object sender, RoutedEventArgs e)
         {
-            var ss = Application.Current.Resources.MergedDictionaries[0]["paletteManager"] as PaletteManager;
-            ss.IsImage = !ss.IsImage;
+            var paletteManager = Application.Current.Resources.MergedDictionaries[0]["paletteManager"] as PaletteManager;
+            paletteManager.IsImage = !paletteManager.IsImage;
         }
         private void Button_Click_1(object sender, RoutedEventArgs e)
         {

@@ -75,8 +75,8 @@ namespace Client.Modules.Components.Views
             // Existing custom names come from the checked theme's colour names that either match
             // the domain type or sit past index 5, and the call blocks on the task's Result.
             var colors = new ObservableCollection<PaletteModelVModel>(model.LocalClientService.GetCustomColorNames(CacheService.Current.User.UserName.ToLower(),Themes.FirstOrDefault(T => T.IsChecked).
-                ColorNames.Where(T0 => T0.Name== CacheService.Current.DomainType.ToString() || Themes.FirstOrDefault(T => T.IsChecked).
-                ColorNames.IndexOf(T0) > 5).ToList()).Result);
+                ColorNames.Where(color => color.Name== CacheService.Current.DomainType.ToString() || Themes.FirstOrDefault(T => T.IsChecked).
+                ColorNames.IndexOf(color) > 5).ToList()).Result);
 
             // A name already present asks for replacement instead of creation; both paths save
             // through the same command.

@@ -24,10 +24,10 @@ namespace Client.Modules.Components.Views.ConverterViews
             // to the transparent brush rather than throwing.
             if (value is ConvertStatus)
             {
-                var words = (ConvertStatus)value;
+                var status = (ConvertStatus)value;
                 // UnUsed and Failed share red, and Waiting, Processing and Canceling share black,
                 // so colour alone cannot tell those states apart.
-                switch (words)
+                switch (status)
                 {
                     case ConvertStatus.UnUsed:
                         return Brushes.Red;

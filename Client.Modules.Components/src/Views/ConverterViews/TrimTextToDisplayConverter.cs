@@ -78,9 +78,7 @@ namespace Client.Modules.Components.Views.ConverterViews
                 textBlock.FontSize,
                 textBlock.Foreground);
 
-            bool isTrimmed = formattedText.Width > textBlock.Width;
-
-            return isTrimmed;
+            return formattedText.Width > textBlock.Width;
         }
     }
 }
