@@ -50,12 +50,9 @@ namespace Client.Modules.Components.ItemsProvider
         /// <returns>A range of items</returns>
         public IList<MFModel> FetchRange(int startIndex, int count)
         {
-            List<MFModel> list = new List<MFModel>();
-
             // Skip and Take clamp at the end, so a range past the last item returns fewer items or
             // an empty list.
-            list = SourceLists.Skip(startIndex).Take(count).ToList();
-            return list;
+            return SourceLists.Skip(startIndex).Take(count).ToList();
         }
     }
 }

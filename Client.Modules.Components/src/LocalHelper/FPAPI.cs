@@ -50,100 +50,100 @@ namespace Client.Modules.Components.LocalHelper
             // 0, yields the success text. -1000 and -4000 share the same text.
             switch (resultCode)
             {
-                case -1000:
+                case FP_PARAMETER_NULL:
                     return "传入的参数或指针为NULL";
 
-                case -1001:
+                case FP_COM_UNREGISTER:
                     return "COM组件没有注册";
 
-                case -1002:
+                case FP_CLSID_INVALIDARG:
                     return "clsid string格式错误，不能转为clsid";
 
-                case -1003:
+                case FP_COM_CREATEFAILURE:
                     return "创建COM组件对象失败";
 
-                case -1004:
+                case FP_MEMORY_FAILURE:
                     return "内存不足，内存申请失败";
 
-                case -1005:
+                case FP_DEVICE_NOSELECT:
                     return "设备没有选择";
 
-                case -1006:
+                case FP_SENSOR_NOSELECT:
                     return "sensor没有选择";
 
-                case -1007:
+                case FP_PARAMETER_NOEXIST:
                     return "设置参数错误,参数不存在";
 
-                case -1008:
+                case FP_VALUE_OUT:
                     return "设置参数错误,值越界";
 
-                case -1009:
+                case FP_TYPE_OUT:
                     return "设置参数错误,参数类型不存在";
 
-                case -1010:
+                case FP_LICENSE_INVALID:
                     return "没有比对权限，指纹仪系统验证许可无效";
 
-                case -1011:
+                case FP_ACCESS_ERROR:
                     return "没有获取参数的权限";
 
-                case -2000:
+                case EVENT_ALREADY_EXIST:
                     return "设备已经启动，不能启动多个实例";
 
-                case -2001:
+                case THREAD_CREATE_FAILURE:
                     return "线程创建失败";
 
-                case -2003:
+                case DEVICE_CHECK_NOEXIST:
                     return "设备不存在";
 
-                case -2004:
+                case DEVICE_OPEN_FAILURE:
                     return "设备打开失败，一般设备没有找到，或驱动方面有问题";
 
-                case -2005:
+                case DEVICE_CLOSE_FAILURE:
                     return "设备关闭失败";
 
-                case -2006:
+                case EVENT_SET_FAILURE:
                     return "开始取图失败";
 
-                case -2007:
+                case SERVICE_STARTRPC_FAILURE:
                     return "设备启动失败，RPC服务没有处于监听，请修复驱动或者关闭对应的防火墙";
 
-                case -2008:
+                case DEVICE_DP001_NO_MEMORY:
                     return "初始化的时候内存不足";
 
-                case -2009:
+                case DEVICE_DP001_BAD_SETTING:
                     return "初始化的时候设置有错误";
 
-                case -2010:
+                case DEVICE_DP001_CREATECONTEXT_FAILURE:
                     return "FX_createContext创建失败";
 
-                case -2011:
+                case ACQUISITION_ACCESSDENIED:
                     return "DPFPCreateAcquisition 失败，权限不够";
 
-                case -2012:
+                case ACQUISITION_INVALIDARG:
                     return "DPFPCreateAcquisition 失败，参数有误";
 
-                case -2013:
+                case ACQUISITION_FAILURE:
                     return "DPFPCreateAcquisition 失败";
 
-                case -2014:
+                case DEVICE_MUTIPLESENSORS_NOSPPORT:
                     return "不支持同时启动多个sensor";
 
-                case -2015:
+                case DEVICE_SAMETIMEENROLL_NOSPPORT:
                     return "不支持对同一sensor进行多个应用程序的访问";
 
-                case -2016:
+                case SENSOR_BUSY:
                     return "开始获取图像失败...当前正在获取图像中...";
 
-                case -3000:
+                case DEVICECONTROL_COM_NOEXIST:
                     return "ensor COM一个也没安装";
 
-                case -3001:
+                case DEVICECONTROL_DEVICE_NOEXIST:
                     return "设备没有插入电脑中，一个也没检索到";
 
-                case -3002:
+                case DEVICECONTROL_READINFO_FAILURE:
                     return "注册表信息读取失败";
 
-                case -4000:
+                case FA_PARAMETER_NULL:
                     return "传入的参数或指针为NULL";
             }
             return "成功";

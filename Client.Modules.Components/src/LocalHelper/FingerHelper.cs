@@ -52,10 +52,9 @@ namespace Client.Modules.Components.LocalHelper
         {
             // Asks the service for the third-party user info of this login name and returns its
             // result unchanged.
-            string doResult =await this.ExecuteRequestAsync<string>(
+            return await this.ExecuteRequestAsync<string>(
                     ClientManager.Proxy.GetThirdUserInfo(userName), 
                     "GetThirdUserInfo", null, true);
-            return doResult;
         }
 
         /// <summary>
@@ -170,7 +169,6 @@ namespace Client.Modules.Components.LocalHelper
             }
             catch (Exception ex)
             {
-                string exceptionType = ex.GetType().ToString();              
                 Log.Error(ex.Message, ex);
                 return false;
             }
@@ -182,7 +180,7 @@ namespace Client.Modules.Components.LocalHelper
                  _Device.InitDevice(),
                  _Device.OpenDevice()
             };
-            if (ret.All(t=>t==0))
+            if (ret.All(t=>t==FPAPI.F_OK))
             {
                 this.FingerStatus = FingerStatus.InitSuscessed;
             }
@@ -207,8 +205,6 @@ namespace Client.Modules.Components.LocalHelper
             }
             catch (Exception ex)
             {
-                string exceptionType = ex.GetType().ToString();
-                
                 Log.Error(ex.Message, ex);
                 // The control could not be created, so the server settings are never loaded in
                 // this case.
@@ -221,7 +217,7 @@ namespace Client.Modules.Components.LocalHelper
                  _Device.InitDevice(),
                  _Device.OpenDevice()
             };
-            if (ret.All(t => t == 0))
+            if (ret.All(t => t == FPAPI.F_OK))
             {
                 // PID, VID and names are read while the device is still open, before
                 // DisposedDevice releases it.
@@ -391,7 +387,6 @@ namespace Client.Modules.Components.LocalHelper
         /// <returns></returns>
         public async Task StopFingerCollect()
         {
-            var temp = _Device;
         }
 
         private async void Fp_FeatureCallbackOfBae64(string featureDataBuf, short featureSize, short pressTimes, short featureNum, short gType)

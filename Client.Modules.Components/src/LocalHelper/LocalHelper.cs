@@ -125,7 +125,7 @@ namespace Client.Modules.Components.LocalHelper
         /// <returns></returns>
         public async Task<List<PdfModel>> BuildPdfConverterModelsAsync(List<string> paths)
         {
-            var list = await Task.Run(async () =>
+            return await Task.Run(async () =>
             {
                 var models = new List<PdfModel>();
                 // Files are read one after another in list order, so each Index is the 1-based
@@ -138,7 +138,6 @@ namespace Client.Modules.Components.LocalHelper
                 }
                 return models;
             });
-            return list;
         }
 
         /// <summary>
@@ -148,11 +147,10 @@ namespace Client.Modules.Components.LocalHelper
         /// <returns></returns>
         public async Task<PdfModel> BuildSingleDataAsync(string path)
         {
-            var single = await Task.Run(() =>
+            return await Task.Run(() =>
             {
                 return BuildSingleData(path);
             });
-            return single;
         }
 
         /// <summary>
@@ -311,9 +309,7 @@ namespace Client.Modules.Components.LocalHelper
         /// </summary>
         public static async Task<List<string>> GetAllConverterFilesFromPaths(ViewEnum _ViewEnum, string[] paths)
         {
-            string filter = string.Empty;
-            filter = GetConverterFilter(_ViewEnum);
-            var ret = await Task.Run(() =>
+            return await Task.Run(() =>
             {
                 // Null for views that GetConverterFilterStrings does not list.
                 var Filters = GetConverterFilterStrings(_ViewEnum);
@@ -322,12 +318,12 @@ namespace Client.Modules.Components.LocalHelper
                 // Entries that are neither an existing file nor an existing folder are dropped
                 // here.
                 var files = sources.Where(X => File.Exists(X)).ToArray();
-                var paths_1 = sources.Where(X => Directory.Exists(X))
+                var folders = sources.Where(X => Directory.Exists(X))
                                      .ToArray()
-                                     .Select(X => new q<string, List<string>>(X, Filters.SelectMany(filte => Directory.GetFiles(X, "*" + filte, SearchOption.AllDirectories)).ToList()))
+                                     .Select(X => new FolderFiles<string, List<string>>(X, Filters.SelectMany(filte => Directory.GetFiles(X, "*" + filte, SearchOption.AllDirectories)).ToList()))
                                      .ToList();
 
-                var fileList = paths_1.SelectMany(X => X.Files);
+                var fileList = folders.SelectMany(X => X.Files);
 
                 var selectedFiles = files.ToList().Concat(fileList);
 
@@ -356,7 +352,6 @@ namespace Client.Modules.Components.LocalHelper
                 #endregion
                 return prepare;
             });
-            return ret;
         }
 
 
@@ -367,8 +362,7 @@ namespace Client.Modules.Components.LocalHelper
         /// </summary>
         public static Task<List<string>> GetAllConverterFiles(ViewEnum _ViewEnum)
         {
-            string filter = String.Empty;
-            filter = GetConverterFilter(_ViewEnum);
+            var filter = GetConverterFilter(_ViewEnum);
 
             //调用多选文件夹窗口
             var dialog = GetConverterDirSelectFiles(filter);
@@ -387,7 +381,7 @@ namespace Client.Modules.Components.LocalHelper
                 var files = sources.Where(X => File.Exists(X)).ToArray();
                 var paths = sources.Where(X => Directory.Exists(X))
                                    .ToArray()
-                                   .Select(X => new q<string, List<string>>(X, Filters.SelectMany(filte => Directory.GetFiles(X, "*" + filte, SearchOption.AllDirectories)).ToList()))
+                                   .Select(X => new FolderFiles<string, List<string>>(X, Filters.SelectMany(filte => Directory.GetFiles(X, "*" + filte, SearchOption.AllDirectories)).ToList()))
                                    .ToList();
 
                 #endregion
@@ -1145,7 +1139,7 @@ namespace Client.Modules.Components.LocalHelper
                 var files = sources.Where(X => File.Exists(X)).ToArray();
                 var paths = sources.Where(X => Directory.Exists(X))
                                    .ToArray()
-                                   .Select(X => new q<string, List<string>>(X, Filters.SelectMany(filte => Directory.GetFiles(X, "*" + filte, SearchOption.AllDirectories)).ToList()))
+                                   .Select(X => new FolderFiles<string, List<string>>(X, Filters.SelectMany(filte => Directory.GetFiles(X, "*" + filte, SearchOption.AllDirectories)).ToList()))
                                    .ToList();
                 #endregion
 
@@ -1159,7 +1153,6 @@ namespace Client.Modules.Components.LocalHelper
                 // Returns folder-grouped results capped at 1000 for the top call. The flat list
                 // computed above is not returned.
                 var sections = GetAllSepicalDirectoriesAndFiles(sources, 1000);
-                List<string> names = sections.SelectMany(x => x.Value).ToList();
                 return sections;
             }
             return null;
@@ -1185,7 +1178,7 @@ namespace Client.Modules.Components.LocalHelper
                 var files = sources.Where(X => File.Exists(X)).ToArray();
                 var paths = sources.Where(X => Directory.Exists(X))
                                    .ToArray()
-                                   .Select(X => new q<string, List<string>>(X, Filters.SelectMany(filte => Directory.GetFiles(X, "*" + filte, SearchOption.AllDirectories)).ToList()))
+                                   .Select(X => new FolderFiles<string, List<string>>(X, Filters.SelectMany(filte => Directory.GetFiles(X, "*" + filte, SearchOption.AllDirectories)).ToList()))
                                    .ToList();
                 #endregion
 

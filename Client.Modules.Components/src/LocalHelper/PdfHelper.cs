@@ -104,9 +104,7 @@ namespace Client.Modules.Components.LocalHelper
             // Pages are rendered to JPEG streams first, then scaled down to thumbnails.
             var imgstreamlist = Pdf2Jpg(pdfPath, pageNumList, password);
 
-            var imgbytelist = GetImageThumbnails(imgstreamlist);
-
-            return imgbytelist;
+            return GetImageThumbnails(imgstreamlist);
         }
 
         /// <summary>
@@ -114,13 +112,13 @@ namespace Client.Modules.Components.LocalHelper
         /// </summary>
         public static List<string> GetPdfPageThumbnailsPathList(string pdfPath, List<int> pageNumList, string password)
         {
-            var imgstreamlist = Pdf2JpgFile(pdfPath, pageNumList, password);
+            var pagePaths = Pdf2JpgFile(pdfPath, pageNumList, password);
 
-            var imgbytelist = GetImageThumbnailsFile(imgstreamlist);
+            var thumbnailPaths = GetImageThumbnailsFile(pagePaths);
             // The full-size page images are only a step towards the thumbnails.
-            imgstreamlist?.ForEach(File.Delete);
+            pagePaths?.ForEach(File.Delete);
 
-            return imgbytelist;
+            return thumbnailPaths;
         }
 
 
@@ -143,9 +141,9 @@ namespace Client.Modules.Components.LocalHelper
                     // 150 DPI at JPEG quality 100; a larger DPI grows each stream before it is
                     // scaled to 300 pixels wide.
                     Resolution pageRes = new Resolution(150);
-                    PageDevice pngdevice = new JpegDevice(pageRes, 100);
+                    PageDevice jpegDevice = new JpegDevice(pageRes, 100);
                     //将转换得到的页面以Jpg格式保存到流
-                    pngdevice.Process(doc.Pages[pageNumList[pageindex]], imgstream);
+                    jpegDevice.Process(doc.Pages[pageNumList[pageindex]], imgstream);
                     imgstreams.Add(imgstream);
                 }
                 return imgstreams;
@@ -165,7 +163,7 @@ namespace Client.Modules.Components.LocalHelper
         {
             try
             {
-                var imgstreams = new List<string>();
+                var imgPaths = new List<string>();
                 //显示转换包实例，传入pdf文件路径
                 Document doc = new Document(pdfPath, password);
                 //循环文档页面，将每页存储为Jpg格式的图片
@@ -174,12 +172,12 @@ namespace Client.Modules.Components.LocalHelper
                     try
                     {
                         // GetTempFileName creates an empty file that the render then overwrites.
-                        string imgstream = System.IO.Path.GetTempFileName();
+                        string imgPath = System.IO.Path.GetTempFileName();
                         Resolution pageRes = new Resolution(150);
-                        PageDevice pngdevice = new JpegDevice(pageRes, 100);
+                        PageDevice jpegDevice = new JpegDevice(pageRes, 100);
                         //将转换得到的页面以Jpg格式保存到文件
-                        pngdevice.Process(doc.Pages[pageNumList[pageindex]], imgstream);
-                        imgstreams.Add(imgstream);
+                        jpegDevice.Process(doc.Pages[pageNumList[pageindex]], imgPath);
+                        imgPaths.Add(imgPath);
                     }
                     catch (Aspose.Pdf.Exceptions.InvalidPasswordException ipe)
                     {
@@ -190,7 +188,7 @@ namespace Client.Modules.Components.LocalHelper
                     }
 
                 }
-                return imgstreams;
+                return imgPaths;
             }
             catch (Aspose.Pdf.Exceptions.InvalidPasswordException ipe)
             {
@@ -294,9 +292,9 @@ namespace Client.Modules.Components.LocalHelper
             var imgbytelist = new List<byte[]>();
             //大小
             int xw = 0, yw = 0;
-            foreach (var file in imageStreamList)
+            foreach (var imageStream in imageStreamList)
             {
-                Image img = Image.FromStream(file);
+                Image img = Image.FromStream(imageStream);
                 int kuan = width;
                 int gao = img.Height * width / img.Width;
                 Image bmp = new Bitmap(kuan, gao);
@@ -313,8 +311,8 @@ namespace Client.Modules.Components.LocalHelper
                     }
                     // The source stream is closed here after saving, so each stream can only be
                     // read once.
-                    file.Close();
-                    file.Dispose();
+                    imageStream.Close();
+                    imageStream.Dispose();
                 }
                 catch (Exception)
                 {

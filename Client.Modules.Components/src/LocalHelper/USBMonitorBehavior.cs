@@ -58,22 +58,22 @@ namespace Client.Modules.Components.LocalHelper
            {
                Console.WriteLine(X.EventArgs.Action.ToString());
                Console.WriteLine(X.EventArgs.Name.ToString());
-               string str = X.EventArgs.Name;
+               string deviceName = X.EventArgs.Name;
 
                // Only device names with a USB#VID_xxxx&PID_xxxx segment are parsed (a root hub has
                // none), and VID and PID are read from it.
                string patternsleq = @"USB#VID_[0-9A-Fa-f]+&PID_[0-9A-Fa-f]+[^#]*#";
-               var matches = Regex.IsMatch(str, patternsleq);
+               var matches = Regex.IsMatch(deviceName, patternsleq);
                if (matches)
                {
                    patternsleq = @"(?<=\#VID_)(.*)(?=\&)";
-                   string _VID = Regex.Match(str, patternsleq).Value.Split('&').First().Split('#').First();
+                   string _VID = Regex.Match(deviceName, patternsleq).Value.Split('&').First().Split('#').First();
                    // The hex ID is stored as a decimal string, e.g. hex 1A2B becomes "6699", to
                    // compare with FingerHelper values.
                    _VID = Convert.ToInt32(_VID, 16).ToString();
 
                    patternsleq = @"(?<=\&PID_)(.*)(?=\#)";
-                   string _PID = Regex.Match(str, patternsleq).Value.Split('#').First().Split('&').First();
+                   string _PID = Regex.Match(deviceName, patternsleq).Value.Split('#').First().Split('&').First();
                    _PID = Convert.ToInt32(_PID, 16).ToString();
                    // If no reader has been identified yet, a plug-in event triggers
                    // initialisation.
@@ -89,7 +89,7 @@ namespace Client.Modules.Components.LocalHelper
                    {
                        if (X.EventArgs.Action == ChangeType.medRemove)
                        {
-                           var DeviceId = FingerHelper.Figure._Device.GetDevicePid();
+                           FingerHelper.Figure._Device.GetDevicePid();
                            
                        }
                   

@@ -56,10 +56,10 @@ namespace Client.Modules.Components.ViewModels
             {
                 // The address is built from the cached custom domain and port and passed as the
                 // notification Title, not as a separate URL field.
-                var str=string.Format("http://" + Service.StaticService.CacheService.CustomDomain + ":" + Service.StaticService.CacheService.CustomPort + "/");
+                var url=string.Format("http://" + Service.StaticService.CacheService.CustomDomain + ":" + Service.StaticService.CacheService.CustomPort + "/");
 
                 CallTELBEZOWebFrameRequest.Raise(
-                                 new CallBackNotification() { Title = str },
+                                 new CallBackNotification() { Title = url },
                                 (r) =>
                                 {
 

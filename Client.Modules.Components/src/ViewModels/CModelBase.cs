@@ -183,8 +183,7 @@ namespace Client.Modules.Components.ViewModels
             // saves that desktop path under this type's key.
             if (string.IsNullOrEmpty(outputPath) || !Directory.Exists(outputPath))
             {
-                var path = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
-                OutputPath = path;
+                OutputPath = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
                 return;
             }
             OutputPath = outputPath;

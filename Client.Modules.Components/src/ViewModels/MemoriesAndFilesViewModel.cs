@@ -336,8 +336,7 @@ namespace Client.Modules.Components.ViewModels
                     // different object.
                     new Action(async () =>
                     {
-                        var userWords = await this.ExecuteRequestAsync(Core.ClientService.Client.ClientManager.Proxy.GetRemainWordsAsync(), "GetRemainWordsAsync", null, true, true);//获取剩余词量
-                        var userWord = userWords;
+                        var userWord = await this.ExecuteRequestAsync(Core.ClientService.Client.ClientManager.Proxy.GetRemainWordsAsync(), "GetRemainWordsAsync", null, true, true);//获取剩余词量
                         var remainWords = userWord.RemainWords;
                         // With no due date the text is empty. Otherwise it is the date as
                         // yyyy-MM-dd followed directly by the localized due label, with no
@@ -406,8 +405,9 @@ namespace Client.Modules.Components.ViewModels
         public bool? IsSrcLanguageAsc { get => isSrcLanguageAsc; set { isSrcLanguageAsc = value; RaisePropertyChanged("IsSrcLanguageAsc"); } }
         private bool? isFileMenuCreateTimeAsc;
         public bool? IsFileMenuCreateTimeAsc { get => isFileMenuCreateTimeAsc; set { isFileMenuCreateTimeAsc = value; RaisePropertyChanged("IsFileMenuCreateTimeAsc"); } }
-        private bool? isCreateTimeAsc;
-        public bool? IsMemoryItemCreateTimeAsc { get => isCreateTimeAsc; set { isCreateTimeAsc = value; RaisePropertyChanged("IsMemoryItemCreateTimeAsc"); } }
+        private bool? isMemoryItemCreateTimeAsc;
+        public bool? IsMemoryItemCreateTimeAsc { get => isMemoryItemCreateTimeAsc; set { isMemoryItemCreateTimeAsc = value; RaisePropertyChanged("IsMemoryItemCreateTimeAsc"); } }
+
         private double _ExportFileItmesPercent;
         public double ExportFileItmesPercent { get => _ExportFileItmesPercent; set { _ExportFileItmesPercent = value; RaisePropertyChanged("ExportFileItmesPercent"); } }
         private double _ImportFilePercent;

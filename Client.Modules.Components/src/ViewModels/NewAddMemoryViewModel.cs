@@ -200,16 +200,15 @@ namespace Client.Modules.Components.ViewModels
             DomainCBModel = new MenuInfoVModel() { Name = LangHelper.Language.StringLabel_SelectYourDomain };
 
             LogRequest(nameof(ClientManager.Proxy.GetDomainsAsync));
-            var langsall = await AsyncExtessions.ExecuteRequestAsync(this, ClientManager.Proxy.GetDomainsAsync(), nameof(ClientManager.Proxy.GetDomainsAsync), null, true, true);
-            var langArrs = langsall;
+            var domains = await AsyncExtessions.ExecuteRequestAsync(this, ClientManager.Proxy.GetDomainsAsync(), nameof(ClientManager.Proxy.GetDomainsAsync), null, true, true);
             // This projection is used only for the log line: one entry per top-level domain, with
             // its children joined by commas.
-            var list = langArrs?.Select(X => new { Domain = new { X.Id, X.Depth, X.Content, Domains = X.Domains == null ? "" : string.Join(",", X.Domains.Select(Y => new { Y.Id, Y.Depth, Y.Content })) } }).ToList();
+            var list = domains?.Select(X => new { Domain = new { X.Id, X.Depth, X.Content, Domains = X.Domains == null ? "" : string.Join(",", X.Domains.Select(Y => new { Y.Id, Y.Depth, Y.Content })) } }).ToList();
 
             LogResult($"{nameof(ClientManager.Proxy.GetDomainsAsync)}{(list == null ? "" : string.Join("\r\n", list))}");
             // On a null or empty result the user is told and DomainModels keeps its previous
             // contents.
-            if (langArrs == null || !langArrs.Any())
+            if (domains == null || !domains.Any())
             {
                 LogResult(nameof(ClientManager.Proxy.GetDomainsAsync), "Failed!");
                 RequestViewHelper.Info("Get Domains Failed!");
@@ -218,17 +217,17 @@ namespace Client.Modules.Components.ViewModels
             // Flattens two levels. Domains without children are offered themselves; domains with
             // children are replaced by those children. For example A, B(B1, B2) gives A, B1, B2.
             // Childless top-level entries come first. Deeper levels are not descended.
-            var level1 = langArrs.Where(X => X.Domains == null || !X.Domains.Any()).ToList();
-            var level2 = langArrs.Where(X => X.Domains != null && X.Domains.Any()).Select(X => X.Domains).SelectMany(X => X).ToList();
+            var level1 = domains.Where(X => X.Domains == null || !X.Domains.Any()).ToList();
+            var level2 = domains.Where(X => X.Domains != null && X.Domains.Any()).Select(X => X.Domains).SelectMany(X => X).ToList();
             var models = level1.Concat(level2).ToList();
 
-            var models2 = models.Select(domain =>
+            var menuItems = models.Select(domain =>
             {
                 return new MenuInfoVModel() { Name = domain.Content, ID = (int)domain.Id };
             }).ToList();
 
             // Replaced as a whole collection so the binding sees one change.
-            DomainModels = new ObservableCollection<MenuInfoVModel>(models2);
+            DomainModels = new ObservableCollection<MenuInfoVModel>(menuItems);
 
         }
 

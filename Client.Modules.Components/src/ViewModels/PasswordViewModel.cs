@@ -183,10 +183,10 @@ namespace Client.Modules.Components.ViewModels
                     }
 
                     //修改密码
-                    var P = new { OldPass = new string('*', OldPass.Length), NewPass = new string('*', NewPass.Length) };
+                    var masked = new { OldPass = new string('*', OldPass.Length), NewPass = new string('*', NewPass.Length) };
                     // Only the password lengths go to the log, for example "abc" is logged as
                     // "***".
-                    LogRequest(nameof(ClientManager.Proxy.ChangePasswordAsync), P.ToString());
+                    LogRequest(nameof(ClientManager.Proxy.ChangePasswordAsync), masked.ToString());
                     // While this is true, the OK command's can-execute returns false, which blocks
                     // a second request.
                     IsModifying = true;
@@ -208,9 +208,7 @@ namespace Client.Modules.Components.ViewModels
                                 break;
                             case FaultException<PasswordRuleException> E:
 
-                                var tips = GetRuleTips();
-
-                                RequestViewHelper.Info(tips);
+                                RequestViewHelper.Info(GetRuleTips());
                                 break;
                             default:
                                 throw Ex;
@@ -269,8 +267,7 @@ namespace Client.Modules.Components.ViewModels
             }
             // min, max and the special set, the last one on its own line, are passed as format
             // arguments in that order.
-            var tips = string.Format(LangHelper.Language.StringCode_CheckPasswordRule, min, max, "\r\n" + special);
-            return tips;
+            return string.Format(LangHelper.Language.StringCode_CheckPasswordRule, min, max, "\r\n" + special);
         }
         /// <summary>
         /// 加载显示数据

@@ -137,8 +137,8 @@ namespace Client.Modules.Components.ViewModels
             var fileType = FileTypes.FirstOrDefault(T => T.Value.IsChecked);
             // The command parameter must be numeric text when splitting is on, e.g. "4" gives 4;
             // with splitting off the count is always 0.
-            var paraller = IsCheckedSplit == false ? 0 : int.Parse(obj.ToString());
-            var selection = (fileType, paraller);
+            var splitCount = IsCheckedSplit == false ? 0 : int.Parse(obj.ToString());
+            var selection = (fileType, splitCount);
             this._notification.CallBackItem = selection;
             // The shape of CallBackItems depends on the source: images return only the file type,
             // PDFs the file type then the split count, and anything else only the split count.

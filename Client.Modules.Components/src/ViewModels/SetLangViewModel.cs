@@ -48,8 +48,8 @@ namespace Client.Modules.Components.ViewModels
             OKCommand = new RelayCommand(async () =>
             {
                 var ret = FlagLists.Where(t => t.IsSelected).ToList();
-                var kk = await LocalClientService.SaveUserFlags(ret.ToList().Select(t => FlagInfoMapper.MapVmodelToEntity(t)).ToList());
-                if (kk)
+                var saved = await LocalClientService.SaveUserFlags(ret.ToList().Select(t => FlagInfoMapper.MapVmodelToEntity(t)).ToList());
+                if (saved)
                 {
                     RetFlags = ret;
                     IsClose = true;

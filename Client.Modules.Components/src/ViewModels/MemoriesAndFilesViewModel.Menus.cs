@@ -210,7 +210,7 @@ namespace Client.Modules.Components.ViewModels
         /// <summary>
         /// Maps a server level to the client one. NotSet and any unlisted value become No.
         /// </summary>
-        private Client.Controls.Base.SecretLevel GetSecretLevelForServer(SecretLevel secrectserver)
+        private Client.Controls.Base.SecretLevel GetSecretLevelForClient(SecretLevel secrectserver)
         {
             switch (secrectserver)
             {
@@ -294,8 +294,9 @@ namespace Client.Modules.Components.ViewModels
                 MatchExpcient = T.MatchExpcient,
                 MatchFactor = $"{T.MatchFactor}%",
                 MatchFactorDouble= T.MatchFactor,
-                SecretLevel = (SecretLevel)T.SecretLevel,
-                SecretLevelText = T.SecretLevel == 0 ? "StringGlobalItem_None".ToAllMatchLangString() : GetSecretLevelForServer(T.SecretLevel).ToAllMatchLangString(),
+                SecretLevel = T.SecretLevel,
+                SecretLevelText = T.SecretLevel == 0 ? "StringGlobalItem_None".ToAllMatchLangString() : GetSecretLevelForClient(T.SecretLevel).ToAllMatchLangString(),
+
                 CanClickBase = T.CreateUser == ClientManager.Configuration.UserId
             }));
 

@@ -120,7 +120,7 @@ namespace Client.Modules.Components.ViewModels
             MemoryItemsPage.TotalPages = MemoryItemsPage.TotalCount % MemoryItemsPage.Size == 0 ? MemoryItemsPage.TotalCount / MemoryItemsPage.Size : MemoryItemsPage.TotalCount / MemoryItemsPage.Size + 1;
 
             // The UI page index is one-based and the service index is zero-based. An empty result
-            // resets the index to 0, and line 67 maps both 0 and 1 to service page 0.
+            // resets the index to 0, and the pageIndex above maps both 0 and 1 to service page 0.
             MemoryItemsPage.Index = getMDPageResult.TotalCount == 0 ? 0 : getMDRequestData.pageIndex + 1;
             return true;
         }

@@ -152,9 +152,8 @@ namespace Client.Modules.Components.ViewModels
 
 
                 LogRequest("文件导出 TranslateFileByFileLibId", param.ToString());
-                var result = await ClientManager.TranslateFileByFileLibId(param.fileLibId, param.tgtDir, param.EBilingualType,param.RunMode,param.translateMode,stepAction,param.Token);
+                var fileNameComplete = await ClientManager.TranslateFileByFileLibId(param.fileLibId, param.tgtDir, param.EBilingualType,param.RunMode,param.translateMode,stepAction,param.Token);
 
-                string fileNameComplete = result;
                 if (isshowexception)
                     LocalClientService.OpenTransletedFile(fileNameComplete);
 
@@ -172,7 +171,6 @@ namespace Client.Modules.Components.ViewModels
             }
             catch (Exception e)
             {
-                var data = new { methodName = "TranslateFileByFileLibId", type = e.GetType().ToString() };
                 // TaskCanceledException derives from OperationCanceledException, so both kinds of
                 // cancellation take this branch.
                 if (e is OperationCanceledException || e is TaskCanceledException)
@@ -290,9 +288,8 @@ namespace Client.Modules.Components.ViewModels
                         MainListsFile = new ObservableCollection<MFModel>(MainListsFileClone.Where(T =>
                             T.Target.Contains(FileItemsSearchText) || T.Source.Contains(FileItemsSearchText)).ToList());
                         // Every index writes only its own item, so running in parallel does not
-                        // race; numbering is 1-based, e.g. the third match gets Index 3 and IsOdd
-                        // true because its zero-based position 2 is even... position T odd means
-                        // the 2nd, 4th, … rows are IsOdd.
+                        // race; numbering is 1-based; rows at odd zero-based positions (the 2nd,
+                        // 4th, …) are IsOdd.
                         Parallel.For(0, MainListsFile.Count, T =>
                         {
                             MainListsFile[T].Index = T + 1;
@@ -493,10 +490,10 @@ namespace Client.Modules.Components.ViewModels
         private async Task<UserWord> GetLeftWordsCount()
         {
             LogRequest("GetRemainWordsAsync");
-            var user = await this.ExecuteRequestAsync(ClientManager.Proxy.GetRemainWordsAsync(), "GetRemainWordsAsync");
-            LogResult("GetRemainWordsAsync", "RemainWords：" + user.RemainWords);
+            var userWord = await this.ExecuteRequestAsync(ClientManager.Proxy.GetRemainWordsAsync(), "GetRemainWordsAsync");
+            LogResult("GetRemainWordsAsync", "RemainWords：" + userWord.RemainWords);
 
-            return user;
+            return userWord;
         }
 
 
@@ -565,13 +562,13 @@ namespace Client.Modules.Components.ViewModels
 
             var showMemorySimple = await ChangeMainTypeToView(CacheService.Current.ShowMainType, false);
 
-            var t_RemainWordsCLocal = await GetLeftWordsCount();
-            RemainWordsCount = t_RemainWordsCLocal.RemainWords.ToString();
+            var userWord = await GetLeftWordsCount();
+            RemainWordsCount = userWord.RemainWords.ToString();
             // Shown as e.g. "2025-03-01" followed by the localized due label, or empty when there
             // is no due date.
-            DueDate = t_RemainWordsCLocal.DateDue == null
+            DueDate = userWord.DateDue == null
                 ? ""
-                : t_RemainWordsCLocal.DateDue.Value.ToString("yyyy-MM-dd") + LangHelper.Language.StringLabel_Due;
+                : userWord.DateDue.Value.ToString("yyyy-MM-dd") + LangHelper.Language.StringLabel_Due;
 
 
             MemoryMenuHeadModel = new MemoryMenuHeadSimpleUIModel();
@@ -723,9 +720,10 @@ namespace Client.Modules.Components.ViewModels
         {
          
 
-            var langs1 =await GetDomains();
+            var domains =await GetDomains();
 
-            DomainModels = new ObservableCollection<MenuInfoVModel>(langs1.Select(X => MenuInfoMapper.MapEntityToVModel(X)));
+            DomainModels = new ObservableCollection<MenuInfoVModel>(domains.Select(X => MenuInfoMapper.MapEntityToVModel(X)));
+
 
             // The domain version in use stays selected, so pairs are saved to it after a reload.
             DomainCBModel = DomainModels.FirstOrDefault(X => X.ID == CacheService.Current.DVersionID) ?? new MenuInfoVModel();

@@ -42,8 +42,7 @@ namespace Client.Modules.Components.ViewModels
             }
             else
             {
-                var list = await LocalClientService.GetAllFlags();
-                var languages = list;
+                var languages = await LocalClientService.GetAllFlags();
                 LocalClientService.FlagInfo4Lang(languages, str => str.ToLangString(ToLangType.Data));
                 languages.Insert(0, new FlagInfo { LangCode = "", Name = LangHelper.Language.StringCode_All, IsSelected = true });
                 // Each list gets its own MenuInfoVModel items, so checking a source language never

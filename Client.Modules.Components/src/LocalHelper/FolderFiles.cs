@@ -3,9 +3,9 @@ namespace Client.Modules.Components.LocalHelper
     /// <summary>
     /// A folder the user picked and the files found under it.
     /// </summary>
-    public class q<T1, T2>
+    public class FolderFiles<T1, T2>
     {
-        public q(T1 folder, T2 files)
+        public FolderFiles(T1 folder, T2 files)
         {
             Folder = folder;
             Files = files;

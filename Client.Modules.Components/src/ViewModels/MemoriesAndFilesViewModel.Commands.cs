@@ -328,16 +328,12 @@ namespace Client.Modules.Components.ViewModels
                     {
                         var lang = GetLang();
 
-                        var url1 = await this.ExecuteRequestAsync(ClientManager.CreateThirdPartyTranslatedEditUrlAsync(ProductType.CAT, model.ID, lang), nameof(ClientManager.CreateThirdPartyTranslatedEditUrlAsync), null, true, true);
-
-                        url = url1;
+                        url = await this.ExecuteRequestAsync(ClientManager.CreateThirdPartyTranslatedEditUrlAsync(ProductType.CAT, model.ID, lang), nameof(ClientManager.CreateThirdPartyTranslatedEditUrlAsync), null, true, true);
 
                     }
                     else
                     {
-                        var url2 = await this.ExecuteRequestAsync(ClientManager.CreateTranslatedEditUrlAsync(model.ID, model.Name), nameof(ClientManager.CreateTranslatedEditUrlAsync), null, true, true);
-
-                        url = url2;
+                        url = await this.ExecuteRequestAsync(ClientManager.CreateTranslatedEditUrlAsync(model.ID, model.Name), nameof(ClientManager.CreateTranslatedEditUrlAsync), null, true, true);
                     }
 
 
@@ -395,8 +391,6 @@ namespace Client.Modules.Components.ViewModels
                     return;
                 }
 
-
-                var libBuilder = string.Join<ulong>(",", libids);
 
                 // After a delete, the view returns to page 1 so the index cannot point past the
                 // new last page. Setting the check-all flag to true and then false forces a change
@@ -685,8 +679,6 @@ namespace Client.Modules.Components.ViewModels
 
                     //重置全选为未全选
                     CheckAllMemoryItems = true; CheckAllMemoryItems = false;
-
-                    UIModel details = this.DetailUIModel;
 
                     // This flag must be set before "UpdateMemoryLibs" is sent, because
                     // MemoryMenuChnagedCommand reads it to skip its page reset once.
