@@ -212,8 +212,7 @@ namespace Client.Modules.LoginV2.ViewModels
                  // The sent file is the translation plus a localized "translated with" line, saved
                  // first to the translation folder.
                  var filepath = await ConvertTargetToLocalText(TargetText + "\r\n" + LangHelper.Language.StringCode_TranslatedWith);
-                 var tmp = (filepath, EmailText);
-                 Log.Info("ShareTranslate->" + tmp.ToString());
+                 Log.Info("ShareTranslate->" + (filepath, EmailText).ToString());
                  await this.ExecuteRequestAsync(ClientManager.ShareTranslateTextsAsync(filepath, EmailText),
                "ShareTranslate", () =>
                {
@@ -243,8 +242,7 @@ namespace Client.Modules.LoginV2.ViewModels
                  {
                      return false;
                  }
-                 var b = IsVaildEmail && !string.IsNullOrEmpty(TargetText);
-                 return b;
+                 return IsVaildEmail && !string.IsNullOrEmpty(TargetText);
              }
              );
             this.ShareCommand = new RelayCommand(() =>
@@ -598,11 +596,10 @@ namespace Client.Modules.LoginV2.ViewModels
         private async Task TranslatebySourceLang()
         {
             IsSetSourceLastCaret = true;
-            var egg = EBilingualType.None;
             // The text is captured before the await, so it can be compared afterwards with
             // TmpSourceText, which may have changed meanwhile.
             var sourcetext = SourceText;
-            TargetText = await this.GetTranslateText(SourceText, SourceLang.LangCode.ToLower(), TargetLang.LangCode.ToLower(), egg);
+            TargetText = await this.GetTranslateText(SourceText, SourceLang.LangCode.ToLower(), TargetLang.LangCode.ToLower(), EBilingualType.None);
             IsActiveInsert = true;
             CommandManager.InvalidateRequerySuggested();
             // The source text changed while the request was running, so the result is stale and
@@ -616,14 +613,11 @@ namespace Client.Modules.LoginV2.ViewModels
         }
         private async Task<string> TranslatebyDragText(string sourcetext, string sourceCode, string targetCode)
         {
-            var egg = EBilingualType.None;
-            var text = sourcetext;
             // The drag result changes the selected languages. If a code is not in Langs, that
             // language becomes null and the next line throws.
             this.SourceLang = Langs.FirstOrDefault(X => X.LangCode == sourceCode);
             this.TargetLang = Langs.FirstOrDefault(X => X.LangCode == targetCode);
-            var target = await this.GetTranslateText(text, SourceLang.LangCode.ToLower(), TargetLang.LangCode.ToLower(), egg);
-            return target;
+            return await this.GetTranslateText(sourcetext, SourceLang.LangCode.ToLower(), TargetLang.LangCode.ToLower(), EBilingualType.None);
         }
 
         public override void InitAggs()
@@ -701,8 +695,7 @@ namespace Client.Modules.LoginV2.ViewModels
         {
             this.DoubleLangs.ToList().ForEach((x) =>
             {
-                var tt = "StringMenu_EBilingualType" + x.Tag;
-                x.Name = tt.ToAllMatchLangString();
+                x.Name = ("StringMenu_EBilingualType" + x.Tag).ToAllMatchLangString();
             });
         }
 
@@ -715,8 +708,7 @@ namespace Client.Modules.LoginV2.ViewModels
             // The open list leaves out "None". If the saved tag is "None" or is missing, nothing
             // in it is checked and the layout stays closed.
             this.DoubleLangs = new ObservableCollection<LangModel>(GetDoubleLangModels(true));
-            var tt = DoubleLangs.FirstOrDefault(X => X.IsChecked);
-            this.IsOpenDoubleLang = tt != null;
+            this.IsOpenDoubleLang = DoubleLangs.FirstOrDefault(X => X.IsChecked) != null;
             if (this.IsOpenDoubleLang)
             {
                 DoubleLang = DoubleLangs.FirstOrDefault(X => X.IsChecked);
@@ -738,11 +730,10 @@ namespace Client.Modules.LoginV2.ViewModels
             {
                 // An empty language list is treated as a failure and throws, rather than showing
                 // no languages.
-                var r = await this.ExecuteRequestAsync(ClientManager.Proxy.GetUserLanguageTypeList(), "GetUserLanguageTypeList", null, true, true);
-                if (r.Any())
+                var languageTypes = await this.ExecuteRequestAsync(ClientManager.Proxy.GetUserLanguageTypeList(), "GetUserLanguageTypeList", null, true, true);
+                if (languageTypes.Any())
                 {
-                    var langs = r.Select(x => new FlagModel { LangCode = x.Value, Name = x.Name.ToLangString() }).ToList();
-                    return langs;
+                    return languageTypes.Select(x => new FlagModel { LangCode = x.Value, Name = x.Name.ToLangString() }).ToList();
                 }
                 else
                 {
@@ -859,7 +850,7 @@ namespace Client.Modules.LoginV2.ViewModels
 
         private async Task<string> ConvertTargetToLocalText(string text)
         {
-            var result = await Task.Run(() =>
+            return await Task.Run(() =>
              {
                  // Files are saved to the folder stored under "TranslatePath", which is created if
                  // it does not exist.
@@ -877,7 +868,6 @@ namespace Client.Modules.LoginV2.ViewModels
                  Log.Info("ConvertTargetToLocalText-> OK!");
                  return filepath;
              });
-            return result;
         }
 
         public async Task SaveLocalEmail(LocalEmailModel email)

@@ -270,13 +270,11 @@ namespace Client.Modules.LoginV2.ViewModels
         }
         private Transition.RotateDirection RandomDirection()
         {
-            Random forint = new Random();
-            var d = Transition.RotateDirection.Left;
+            Random random = new Random();
             // Next(0, 4) yields 0 to 3, and Enum.Parse reads that numeric string as the underlying
             // enum value. The result is one of the first four RotateDirection values, chosen at
             // random.
-            d = (Transition.RotateDirection)Enum.Parse(typeof(Transition.RotateDirection), forint.Next(0, 4).ToString());
-            return d;
+            return (Transition.RotateDirection)Enum.Parse(typeof(Transition.RotateDirection), random.Next(0, 4).ToString());
         }
 
         /// <summary>
@@ -307,7 +305,7 @@ namespace Client.Modules.LoginV2.ViewModels
         {
             return (StaticService.CacheService.Current.TranslateMode) switch
             {
-                StaticService.TranslateMode.Translation => 0,
+                StaticService.TranslateMode.Translation => TranslateMode.OptimizeSpeed,
                 StaticService.TranslateMode.Machine => TranslateMode.OriginEngine,
                 StaticService.TranslateMode.Sentence => TranslateMode.JustSentence,
                 _ => TranslateMode.OptimizeSpeed,
@@ -363,14 +361,14 @@ namespace Client.Modules.LoginV2.ViewModels
                 IsMin = true;
                 if (e.Child != null && e.Child.Name == CS_MergeTranslateStep.CS_TranslateSteps)
                 {
-                    var mer = e.Child.To<CS_MergeTranslateStep>();
-                    var t = mer.Child.To<CS_TranslateStep>();
-                    CurrentSplitIndex = t.Index + 1;
-                    var sp = t.Child.Name;
+                    var mergeStep = e.Child.To<CS_MergeTranslateStep>();
+                    var translateStep = mergeStep.Child.To<CS_TranslateStep>();
+                    CurrentSplitIndex = translateStep.Index + 1;
+                    var sp = translateStep.Child.Name;
                     // The per-part percent is shown only when the file was split into more than
                     // one part. For a single part the overall percent is enough.
                     if (SplitCount > 1)
-                        SplitChildPercent = mer.Child.Percent;
+                        SplitChildPercent = mergeStep.Child.Percent;
                 }
                 else
                 {
@@ -378,24 +376,23 @@ namespace Client.Modules.LoginV2.ViewModels
                 }
                 // The service may report NaN before any work is measured, so it is shown as "0".
                 // Otherwise the value is rounded to a whole number, so 42.6 becomes "43".
-                var p = double.IsNaN(e.Percent) ? "0" : e.Percent.ToString("F0");
+                var percent = double.IsNaN(e.Percent) ? "0" : e.Percent.ToString("F0");
 
-                PercentUIModel = new UIPercentModel() { Percent = p };
-                CurrentPercent = p;
-                MessageBase.NotifyObject("UpdateTranslatePercent", CurrentPercent.ToString());
-                Lib.Log.Log.Info($"ClientManager_Progress!->{p.ToString()}");
+                PercentUIModel = new UIPercentModel() { Percent = percent };
+                CurrentPercent = percent;
+                MessageBase.NotifyObject("UpdateTranslatePercent", CurrentPercent);
+                Lib.Log.Log.Info($"ClientManager_Progress!->{percent}");
                 // The local event record is sent together with the percent, so the receiver can
                 // update the matching local entry.
-                var localdata1 = (localdata, p);
-                MessageBase.NotifyObject("UpdateLocalTranslatePercent", localdata1);
+                MessageBase.NotifyObject("UpdateLocalTranslatePercent", (localdata, percent));
             };
             var dir = _targetPath;
             Lib.Log.Log.Info("ClientManager_Progress!->Start！");
             string targetPath = null;
 
-            Func<int, Task> splitCount = async dob =>
+            Func<int, Task> splitCount = async count =>
             {
-                SplitCount = int.Parse(dob.ToString());
+                SplitCount = count;
                 Lib.Log.Log.Info($"splitCount->{SplitCount.ToString()}");
                 // The automatic split notice appears only when the user chose no page split and
                 // the service still split the file into 2 or more parts. A split the user asked
@@ -436,7 +433,7 @@ namespace Client.Modules.LoginV2.ViewModels
                 translateMode = GetTranslateMode(),
                 splitPages = StaticService.CacheService.Current.IsBatchTranslate ? null : StaticService.CacheService.Current.SplitPages,
                 token = cancelTokenSource.Token,
-                RunMode = (RunMode)(StaticService.CacheService.Current.IsAdminDebug ? 2 : StaticService.CacheService.Current.IsDebug ? 1 : 0),
+                RunMode = StaticService.CacheService.Current.IsAdminDebug ? RunMode.AdminDebug : StaticService.CacheService.Current.IsDebug ? RunMode.Debug : RunMode.Default,
                 BilingualType = GetEBilingualType()
             };
             LogRequest(nameof(ClientManager.MergeTranslateFileAsync), request.ToString());
@@ -461,7 +458,7 @@ namespace Client.Modules.LoginV2.ViewModels
                     translateMode = GetTranslateMode(),
                     splitPages = StaticService.CacheService.Current.IsBatchTranslate ? null : StaticService.CacheService.Current.SplitPages,
                     token = cancelTokenSourceAgain.Token,
-                    RunMode = (RunMode)(StaticService.CacheService.Current.IsAdminDebug ? 2 : StaticService.CacheService.Current.IsDebug ? 1 : 0),
+                    RunMode = StaticService.CacheService.Current.IsAdminDebug ? RunMode.AdminDebug : StaticService.CacheService.Current.IsDebug ? RunMode.Debug : RunMode.Default,
                     BilingualType = GetEBilingualType()
                 };
                 LogRequest("MergeTranslateFileAsync Again", requestAgain.ToString());
@@ -645,9 +642,9 @@ namespace Client.Modules.LoginV2.ViewModels
                         // canceled and 3 succeeded.
                         var nosuccessedCount = FailedBatchFiles.Count;
                         var cancelcount = BatchFiles.Length - BatchIndex;
-                        var sussePrsCount = BatchFiles.Length - nosuccessedCount - cancelcount;
+                        var successedCount = BatchFiles.Length - nosuccessedCount - cancelcount;
                         HandleTransFailed();
-                        string text = string.Format(LangHelper.Language.StringCode_Successed, sussePrsCount, nosuccessedCount, cancelcount);
+                        string text = string.Format(LangHelper.Language.StringCode_Successed, successedCount, nosuccessedCount, cancelcount);
                         RequestViewHelper.Info(text);
                         return;
                     }
@@ -782,14 +779,13 @@ namespace Client.Modules.LoginV2.ViewModels
         private void TransComplete(string targetPath, string sourcePath)
         {
             StaticService.CacheService.Current.IsBatchTranslate = false;
-            var targetPath2 = targetPath;
             LogResult(nameof(ClientManager.MergeTranslateFileAsync), $"targetPath :{targetPath}");
             // Extensions are compared in lower case. An unknown extension gives a null file type.
-            var fileType = GetFileType(System.IO.Path.GetExtension(targetPath2).ToLower());
+            var fileType = GetFileType(System.IO.Path.GetExtension(targetPath).ToLower());
             MessageBase.NotifyObject("UpdateTranslateStatus", false);
             MessageBase.NotifyObject("UpdateTranslateFileType", fileType);
             MessageBase.NotifyObject("UpdateTranslatePercent", fileType.ToString());
-            MessageBase.NotifyObject("UpdateTranslateFileName", targetPath2);
+            MessageBase.NotifyObject("UpdateTranslateFileName", targetPath);
             MessageBase.Notify("UpdateLeftWordsCount");
             MessageBase.Notify("UpdateFileLibs");
             MessageBase.Notify("ToMenuUI");

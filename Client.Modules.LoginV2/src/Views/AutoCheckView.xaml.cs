@@ -92,8 +92,7 @@ namespace Client.Modules.LoginV2.Views
 
         public async Task<List<FlagModel>> GetUserFlagsWithAll()
         {
-            var listreturned = await this.ExecuteRequestTask(ClientManager.Proxy.GetUserLanguageTypeList(null), "GetUserLanguageTypeList");
-            var list = listreturned;
+            var list = await this.ExecuteRequestTask(ClientManager.Proxy.GetUserLanguageTypeList(null), "GetUserLanguageTypeList");
             // An empty language list is treated as a failure and throws, so callers never get an
             // empty result.
             if (list.Any())
@@ -207,12 +206,12 @@ namespace Client.Modules.LoginV2.Views
             set { SetValue(LangsProperty, value); }
         }
         public static readonly DependencyProperty LangsProperty = DependencyProperty.Register("Langs",
-               typeof(ObservableCollection<FlagModel>), typeof(AutoCheckView), new PropertyMetadata(null, async (S, E) =>
+               typeof(ObservableCollection<FlagModel>), typeof(AutoCheckView), new PropertyMetadata(null, async (s, e) =>
                {
-                   var view = S as AutoCheckView;
+                   var view = s as AutoCheckView;
                    if (view != null)
                    {
-                       var newvalue = E.NewValue as ObservableCollection<FlagModel>;
+                       var newvalue = e.NewValue as ObservableCollection<FlagModel>;
                        if (newvalue != null)
                        {
                            await view.SetLangs();
@@ -417,12 +416,12 @@ namespace Client.Modules.LoginV2.Views
             set { SetValue(SelectedModelProperty, value); }
         }
         public static readonly DependencyProperty SelectedModelProperty =
-            DependencyProperty.Register("SelectedModel", typeof(FlagModel), typeof(AutoCheckView), new PropertyMetadata(null, async (S, E) =>
+            DependencyProperty.Register("SelectedModel", typeof(FlagModel), typeof(AutoCheckView), new PropertyMetadata(null, async (s, e) =>
             {
-                var view = S as AutoCheckView;
+                var view = s as AutoCheckView;
                 if (view != null)
                 {
-                    var newvalue = E.NewValue as FlagModel;
+                    var newvalue = e.NewValue as FlagModel;
                     if (newvalue != null)
                     {
                         var isset = view.IsSetDisplay;

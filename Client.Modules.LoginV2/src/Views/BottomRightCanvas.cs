@@ -75,7 +75,7 @@ namespace Client.Modules.LoginV2.Views
                 EventHandler startCompleted = null;
                 // After the slide-in, waits DelayRemoveSeconds and then slides out unless the
                 // pointer is over the notice. The handler detaches itself so it runs only once.
-                startCompleted = async (sen3der, e2) =>
+                startCompleted = async (sender, e) =>
                 {
                     await Task.Delay(this.DelayRemoveSeconds * 1000);
                     sb.Completed -= startCompleted;
@@ -89,7 +89,7 @@ namespace Client.Modules.LoginV2.Views
                 sb.Completed += startCompleted;
                 // The slot is freed only after the slide-out ends, so a new notice never takes the
                 // place of one still on screen; the notice then leaves the canvas.
-                endsb.Completed += (se3nder, E43e) =>
+                endsb.Completed += (sender, e) =>
                 {
                     RemoveIndexs.Add(element.Index);
                     CurrentIndexs.Remove(element.Index);

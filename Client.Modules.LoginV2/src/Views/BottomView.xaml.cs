@@ -50,12 +50,12 @@ namespace Client.Modules.LoginV2.Views
 
         // Using a DependencyProperty as the backing store for IsOver.  This enables animation, styling, binding, etc...
         public static readonly DependencyProperty IsOverProperty =
-            DependencyProperty.Register("IsOver", typeof(bool), typeof(BottomView), new PropertyMetadata(false, (S, E) =>
+            DependencyProperty.Register("IsOver", typeof(bool), typeof(BottomView), new PropertyMetadata(false, (d, e) =>
              {
-                 var view = S as BottomView;
+                 var view = d as BottomView;
                  if (view != null)
                  {
-                     if (E.NewValue is bool b)
+                     if (e.NewValue is bool b)
                      {
                          Console.WriteLine($"IsOver->{b}");
                          if (b)

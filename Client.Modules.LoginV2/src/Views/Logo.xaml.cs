@@ -18,26 +18,26 @@ namespace Client.Modules.LoginV2.Views
             DependencyProperty.Register("IsCN", typeof(bool), typeof(Logo),
                 new PropertyMetadata(true, (sender, e) =>
                 {
-                    var temp = sender as Logo;
+                    var logo = sender as Logo;
                     // In the foreign edition, PGrid is always shown and gpath hidden, whatever
                     // IsCN or CulName say. This check has to stay ahead of the value tests.
                     if (Service.StaticService.CacheService.Current.IsForeignVersion)
                     {
-                        temp.PGrid.Visibility = Visibility.Visible;
-                        temp.gpath.Visibility = Visibility.Collapsed;
+                        logo.PGrid.Visibility = Visibility.Visible;
+                        logo.gpath.Visibility = Visibility.Collapsed;
                         return;
                     }
                     // e.NewValue is parsed through its string form. false shows PGrid, and true
                     // shows gpath.
                     if (!bool.Parse(e.NewValue.ToString()))
                     {
-                        temp.PGrid.Visibility = Visibility.Visible;
-                        temp.gpath.Visibility = Visibility.Collapsed;
+                        logo.PGrid.Visibility = Visibility.Visible;
+                        logo.gpath.Visibility = Visibility.Collapsed;
                     }
                     else
                     {
-                        temp.PGrid.Visibility = Visibility.Collapsed;
-                        temp.gpath.Visibility = Visibility.Visible;
+                        logo.PGrid.Visibility = Visibility.Collapsed;
+                        logo.gpath.Visibility = Visibility.Visible;
                     }
                 })
             );
@@ -46,11 +46,11 @@ namespace Client.Modules.LoginV2.Views
             DependencyProperty.Register("CulName", typeof(string), typeof(Logo),
                 new PropertyMetadata("zh-CN", (sender, e) =>
                 {
-                    var temp = sender as Logo;
+                    var logo = sender as Logo;
                     if (Service.StaticService.CacheService.Current.IsForeignVersion)
                     {
-                        temp.PGrid.Visibility = Visibility.Visible;
-                        temp.gpath.Visibility = Visibility.Collapsed;
+                        logo.PGrid.Visibility = Visibility.Visible;
+                        logo.gpath.Visibility = Visibility.Collapsed;
                         return;
                     }
                     // Any culture except "en-US" shows gpath. Its path data is swapped for the
@@ -58,17 +58,17 @@ namespace Client.Modules.LoginV2.Views
                     // the previous geometry stays.
                     if (e.NewValue.ToString() != "en-US")
                     {
-                        temp.PGrid.Visibility = Visibility.Collapsed;
-                        temp.gpath.Visibility = Visibility.Visible;
-                        if (temp.Resources[e.NewValue.ToString()] is Geometry)
+                        logo.PGrid.Visibility = Visibility.Collapsed;
+                        logo.gpath.Visibility = Visibility.Visible;
+                        if (logo.Resources[e.NewValue.ToString()] is Geometry)
                         {
-                            temp.yytpath.Data = temp.Resources[e.NewValue.ToString()] as Geometry;
+                            logo.yytpath.Data = logo.Resources[e.NewValue.ToString()] as Geometry;
                         }
                     }
                     else
                     {
-                        temp.PGrid.Visibility = Visibility.Visible;
-                        temp.gpath.Visibility = Visibility.Collapsed;
+                        logo.PGrid.Visibility = Visibility.Visible;
+                        logo.gpath.Visibility = Visibility.Collapsed;
                     }
 
                 }));
@@ -91,27 +91,26 @@ namespace Client.Modules.LoginV2.Views
         /// </summary>
         private void gpath_Loaded(object sender, RoutedEventArgs e)
         {
-            var log = this;
             if (Service.StaticService.CacheService.Current.IsForeignVersion)
             {
-                log.PGrid.Visibility = Visibility.Visible;
-                log.gpath.Visibility = Visibility.Collapsed;
+                PGrid.Visibility = Visibility.Visible;
+                gpath.Visibility = Visibility.Collapsed;
                 return;
             }
 
             if (CulName != "en-US")
             {
-                log.PGrid.Visibility = Visibility.Collapsed;
-                log.gpath.Visibility = Visibility.Visible;
-                if (log.Resources[CulName] is Geometry)
+                PGrid.Visibility = Visibility.Collapsed;
+                gpath.Visibility = Visibility.Visible;
+                if (Resources[CulName] is Geometry)
                 {
-                    log.yytpath.Data = log.Resources[CulName] as Geometry;
+                    yytpath.Data = Resources[CulName] as Geometry;
                 }
             }
             else
             {
-                log.PGrid.Visibility = Visibility.Visible;
-                log.gpath.Visibility = Visibility.Collapsed;
+                PGrid.Visibility = Visibility.Visible;
+                gpath.Visibility = Visibility.Collapsed;
             }
         }
 

@@ -23,9 +23,9 @@ namespace Client.Modules.LoginV2.Views
         /// </summary>
         public void HandleMenuOver()
         {
-            Storyboard db = this.Resources["RunWater"] as Storyboard;
+            Storyboard storyboard = this.Resources["RunWater"] as Storyboard;
 
-            db.Pause();
+            storyboard.Pause();
 
         }
 
@@ -37,9 +37,9 @@ namespace Client.Modules.LoginV2.Views
         public void HandleMenuLeave()
         {
 
-            Storyboard db = this.Resources["RunWater"] as Storyboard;
+            Storyboard storyboard = this.Resources["RunWater"] as Storyboard;
 
-            db.Begin();
+            storyboard.Begin();
 
         }
     }

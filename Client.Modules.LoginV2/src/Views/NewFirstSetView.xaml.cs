@@ -99,9 +99,9 @@ namespace Client.Modules.LoginV2.Views
 
         public System.Windows.Input.ICommand SelectedMemoryChangedCommand { get; set; }
 
-        public NewFirstSetViewModel(FirstSetType _FirstSetType)
+        public NewFirstSetViewModel(FirstSetType firstSetType)
         {
-            FirstSetType = _FirstSetType;
+            FirstSetType = firstSetType;
             // Navigation buttons depend on the type given at construction: memory or none shows
             // neither, pro and secret show Next.
             switch(FirstSetType)
@@ -208,11 +208,11 @@ namespace Client.Modules.LoginV2.Views
 
 
             base.LogRequest("GetDomainsAsync", null);
-            var ds = await this.ExecuteRequestAsync(ClientManager.Proxy.GetDomainsAsync(), "GetDomainsAsync", null, true, true);
+            var domains = await this.ExecuteRequestAsync(ClientManager.Proxy.GetDomainsAsync(), "GetDomainsAsync", null, true, true);
 
             // A null result is logged as an empty list so the logging step cannot throw before the
             // failure check.
-            var list = (ds ?? new List<Core.ClientService.Model.Domain>()).Select(X => new
+            var list = (domains ?? new List<Core.ClientService.Model.Domain>()).Select(X => new
             {
                 Domain = new
                 {
@@ -225,15 +225,14 @@ namespace Client.Modules.LoginV2.Views
             base.LogResult("GetDomainsAsync" + string.Join("\r\n", list.Select(X => X.ToString())), null);
 
             // An empty or null domain list reports a failure and leaves DomainModels unchanged.
-            if (ds == null || !ds.Any())
+            if (domains == null || !domains.Any())
             {
                 base.LogResult("GetDomainsAsync", "Failed!");
                 RequestViewHelper.Info("Get Domains Failed!");
                 return;
             }
 
-            List<MenuInfoVModel> _List = new List<MenuInfoVModel>();
-            _List = ds.Select(domain =>
+            List<MenuInfoVModel> domainMenus = domains.Select(domain =>
             {
                 // Domains without children become leaf entries; the others carry their children as
                 // Items, one level deep only.
@@ -249,7 +248,7 @@ namespace Client.Modules.LoginV2.Views
 
             }).ToList();
 
-            DomainModels = new ObservableCollection<MenuInfoVModel>(_List);
+            DomainModels = new ObservableCollection<MenuInfoVModel>(domainMenus);
         }
 
         public async Task GetProVersions()
