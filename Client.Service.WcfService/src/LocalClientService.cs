@@ -41,10 +41,10 @@ namespace Client.Service.WcfService
                     // codes.
                     if (remains.Count != rets.Count)
                     {
-                        var s1 = vmodel.SoureLangCode;
-                        var t1 = vmodel.TargetLangCode;
+                        var sourceCode = vmodel.SoureLangCode;
+                        var targetCode = vmodel.TargetLangCode;
                         Log.Info("Different flags！reset to current flags from server！");
-                        var langcodes = userLangCodes.Select((flag) => {
+                        rets = userLangCodes.Select((flag) => {
                             return new FlagInfo
                             {
                                 ImageUrlSmall = flag.ToImagePath(ImagePathType.Small),
@@ -53,33 +53,32 @@ namespace Client.Service.WcfService
                                 LangCode = flag
                             };
                         }).ToList();
-                        rets = langcodes;
                         // If the saved source language is gone, the first flag that is not the
-                        // current target becomes the source, and s1 is updated so the target pick
-                        // below avoids it.
-                        if (rets.FirstOrDefault(t => s1 == t.LangCode) == null)
+                        // current target becomes the source, and sourceCode is updated so the target
+                        // pick below avoids it.
+                        if (rets.FirstOrDefault(t => sourceCode == t.LangCode) == null)
                         {
                             // SkipWhile only skips a leading run, so this takes the first element
                             // unless that element is the target; First throws if every remaining
-                            // flag matches t1.
-                            rets.SkipWhile(X => X.LangCode == t1).First().IsSourceLang = true;
-                            s1 = rets.SkipWhile(X => X.LangCode == t1).First().LangCode;
+                            // flag matches targetCode.
+                            rets.SkipWhile(X => X.LangCode == targetCode).First().IsSourceLang = true;
+                            sourceCode = rets.SkipWhile(X => X.LangCode == targetCode).First().LangCode;
                         }
                         else
                         {
-                            rets.FirstOrDefault(t => t.LangCode == s1).IsSourceLang = true;
+                            rets.FirstOrDefault(t => t.LangCode == sourceCode).IsSourceLang = true;
                         }
-                        if (rets.FirstOrDefault(t => t.LangCode == t1) == null)
+                        if (rets.FirstOrDefault(t => t.LangCode == targetCode) == null)
                         {
                             // Picks the first flag not equal to the chosen source, so source and
                             // target differ whenever at least two codes exist.
-                            rets.SkipWhile(X => X.LangCode == s1).First().IsTargetLang = true;
+                            rets.SkipWhile(X => X.LangCode == sourceCode).First().IsTargetLang = true;
                         }
                         else
                         {
-                            rets.FirstOrDefault(t => t.LangCode == t1).IsTargetLang = true;
+                            rets.FirstOrDefault(t => t.LangCode == targetCode).IsTargetLang = true;
                         }
-                        var issave2 = Client.Common.Base.STSHelper.SetRow<string, List<FlagInfo>>("FlagInfos", CacheService.Current.User.UserName.ToLower(), rets);
+                        Client.Common.Base.STSHelper.SetRow<string, List<FlagInfo>>("FlagInfos", CacheService.Current.User.UserName.ToLower(), rets);
                     }
                     else if (rets != null)
                     {
@@ -88,29 +87,29 @@ namespace Client.Service.WcfService
                         rets.ForEach(X => {
                             X.IsTargetLang = X.IsSourceLang = false;
                         });
-                        var s1 = vmodel.SoureLangCode;
-                        var t1 = vmodel.TargetLangCode;
-                        if (rets.FirstOrDefault(t => t.LangCode == s1) == null)
+                        var sourceCode = vmodel.SoureLangCode;
+                        var targetCode = vmodel.TargetLangCode;
+                        if (rets.FirstOrDefault(t => t.LangCode == sourceCode) == null)
                         {
-                            rets.SkipWhile(X => X.LangCode == t1).First().IsSourceLang = true;
-                            s1 = rets.SkipWhile(X => X.LangCode == t1).First().LangCode;
+                            rets.SkipWhile(X => X.LangCode == targetCode).First().IsSourceLang = true;
+                            sourceCode = rets.SkipWhile(X => X.LangCode == targetCode).First().LangCode;
                         }
                         else
                         {
-                            rets.FirstOrDefault(t => t.LangCode == s1).IsSourceLang = true;
+                            rets.FirstOrDefault(t => t.LangCode == sourceCode).IsSourceLang = true;
                         }
-                        if (rets.FirstOrDefault(t => t.LangCode == t1) == null)
+                        if (rets.FirstOrDefault(t => t.LangCode == targetCode) == null)
                         {
-                            rets.SkipWhile(X => X.LangCode == s1).First().IsTargetLang = true;
+                            rets.SkipWhile(X => X.LangCode == sourceCode).First().IsTargetLang = true;
                         }
                         else
                         {
-                            rets.FirstOrDefault(t => t.LangCode == t1).IsTargetLang = true;
+                            rets.FirstOrDefault(t => t.LangCode == targetCode).IsTargetLang = true;
                         }
                     }
                     else
                     {
-                        var langcodes = userLangCodes.Select((flag) => {
+                        rets = userLangCodes.Select((flag) => {
                             return new FlagInfo
                             {
                                 ImageUrlSmall = flag.ToImagePath(ImagePathType.Small),
@@ -119,17 +118,16 @@ namespace Client.Service.WcfService
                                 LangCode = flag
                             };
                         }).ToList();
-                        rets = langcodes;
                         // Defaults to the first server code as source and the second as target;
                         // with only one code, Skip(1).First() throws.
                         rets.First().IsSourceLang = true;
                         rets.Skip(1).First().IsTargetLang = true;
-                        var issave2 = Client.Common.Base.STSHelper.SetRow<string, List<FlagInfo>>("FlagInfos", "AllFlags", rets);
+                        Client.Common.Base.STSHelper.SetRow<string, List<FlagInfo>>("FlagInfos", "AllFlags", rets);
                     }
                 }
                 else
                 {
-                    var langcodes = userLangCodes.Select((flag) =>
+                    rets = userLangCodes.Select((flag) =>
                     {
                         return new FlagInfo
                         {
@@ -139,10 +137,9 @@ namespace Client.Service.WcfService
                             LangCode = flag
                         };
                     }).ToList();
-                    rets = langcodes;
                     rets.First().IsSourceLang = true;
                     rets.Skip(1).First().IsTargetLang = true;
-                    var issave2 = Client.Common.Base.STSHelper.SetRow<string, List<FlagInfo>>("FlagInfos", "AllFlags", rets);
+                    Client.Common.Base.STSHelper.SetRow<string, List<FlagInfo>>("FlagInfos", "AllFlags", rets);
                 }
                 // At most 12 flags are used; the cut happens before domain and offline filtering,
                 // so the result can hold fewer than 12.
@@ -182,10 +179,10 @@ namespace Client.Service.WcfService
         /// list itself, so the caller's list is changed too; the same list instance is returned in
         /// both branches.
         /// </summary>
-        List<MenuInfo> HandleSepicalMenus(Core.Model.DomainType para, List<MenuInfo> allMenus)
+        List<MenuInfo> HandleSepicalMenus(Core.Model.DomainType domainType, List<MenuInfo> allMenus)
         {
             var menus = allMenus;
-            if (para == Core.Model.DomainType.OffVersion)
+            if (domainType == Core.Model.DomainType.OffVersion)
             {
                 if(allMenus.FirstOrDefault(t=>t.Tag.ToString()== "langsetting")!=null)
                 {
@@ -208,10 +205,10 @@ namespace Client.Service.WcfService
         /// "Bo" and "Ug" keep only "zs" plus their own code. Every other domain drops only
         /// "undefined". The offline filter and the "ii" removal apply after this in every case.
         /// </summary>
-        public List<FlagInfo> HandleSepicalFlags(string para, List<FlagInfo> allFlags)
+        public List<FlagInfo> HandleSepicalFlags(string domainType, List<FlagInfo> allFlags)
         {
             List<FlagInfo> langs = allFlags;
-            switch(para)
+            switch(domainType)
             {
                 case "Bo":
                     langs = allFlags.Where((t)=> { return t.LangCode=="zs"||(t.LangCode== "bo"&& t.LangCode != "undefined"); }).ToList();
