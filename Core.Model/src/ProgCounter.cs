@@ -47,11 +47,11 @@ namespace Core.Model
         public static ProgCounter CreateProgCounter(int count)
         {
             // Example: count 3 gives 33.33 each; count 0 adds no entries at all.
-            double v = 100d / count;
+            double rate = 100d / count;
             var list = new List<double>();
             for (int i = 0; i < count; i++)
             {
-                list.Add(v);
+                list.Add(rate);
             }
             return new ProgCounter(list);
         }

@@ -29,10 +29,10 @@ namespace Core.Model
             // must be created in the order they run.
             _callbacks.ForEach(i => lastProgress += i.rate);
 
-            async Task func(double i)
+            async Task func(double percent)
             {
-                double min = rate / 100;
-                double progress = i * min;
+                double ratio = rate / 100;
+                double progress = percent * ratio;
                 double realProgress = lastProgress + progress;
                 await _outProgCallback(realProgress);
             }

@@ -125,8 +125,8 @@ namespace Core.Model
         {
             foreach (var i in steps)
             {
-                var si = i.DeepClone();
-                InnerAdd(si);
+                var newStep = i.DeepClone();
+                InnerAdd(newStep);
             }
             ResetCounter();
         }
