@@ -48,8 +48,7 @@ namespace Client.Wpf.Shell
         {
             // The cast assumes the default catalog type; a custom catalog that is not a
             // ModuleCatalog would throw here.
-            ModuleCatalog mm = (ModuleCatalog)this.ModuleCatalog;
-            mm.AddModule(typeof(ComponentsModule));
+            ((ModuleCatalog)this.ModuleCatalog).AddModule(typeof(ComponentsModule));
         }
     }
 }

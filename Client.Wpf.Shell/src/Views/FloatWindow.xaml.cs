@@ -99,11 +99,11 @@ namespace Client.Wpf.Shell.Views
                     break;
                 case "texttranslate":
                     // Closing the text window only hides it, so the one made first is shown again.
-                    var text = Application.Current.Windows.OfType<TextTranslateView>().FirstOrDefault() ?? new TextTranslateView();
-                    text.ShowInTaskbar = true;
-                    text.WindowState = WindowState.Normal;
-                    text.Show();
-                    text.Activate();
+                    var textWindow = Application.Current.Windows.OfType<TextTranslateView>().FirstOrDefault() ?? new TextTranslateView();
+                    textWindow.ShowInTaskbar = true;
+                    textWindow.WindowState = WindowState.Normal;
+                    textWindow.Show();
+                    textWindow.Activate();
                     break;
                 case "filestranslate":
                     Translate_Click(null, null);
