@@ -31,7 +31,7 @@ namespace Client.Tests
         {
             // The test's output folder with the part's folder in place of the tests' one.
             var binDir = AppDomain.CurrentDomain.BaseDirectory;
-            var exe = binDir.Replace(Path.Combine("tests", "Client.Tests"), "007_ZipLogs");
+            var exe = binDir.Replace(Path.Combine("tests", "Client.Tests"), "ZipLogs");
             var stubs = Path.Combine(binDir.Substring(0, binDir.IndexOf(Path.Combine("tests", "Client.Tests"))), "stubs", "Explorer");
             var start = new ProcessStartInfo("mono", $"\"{Path.Combine(exe, "ZipLogs.exe")}\"")
             {
