@@ -90,8 +90,6 @@ namespace ZipLogs
 
             WriteLine("Get Log Paths..." + logName);
 
-            var logRef = new DirectoryInfo(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData));
-
             // Any folder under local application data whose name contains the program name,
             // case-insensitively, counts as a log folder, so "App" also matches "MyAppData".
             var paths = Directory.EnumerateDirectories(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData)).ToList().Where(T => T.ToUpper().Contains(logName?.ToUpper() ?? "")).ToList();
@@ -138,8 +136,7 @@ namespace ZipLogs
                 {
                     // This spins until every staging subfolder exists; the copies above are
                     // synchronous, so it normally passes on the first check.
-                    var he = paths.All(path => Directory.Exists(Path.Combine(copytmp, Path.GetFileName(path))));
-                    if (he)
+                    if (paths.All(path => Directory.Exists(Path.Combine(copytmp, Path.GetFileName(path)))))
                     {
                         break;
                     }
