@@ -724,7 +724,6 @@ namespace Client.Modules.Components.ViewModels
 
             DomainModels = new ObservableCollection<MenuInfoVModel>(domains.Select(X => MenuInfoMapper.MapEntityToVModel(X)));
 
-
             // The domain version in use stays selected, so pairs are saved to it after a reload.
             DomainCBModel = DomainModels.FirstOrDefault(X => X.ID == CacheService.Current.DVersionID) ?? new MenuInfoVModel();
         }

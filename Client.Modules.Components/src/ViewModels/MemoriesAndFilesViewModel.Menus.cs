@@ -296,7 +296,6 @@ namespace Client.Modules.Components.ViewModels
                 MatchFactorDouble= T.MatchFactor,
                 SecretLevel = T.SecretLevel,
                 SecretLevelText = T.SecretLevel == 0 ? "StringGlobalItem_None".ToAllMatchLangString() : GetSecretLevelForClient(T.SecretLevel).ToAllMatchLangString(),
-
                 CanClickBase = T.CreateUser == ClientManager.Configuration.UserId
             }));
 

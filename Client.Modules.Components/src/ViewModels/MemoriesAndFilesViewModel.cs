@@ -407,7 +407,6 @@ namespace Client.Modules.Components.ViewModels
         public bool? IsFileMenuCreateTimeAsc { get => isFileMenuCreateTimeAsc; set { isFileMenuCreateTimeAsc = value; RaisePropertyChanged("IsFileMenuCreateTimeAsc"); } }
         private bool? isMemoryItemCreateTimeAsc;
         public bool? IsMemoryItemCreateTimeAsc { get => isMemoryItemCreateTimeAsc; set { isMemoryItemCreateTimeAsc = value; RaisePropertyChanged("IsMemoryItemCreateTimeAsc"); } }
-
         private double _ExportFileItmesPercent;
         public double ExportFileItmesPercent { get => _ExportFileItmesPercent; set { _ExportFileItmesPercent = value; RaisePropertyChanged("ExportFileItmesPercent"); } }
         private double _ImportFilePercent;
